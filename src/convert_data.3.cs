@@ -1,0 +1,430 @@
+using System;
+using System.IO;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using System.Data.SQLite;
+using ExcelDataReader;
+
+
+namespace gensalary2019
+{
+    public partial class convert_data : Form
+    {
+        private void start_convrt_data_not_excel()
+        {
+            DataTable dt_data = dt_sorce_qur(main_info_sourc_qury,false,"");
+            int ilocation = -1;
+
+            // Value starts above Minimum so the bar shows progress at once.
+            progressBar2.Minimum = 1;
+            progressBar2.Value= 2;
+            progressBar2.Visible = true;
+
+            string path = Directory.GetCurrentDirectory();
+            SQLiteConnection  sourc2 = new SQLiteConnection("Data Source=" + path + "/salarydb.sqlite;Version=3;Password=YOUR_DB_PASSWORD;");
+            DataTable mov_dtable = null; int mov_dtable_row_cont = 0;
+            if (Convert.ToString(moves_sourc_qury) != "")
+            {
+                mov_dtable = dt_sorce_qur(moves_sourc_qury, false, "");
+                mov_dtable_row_cont=mov_dtable.Rows.Count;
+            }
+            // The extra 25 + 700 leaves room for the steps done after the rows are copied.
+            progressBar2.Maximum = dt_data.Rows.Count + mov_dtable_row_cont + 25 + 700;
+            progressBar2.Step = 1;
+
+            cmd_sav_main_data_convrt .Connection = sourc2;
+            cmd_sav_moves_convrt.Connection = sourc2;
+
+            sourc2.Open();
+            // All main and move rows are committed together at the end of this method.
+            SQLiteTransaction tr = sourc2.BeginTransaction();
+            string swft_cod="";
+            for (int i = 0; i < dt_data.Rows.Count; i++)
+            {
+                progressBar2.PerformStep();
+
+                swft_cod = chk_iban(Convert.ToString(dt_data.Rows[i][Convert.ToString(grd_main_data.Rows[12].Cells["fsorc_nam"].Value)]));
+                cmd_sav_main_data_convrt.Parameters["@swft_cod"].Value = swft_cod;
+
+                // A value of -1 in the first column means the source has no id, so the row's
+                // 1-based position is used instead.
+                if (Convert.ToInt32(dt_data.Rows[i][0]) == -1) cmd_sav_main_data_convrt.Parameters[0].Value = i + 1;
+                else cmd_sav_main_data_convrt.Parameters[0].Value = dt_data.Rows[i][0];
+
+                for (int j = 1; j < fmaininfo_no + 1; j++)
+                {
+                    if (Convert.ToString(dt_data.Rows[i][j]) == "") cmd_sav_main_data_convrt.Parameters[j].Value = null;
+                    else cmd_sav_main_data_convrt.Parameters[j].Value = dt_data.Rows[i][j];
+                }
+
+                // Coded columns are swapped for their local value through the matching dt_srch_tab
+                // table. A code with no mapping is saved as null.
+                for (int j = fmaininfo_no; j < fcod_maininfo_no + fmaininfo_no; j++)
+                {
+                    if (Convert.ToString(dt_data.Rows[i][j]) == "") cmd_sav_main_data_convrt.Parameters[j].Value = null;
+                    else
+                    {
+                        ilocation = find_in_dt(dt_srch_tab[j - fmaininfo_no], "val_sourc", Convert.ToString(dt_data.Rows[i][j]));
+                        if (ilocation == -1) cmd_sav_main_data_convrt.Parameters[j].Value = null;
+                        else cmd_sav_main_data_convrt.Parameters[j].Value = Convert.ToString(dt_srch_tab[j - fmaininfo_no].Rows[ilocation]["val_des"]);
+                    }
+                }
+
+                // Here the mapped value goes to the parameter given by fdes_loc rather than to the
+                // column's own position. The last source column is not read.
+                for (int j = fcod_maininfo_no + fmaininfo_no; j < dt_data.Columns.Count - 1; j++)
+                {
+                    if (Convert.ToString(dt_data.Rows[i][j]) != "")
+                    {
+                        ilocation = find_in_dt(dt_srch_tab[j - fmaininfo_no], "val_sourc", Convert.ToString(dt_data.Rows[i][j]));
+                        if (ilocation != -1) cmd_sav_main_data_convrt.Parameters[fcod_maininfo_no + fmaininfo_no + Convert.ToInt32(dt_srch_tab[j - fmaininfo_no].Rows[ilocation]["fdes_loc"])].Value = dt_srch_tab[j - fmaininfo_no].Rows[ilocation]["val_des"];
+                    }
+                }
+
+                cmd_sav_main_data_convrt.ExecuteNonQuery();
+            }
+            if (mov_dtable != null)
+            {
+                for (int i = 0; i < mov_dtable.Rows.Count; i++)
+                {
+                    progressBar2.PerformStep();
+                    for (int j = 0; j < mov_dtable.Columns.Count; j++)
+                    {
+                        if (Convert.ToString(mov_dtable.Rows[i][j]) == "") cmd_sav_moves_convrt.Parameters[j].Value = null;
+                        else cmd_sav_moves_convrt.Parameters[j].Value = mov_dtable.Rows[i][j];
+                    }
+                    cmd_sav_moves_convrt.ExecuteNonQuery();
+                }
+            }
+            tr.Commit();
+            sourc2.Close();
+        }
+
+        private void start_convrt_data_excel()
+        {
+            progressBar2.Minimum = 1;
+            progressBar2.Value = 2;
+            progressBar2.Visible = true;
+            string path = Directory.GetCurrentDirectory();
+            SQLiteConnection sourc2 = new SQLiteConnection("Data Source=" + path + "/salarydb.sqlite;Version=3;Password=YOUR_DB_PASSWORD;");
+            progressBar2.Step = 1;
+            cmd_sav_main_data_convrt.Connection = sourc2;
+            sourc2.Open();
+            SQLiteTransaction tr = sourc2.BeginTransaction();
+
+            string swft_cod="";
+            IExcelDataReader dt;
+            int[] ayman = new int[fmaininfo_no];
+            int iaymanndx = 0;
+            FileStream stream;
+            try
+            {
+                stream = File.Open(textBox1.Text, FileMode.Open, FileAccess.Read );
+                if (Path.GetExtension(textBox1.Text) == ".xls") dt = ExcelReaderFactory.CreateBinaryReader(stream);
+                else dt = ExcelReaderFactory.CreateOpenXmlReader(stream);
+
+                // The first Read consumes the header row. Its cell texts are matched against the
+                // source names in the grid to find each column's position.
+                dt.Read();
+
+                for (int i = 0; i < grd_main_data.Rows.Count - 1; i++)
+                {
+                    if (Convert.ToString(grd_main_data.Rows[i].Cells["fsorc_nam"].Value) != "")
+                    {
+                        // The first header with matching text wins. If no header matches, that
+                        // slot stays 0 and the first column is read.
+                        for (int j = 0; j < dt.FieldCount; j++)
+                        {
+                            if (Convert.ToString(dt.GetValue(j)) == Convert.ToString(grd_main_data.Rows[i].Cells["fsorc_nam"].Value))
+                            {
+                                ayman[iaymanndx] = j;
+                                iaymanndx++;
+                                break;
+                            }
+                        }
+                    }
+                }
+                // The IBAN source column from grid row 12 goes into the slot after the other
+                // mapped columns, or -1 when no name is set.
+                if (Convert.ToString(grd_main_data.Rows[12].Cells["fsorc_nam"].Value) != "")
+                {
+                    for (int j = 0; j < dt.FieldCount; j++)
+                    {
+                        if (Convert.ToString(dt.GetValue(j)) == Convert.ToString(grd_main_data.Rows[12].Cells["fsorc_nam"].Value))
+                        {
+                            ayman[iaymanndx] = j;
+                            break;
+                        }
+                    }
+                }
+                else ayman[iaymanndx] = -1;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                tabControl2.SelectedTab = tabControl2.TabPages[0];
+                return;
+            }
+            progressBar2.Maximum = dt.RowCount + 25 + 700;
+            int index_row = 0;int igrd_index = 1;
+            while (dt.Read())
+            {
+                progressBar2.PerformStep();
+                index_row++;
+                // Ids are the data row numbers in sheet order, starting at 1 after the header.
+                cmd_sav_main_data_convrt.Parameters[0].Value = index_row;
+
+                for (int j = 0; j < fmaininfo_no; j++)
+                {
+                    if (Convert.ToString(dt.GetValue(ayman[j])) == "") cmd_sav_main_data_convrt.Parameters[j + 1].Value = null;
+                    else cmd_sav_main_data_convrt.Parameters[j + 1].Value = Convert.ToString(dt.GetValue(ayman[j]));
+                }
+                // The IBAN is read from the last slot of ayman, the slot that the grid row 12
+                // lookup fills when the columns before it were all matched.
+                swft_cod = chk_iban(Convert.ToString(dt.GetValue(ayman[fmaininfo_no-1])));
+                cmd_sav_main_data_convrt.Parameters["@swft_cod"].Value = swft_cod;
+                
+                try
+                {
+                    cmd_sav_main_data_convrt.ExecuteNonQuery();
+                }
+                catch 
+                {
+                    dataGridView1.Rows.Add(Convert.ToString(igrd_index), "خطأ في السطر رقم  " + Convert.ToString(index_row+1)," تأكد من صحة البيانات المدخلة في هذا السطر في ملف الاكسل " );
+                    igrd_index++;
+                }
+            }
+            tr.Commit();
+            sourc2.Close();
+            dt.Close();
+        }
+
+        private void start_convrt_data()
+        {
+            // All four tables are emptied first, so each run replaces the previous import instead
+            // of adding to it.
+            dstntion_qur( "delete from main_info");
+            dstntion_qur( "delete from count_dtalis");
+            dstntion_qur( "delete from tmp_count_dtalis");
+            dstntion_qur( "delete from emp_fees");
+            dataGridView1.Rows.Clear();
+            switch(Convert.ToString(comboBox1.Text))
+            {
+                case "MicroSoft Excel":
+                    creat_source_dest_qury_excel();
+                    start_convrt_data_excel();
+                    break;
+                default:
+                    creat_source_dest_qury_not_excel();
+                    start_convrt_data_not_excel();
+                    break;
+            }
+            
+            //insert into swft
+            DataTable dt = dt_dstntion_qur(" select max(swft_id) from  swft");
+            int iswft_max_id = 0;
+            if(Convert.ToString(dt.Rows[0][0]) !="") iswft_max_id =Convert.ToInt32(dt.Rows[0][0]); 
+            dt.Clear();
+            // Only 11-character codes qualify. Their first 8 characters are added as a new swft
+            // row when not already present. DISTINCT keeps the same prefix from being inserted
+            // twice.
+            dt = dt_dstntion_qur (" select distinct substr(swft_cod,1,8) from main_info where " + 
+                " substr(swft_cod,1,8) not in (select swft_cod from swft) and  length(swft_cod)=11");
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                if (Convert.ToString(dt.Rows[i][0]) == "")
+                {
+                }
+                else
+                {
+                    iswft_max_id++;
+                    dstntion_qur( "insert into swft(swft_id,swft_cod,swft_nam,rec_stut)"+
+                        "values("+Convert.ToString(iswft_max_id)+",'"+ Convert.ToString(dt.Rows[i][0]).Replace("'", "''")+"','"+
+                        Convert.ToString(dt.Rows[i][0]).Replace("'", "''")+"',1)");
+                }
+            }
+
+            dstntion_qur("update main_info set currency=0 where currency is null");
+            dstntion_qur("update main_info set iban=trim(iban) ");
+            dstntion_qur("update main_info set pay_id=1  where pay_id is null");
+            // Each name part is trimmed and followed by one space, except the last. Null parts are
+            // skipped. Rows with all four parts null keep their existing emp_nam.
+            dstntion_qur("update main_info set emp_nam= IFNULL(trim(nam1) || ' ' , '') ||  IFNULL(trim(nam2)|| ' ', '') ||  IFNULL(trim(nam3) || ' ', '') ||IFNULL(trim(nam4), '')  where (nam1 is not null) or (nam2 is not null) or(nam3 is not null) or(nam4 is not null)  ");
+            // Gives every imported employee one emp_fees row with a zero amount.
+            dstntion_qur("insert into emp_fees(emp_no,money_amount,notes)select emp_no,0,'' from  main_info");
+
+            if (radioButton4.Checked) save_move_data_onef();
+
+            // update_tab_info sums count_dtalis, so it has to follow save_move_data_onef, which
+            // fills that table.
+            progressBar2.Step = 107;
+            update_tab_info();
+            // This depends on mot_sum computed by update_tab_info. It zeroes salaries only where
+            // both end_salary and mot_sum are 0.
+            dstntion_qur("update main_info set all_salary=0,salary=0  where end_salary=0 and mot_sum=0 ");
+
+            DataTable dtb = dstntion_dt("select * from tmp_count_dtalis   ");int i22 = dtb.Rows.Count;
+            dtb = dstntion_dt("select * from conv_cod_data_moves   ");i22 = dtb.Rows.Count;
+            int D1_index = 0;
+            // Listed rows are numbered on from the rows already in the grid, after any Excel row
+            // errors.
+            dtb = dstntion_dt ("select emp_nam,swft_cod from main_info where length(swft_cod)<>11  ");D1_index=dataGridView1.Rows.Count;
+            for (int i = 0; i < dtb.Rows.Count; i++)
+            {
+                dataGridView1.Rows.Add(Convert.ToString(D1_index + i + 1),Convert.ToString(dtb.Rows[i][0]), Convert.ToString(dtb.Rows[i][1]));
+            }
+
+            // Lists employees whose parts do not add up to end_salary. For example, all_salary
+            // 1250, cut_sum 0 and end_salary 1200 is listed. Rows with end_salary 0 are left out.
+            dtb = dstntion_dt("select emp_nam  from main_info where  all_salary+cut_sum<>end_salary and end_salary<>0  order by emp_nam  ");
+            if(dtb.Rows.Count >0) D1_index=dataGridView1.Rows.Count; 
+            for (int i = 0; i < dtb.Rows.Count; i++)
+            {
+                dataGridView1.Rows.Add(Convert.ToString(D1_index + i + 1), Convert.ToString(dtb.Rows[i][0]),"تفاصيل الراتب غير متطابقة");
+            }
+
+            project_functions.mak_repots();project_functions.sql_server_rep();
+            progressBar2.Visible = false;
+            // Date and time parts have no zero padding, for example 2019/3/5  9:7:4. The same text
+            // is stored in conv_contr_var row 7.
+            label5.Text = "اخر تحويل في " + System.DateTime.Now.Year + "/" + System.DateTime.Now.Month + "/" + System.DateTime.Now.Day + "  " +
+                System.DateTime.Now.Hour + ":" + System.DateTime.Now.Minute + ":" + System.DateTime.Now.Second;
+            dstntion_qur("update  conv_contr_var set var_val='" + label5.Text + "' where var_id=7");
+        }
+
+        /// <summary>
+        /// Returns the index of the last matching row, because the loop does not stop at a match.
+        /// Returns -1 when the table is empty or nothing matches.
+        /// </summary>
+        private int find_in_dt(DataTable dt, string srch_fld, string srch_val)
+        {
+            if (dt.Rows.Count == 0) return -1;
+            int lret_val = -1;
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                if (srch_val == Convert.ToString( dt.Rows[i][srch_fld])) lret_val = i;
+            }
+            return lret_val;
+        }
+
+        private void save_move_data_onef()
+        {
+            // Each case is one set of flags raised by fill_mov_qur_cod. A combination not listed
+            // here inserts nothing into count_dtalis.
+            switch (mov_qur_cod)
+            {
+                case "00110":
+                    dstntion_qur("INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no,round(tmp.mc_money,0),round(tmp.mc_money,0), mov. cmov_des_cod_id_val,mov.cmov_des_tab_no_val,CASE WHEN (mov.day_no<>'0' and mov.day_no<>'') THEN mov.day_no||' '||'ايام ' WHEN mov. cmov_des_cod_id_val=20 THEN cmov_sorc_cod_id_dsply END  FROM tmp_count_dtalis tmp,conv_cod_data_moves mov where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val ");
+                    break;
+                case "01110":
+                    dstntion_qur("INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, round(tmp.mc_money,0),round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, CASE WHEN (mov.day_no<>'0' and mov.day_no<>'') THEN mov.day_no||' '||'ايام ' WHEN mov. cmov_des_cod_id_val=20 THEN cmov_sorc_cod_id_dsply END  FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id= mov.cmov_sorc_cod_id_val and  mov.cmov_def_caption='الحركة'  and tmp.sorc_tab_no=mov_tab_no.cmov_sorc_cod_id_val and  mov_tab_no.cmov_def_caption='نوع الحركة'   ");
+                    break;
+                case "10010":
+                    dstntion_qur( " INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no,round(tmp.mc_money,0),round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov.cmov_des_tab_no_val,tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة'");
+                    break;
+                case "11110":
+                    dstntion_qur(" INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, round(tmp.mc_money,0) ,round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة'  and tmp.sorc_tab_no= mov_tab_no.cmov_sorc_cod_id_val and  mov_tab_no.cmov_def_caption='نوع الحركة' ");
+                    break;
+                case "00111":
+                    // When the mapped value for mc_typ is 0, the amount is kept as is. Otherwise
+                    // mc_money is multiplied by that value. orgn_mony also flips sign when
+                    // coding.codtyp differs from the mapped value.
+                    dstntion_qur("INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no,CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0)  ELSE mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) END,CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0) WHEN coding.codtyp=mov_mc_typ.cmov_des_cod_id_val    THEN mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) ELSE mov_mc_typ.cmov_des_cod_id_val*-round(tmp.mc_money,0) END,mov. cmov_des_cod_id_val,mov.cmov_des_tab_no_val,CASE WHEN (mov.day_no<>'0' and mov.day_no<>'') THEN mov.day_no||' '||'ايام ' WHEN mov. cmov_des_cod_id_val=20 THEN mov.cmov_sorc_cod_id_dsply END  FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov ,conv_cod_data_moves mov_mc_typ where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and tmp.mc_typ=mov_mc_typ.cmov_sorc_cod_id_val and mov_mc_typ.cmov_def_caption='قطع او اضافة'   and mov.cmov_def_caption='الحركة' and  mov.cmov_des_cod_id_val=coding.cod_id ");
+                    break;
+                case "01111":
+                    dstntion_qur("INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0)  ELSE mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) END,CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0) WHEN coding.codtyp=mov_mc_typ.cmov_des_cod_id_val    THEN mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) ELSE mov_mc_typ.cmov_des_cod_id_val*-round(tmp.mc_money,0) END,mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, CASE WHEN (mov.day_no<>'0' and mov.day_no<>'') THEN mov.day_no||' '||'ايام ' WHEN mov. cmov_des_cod_id_val=20 THEN cmov_sorc_cod_id_dsply END  FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,coding,conv_cod_data_moves mov_mc_typ,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id= mov.cmov_sorc_cod_id_val and  mov.cmov_def_caption='الحركة' and  mov.cmov_des_cod_id_val= coding.cod_id and tmp.mc_typ=mov_mc_typ.cmov_sorc_cod_id_val and mov_mc_typ.cmov_def_caption='قطع او اضافة' and  tmp.sorc_tab_no=mov_tab_no.cmov_sorc_cod_id_val and  mov.cmov_des_cod_id_val=coding.cod_id and   mov_tab_no.cmov_def_caption='نوع الحركة'");
+                    break;
+                // This case key has six characters, so a code built by fill_mov_qur_cod never
+                // selects it.
+                case "100111":
+                    dstntion_qur( " INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no,round(tmp.mc_money,0),round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov.cmov_des_tab_no_val,tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة'");
+                    break;
+                case "11111":
+                    dstntion_qur( " INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, round(tmp.mc_money,0) ,round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة'  and tmp.sorc_tab_no= mov_tab_no.cmov_sorc_cod_id_val and  mov_tab_no.cmov_def_caption='نوع الحركة' ");
+                    break;
+
+            }
+            progressBar2.PerformStep();
+            progressBar2.Step = 107;
+            progressBar2.PerformStep();
+            // stop_sal becomes 1 when the employee has any count_dtalis row with tab_no 14 or 15,
+            // and 0 otherwise.
+            dstntion_qur("update main_info set stop_sal=ifnull((SELECT 1 FROM count_dtalis where main_info.emp_no=emp_no  and (tab_no=14 or tab_no=15)),0)");
+        }
+
+        /// <summary>
+        /// The sums by codtyp must run before all_salary, which adds them up. ifnull turns an
+        /// employee with no rows into 0 rather than null. Example: salary 1000, mot_sum 200,
+        /// salary1 50 gives all_salary 1250.
+        /// </summary>
+        private void update_tab_info()
+        {
+            dstntion_qur("update main_info set usr_id=1");
+            dstntion_qur("update count_dtalis set usr_id=1");
+            progressBar2.PerformStep();
+            dstntion_qur("update main_info set mot_sum=ifnull((select SUM(round(ifnull(t.mc_money, 0),0)) AS mc_mony FROM  count_dtalis t,coding b where t.cod_id=b.cod_id and b.codtyp=1 and  t.emp_no=main_info.emp_no ),0)");
+            progressBar2.PerformStep();
+            dstntion_qur("update main_info set cut_sum=ifnull((select SUM(round(ifnull(t.mc_money, 0),0)) AS mc_mony FROM  count_dtalis t,coding b where t.cod_id=b.cod_id and b.codtyp=-1 and  t.emp_no=main_info.emp_no ),0)");
+            progressBar2.PerformStep();
+            dstntion_qur("update main_info set salary1=ifnull((select SUM(round(ifnull(t.mc_money, 0),0)) AS mc_mony FROM  count_dtalis t,coding b where t.cod_id=b.cod_id and b.codtyp=2 and  t.emp_no=main_info.emp_no ),0)");
+            progressBar2.PerformStep();
+            dstntion_qur("update main_info set all_salary=salary+mot_sum+salary1");
+            progressBar2.PerformStep();
+        
+        }
+
+        private void creat_serch_tab()
+        {
+            dt_srch_tab.Add( new DataTable());
+            dt_srch_tab[dt_srch_tab.Count - 1].Columns.Add("val_sourc", typeof(string));
+            dt_srch_tab[dt_srch_tab.Count - 1].Columns.Add("val_des", typeof(string));
+            dt_srch_tab[dt_srch_tab.Count - 1].Columns.Add("fdes_loc", typeof(int));
+        }
+
+        private bool fill_mov_qur_cod(string ftyp)
+        {
+            bool lret_val = false;
+            switch (ftyp)
+            {
+                case ("قطع او اضافة"):
+                    if (mov_qur_cod.Substring(4, 1) == "0")
+                    {
+                        mov_qur_cod = mov_qur_cod.Substring(0, 4) + "1";
+                        lret_val = true;
+                    }
+                    break;
+                case ("الحركة"):
+                    if (mov_qur_cod.Substring(3, 1) == "0")
+                    {
+                        mov_qur_cod = mov_qur_cod.Substring(0, 3)+"1"+mov_qur_cod.Substring(4, 1);
+                        lret_val = true;
+                    }
+                    break; 
+                case ("مبلغ الحركة"):
+                    if (mov_qur_cod.Substring(2, 1) == "0")
+                    {
+                        mov_qur_cod = mov_qur_cod.Substring(0, 2) + "1" + mov_qur_cod.Substring(3, 2);
+                        lret_val = true;
+                    }
+                    break;
+                case ("نوع الحركة"):
+                    if (mov_qur_cod.Substring(1, 1) == "0")
+                    {
+                        mov_qur_cod = mov_qur_cod.Substring(0, 1) + "1"+mov_qur_cod.Substring(2, 3) ;
+                        lret_val = true;
+                    }
+                    break;
+                case ("الملاحضات"):
+                    if (mov_qur_cod.Substring(0, 1) == "0")
+                    {
+                        mov_qur_cod = "1"+mov_qur_cod.Substring(1, 4);
+                        lret_val = true;
+                    }
+                    break;
+            }
+            return lret_val;
+        }
+
+    }
+}
