@@ -83,7 +83,7 @@ namespace gensalary2019
         {
             #region  页脚
 
-            BaseColor _fontcolor = BaseColor.BLACK;
+            BaseColor _fontcolor = BaseColor.Black;
             Font font1 = GetFont(_fontcolor, 0, 12);
             Font font2 = GetFont(_fontcolor, 1, 12);
             // The page number ends at the page centre and the total from footerTemplate starts
@@ -120,11 +120,11 @@ namespace gensalary2019
                             {
                                 if (Convert.ToString(rw.ItemArray[k]) != "")
                                 {
-                                    ph.Add(new Chunk(Convert.ToString(rw.ItemArray[k]), GetFont(16, BaseColor.RED, 16)));
-                                    ph.Add(new Chunk("  " + Convert.ToString(rw.ItemArray[k + 1]), GetFont(16, BaseColor.BLACK, 16)));
+                                    ph.Add(new Chunk(Convert.ToString(rw.ItemArray[k]), GetFont(16, BaseColor.Red, 16)));
+                                    ph.Add(new Chunk("  " + Convert.ToString(rw.ItemArray[k + 1]), GetFont(16, BaseColor.Black, 16)));
                                 }
                             }
-                            else ph.Add(new Chunk("", GetFont(12, BaseColor.BLACK, 16)));
+                            else ph.Add(new Chunk("", GetFont(12, BaseColor.Black, 16)));
                             PdfPCell h_hCell = new PdfPCell(ph);
                             if (k == 0) h_hCell.HorizontalAlignment = Element.ALIGN_LEFT;
                             else if (k == 2) h_hCell.HorizontalAlignment = Element.ALIGN_LEFT;
@@ -158,10 +158,10 @@ namespace gensalary2019
                             Phrase ph = new Phrase();
                             if (Convert.ToString(rw.ItemArray[k]) != "")
                             {
-                                ph.Add(new Chunk(Convert.ToString(rw.ItemArray[k]) + " : ", GetFont(12, BaseColor.RED, 16)));
-                                ph.Add(new Chunk(Convert.ToString(rw.ItemArray[k + 1]), GetFont(12, BaseColor.BLACK, 16)));
+                                ph.Add(new Chunk(Convert.ToString(rw.ItemArray[k]) + " : ", GetFont(12, BaseColor.Red, 16)));
+                                ph.Add(new Chunk(Convert.ToString(rw.ItemArray[k + 1]), GetFont(12, BaseColor.Black, 16)));
                             }
-                            else ph.Add(new Chunk("", GetFont(12, BaseColor.BLACK, 16)));
+                            else ph.Add(new Chunk("", GetFont(12, BaseColor.Black, 16)));
                             PdfPCell cc_hCell = new PdfPCell(ph);
                             cc_hCell.HorizontalAlignment = Element.ALIGN_LEFT;
                             cc_hCell.Border = 0;

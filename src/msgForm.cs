@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using gensalary2019.Properties;
 namespace gensalary2019
 {
-    public partial class msgForm : Form
+    public partial class msgForm : MetroFramework.Forms.MetroForm
     {
         /// <summary>
         /// Holds the code of the last button clicked: 1 b_save, 2 b_save_all, 3 b_yes, 4 b_cancel.

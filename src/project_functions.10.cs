@@ -178,27 +178,27 @@ namespace gensalary2019
                 // Called before the row's own cells so that group handling comes ahead of the row
                 // in the table.
                 grop_ch(rr.Rows[i], numgrp, hsum);
-                print_tab_txt(Convert.ToString(i + 1), 'c', BaseColor.BLACK, 14);
+                print_tab_txt(Convert.ToString(i + 1), 'c', BaseColor.Black, 14);
 
                 if (hsum > 0)
                 {
                     decimal hss = 0;
                     // The column at numgrp is printed but left out of the row sum. Only the
                     // columns after it are added into hss.
-                    print_tab_txt(Convert.ToString(rr.Rows[i][numgrp]), 'l', BaseColor.BLACK, 14);
+                    print_tab_txt(Convert.ToString(rr.Rows[i][numgrp]), 'l', BaseColor.Black, 14);
                     for (int k = numgrp + 1; k < rr.Columns.Count; k++)
                     {
                         hss = hss + Convert.ToDecimal(rr.Rows[i][k]);
-                        print_tab_txt(Convert.ToString(rr.Rows[i][k]), 'l', BaseColor.BLACK, 14);
+                        print_tab_txt(Convert.ToString(rr.Rows[i][k]), 'l', BaseColor.Black, 14);
                     }
 
-                    print_tab_txt(Convert.ToString(hss), 'l', BaseColor.BLACK, 14);
+                    print_tab_txt(Convert.ToString(hss), 'l', BaseColor.Black, 14);
                 }
                 else
                 {
                     for (int k = numgrp ; k < rr.Columns.Count; k++)
                     {
-                        print_tab_txt(Convert.ToString(rr.Rows[i][k]), 'l', BaseColor.BLACK, 14);
+                        print_tab_txt(Convert.ToString(rr.Rows[i][k]), 'l', BaseColor.Black, 14);
                     }
                 }
 
@@ -211,9 +211,9 @@ namespace gensalary2019
                                 string stt = "مجموع ";
                                 if (hsum != 0)
                                 {
-                                    print_tab_txt(" ", 'c', BaseColor.BLACK, 14);
+                                    print_tab_txt(" ", 'c', BaseColor.Black, 14);
                                     for (int k = 3; k < checknewp.Columns.Count; k++)
-                                        print_tab_txt(Convert.ToString(checknewp.Rows[0][k]), 'l', BaseColor.BLACK, 14);
+                                        print_tab_txt(Convert.ToString(checknewp.Rows[0][k]), 'l', BaseColor.Black, 14);
                                 }
                                 // Totals are printed from the last group row up to row 0, ending
                                 // with the grand total. Row 0 drops the "مجموع " prefix because
@@ -221,11 +221,11 @@ namespace gensalary2019
                                 for (int k = checknewp.Rows.Count - 1; k > -1; k--)
                                 {
                                     if (k == 0) stt = "";
-                                    print_tab_txt(" ", 'c', BaseColor.BLACK, 14);
-                                    print_tab_txt(stt + Convert.ToString(checknewp.Rows[k][1]), 'l', BaseColor.RED, 14);
+                                    print_tab_txt(" ", 'c', BaseColor.Black, 14);
+                                    print_tab_txt(stt + Convert.ToString(checknewp.Rows[k][1]), 'l', BaseColor.Red, 14);
                                     for (int j = 3; j < checknewp.Columns.Count; j++)
                                     {
-                                         print_tab_txt(Convert.ToString(checknewp.Rows[k][j]), 'l', BaseColor.RED, 14);
+                                         print_tab_txt(Convert.ToString(checknewp.Rows[k][j]), 'l', BaseColor.Red, 14);
                                    }
                                 }
 
@@ -237,7 +237,6 @@ namespace gensalary2019
 
             doc.Add(table);
             // Close the document
-            doc.CloseDocument();
             doc.Close();
 
             fs.Close();

@@ -244,7 +244,7 @@ namespace gensalary2019
             if (label != "" && value != "")
             {
                 Phrase phrase = new Phrase();
-                phrase.Add(new Chunk(label, GetFont(12, BaseColor.RED, 16)));
+                phrase.Add(new Chunk(label, GetFont(12, BaseColor.Red, 16)));
                 decimal num = 0;
 
              
@@ -258,7 +258,7 @@ namespace gensalary2019
                 if (t < 0)
                     value = Math.Abs(t).ToString("###,###,###") + "-";
 
-                phrase.Add(new Chunk(value, GetFont(12, BaseColor.BLACK, 16)));
+                phrase.Add(new Chunk(value, GetFont(12, BaseColor.Black, 16)));
                 PdfPCell cell = new PdfPCell(phrase);
 
                 string txt = label + value;
@@ -280,7 +280,7 @@ namespace gensalary2019
                 if (wid > (row_len - row_co) || (label == "" && value == ""))
                 {
                     string txt1 = " ";
-                    phrasespace.Add(new Chunk(txt1, GetFont(12, BaseColor.RED, 16)));
+                    phrasespace.Add(new Chunk(txt1, GetFont(12, BaseColor.Red, 16)));
                     PdfPCell cell1 = new PdfPCell(phrasespace);
 
                     cell1.Colspan = (row_len - row_co);
@@ -297,12 +297,12 @@ namespace gensalary2019
                     cell.BorderWidthLeft = (float)0.5;
                     cell.BorderWidthTop = (float)0.5;
                     cell.BorderWidthBottom = (float)0.5;
-                    cell.BorderColorRight = BaseColor.BLACK;
+                    cell.BorderColorRight = BaseColor.Black;
                     if (value != "")
                             if (Convert.ToDecimal(value) < 0) 
-                                cell.BackgroundColor = BaseColor.YELLOW;
+                                cell.BackgroundColor = BaseColor.Yellow;
                             else
-                                cell.BackgroundColor = BaseColor.WHITE;
+                                cell.BackgroundColor = BaseColor.White;
                    
                     cell.HorizontalAlignment = 0;
                     cell.UseAscender = true;
@@ -323,7 +323,7 @@ namespace gensalary2019
             Phrase phrase = new Phrase();
 
             if (label != "")
-                phrase.Add(new Chunk(label + " : ", GetFont(12, BaseColor.RED, 16)));
+                phrase.Add(new Chunk(label + " : ", GetFont(12, BaseColor.Red, 16)));
 
             if (value != "")
             {
@@ -332,7 +332,7 @@ namespace gensalary2019
                 if (Decimal.TryParse(value, out num))
                     value = num.ToString("###,###,###");
 
-                phrase.Add(new Chunk(value, GetFont(12, BaseColor.BLACK, 16)));
+                phrase.Add(new Chunk(value, GetFont(12, BaseColor.Black, 16)));
             }
 
             PdfPCell cell = new PdfPCell(phrase);
@@ -355,7 +355,7 @@ namespace gensalary2019
             if (wid > (row_len - row_co) || (label == "" && value == ""))
             {
                 string txt1 = " ";
-                phrasespace.Add(new Chunk(txt1, GetFont(12, BaseColor.RED, 16)));
+                phrasespace.Add(new Chunk(txt1, GetFont(12, BaseColor.Red, 16)));
                 PdfPCell cell1 = new PdfPCell(phrasespace);
 
                 cell1.Colspan = (row_len - row_co);
@@ -365,7 +365,7 @@ namespace gensalary2019
                 if (bord == 1)
                 {
                     cell1.BorderWidthLeft = (float)0.5;
-                    cell1.BorderColorLeft = BaseColor.BLACK;
+                    cell1.BorderColorLeft = BaseColor.Black;
                 }
                 table.AddCell(cell1);
                 row_co = 0;
@@ -380,13 +380,13 @@ namespace gensalary2019
                 if (row_co == 0 && bord == 1)
                 {
                     cell.BorderWidthRight = (float)0.5;
-                    cell.BorderColorRight = BaseColor.BLACK;
+                    cell.BorderColorRight = BaseColor.Black;
                 }
                 else
                     if (row_co + wid == row_len && bord == 1)
                     {
                         cell.BorderWidthLeft = (float)0.5;
-                        cell.BorderColorLeft = BaseColor.BLACK;
+                        cell.BorderColorLeft = BaseColor.Black;
                     }
 
                 cell.HorizontalAlignment = 0;
@@ -409,7 +409,7 @@ namespace gensalary2019
             // fit and would start a new row anyway.
             if (row_co != 0)
             {
-                phrase.Add(new Chunk("", GetFont(12, BaseColor.BLACK, 16)));
+                phrase.Add(new Chunk("", GetFont(12, BaseColor.Black, 16)));
 
                 cell.Colspan = (row_len - row_co);
                 cell.Border = 0;
@@ -425,7 +425,7 @@ namespace gensalary2019
 
             PdfPCell cell1 = new PdfPCell();
 
-            phrase1.Add(new Chunk("", GetFont(1, BaseColor.BLACK, 16)));
+            phrase1.Add(new Chunk("", GetFont(1, BaseColor.Black, 16)));
 
 
             // A one-point font and a top border only make this a full-width horizontal rule.
@@ -445,7 +445,7 @@ namespace gensalary2019
 
             if (row_co != 0)
             {
-                phrase.Add(new Chunk(" ", GetFont(12, BaseColor.BLACK, 16)));
+                phrase.Add(new Chunk(" ", GetFont(12, BaseColor.Black, 16)));
                
 
                 cell.Colspan = (row_len - row_co);
@@ -461,7 +461,7 @@ namespace gensalary2019
                 Phrase phrase1 = new Phrase();
 
                 PdfPCell cell1 = new PdfPCell(phrase1);
-                phrase1.Add(new Chunk(" ", GetFont(12, BaseColor.BLACK, 16)));
+                phrase1.Add(new Chunk(" ", GetFont(12, BaseColor.Black, 16)));
 
                 cell1.Colspan = row_len;
                 cell1.Border = 0;
@@ -482,8 +482,8 @@ namespace gensalary2019
             PdfPCell cell = new PdfPCell(phrase);
 
             if (label != "")
-                phrase.Add(new Chunk(label, GetFont(12, BaseColor.RED, 16)));
-            phrase.Add(new Chunk(value, GetFont(12, BaseColor.BLACK, 16)));
+                phrase.Add(new Chunk(label, GetFont(12, BaseColor.Red, 16)));
+            phrase.Add(new Chunk(value, GetFont(12, BaseColor.Black, 16)));
 
             cell.Colspan = row_len;
             table.AddCell(cell);
@@ -586,7 +586,7 @@ namespace gensalary2019
                     {
                         cnt++;
 
-                        tabline(BaseColor.BLACK, 0.5f);
+                        tabline(BaseColor.Black, 0.5f);
 
                         box("" , Convert.ToString(cnt)+ "  "+Convert.ToString(row["note"]));
 
@@ -600,7 +600,7 @@ namespace gensalary2019
                         m_grade = dataSet.Tables["count_dtalis"].Select("emp_no=" + Convert.ToString(row[0]) + " and usr_id=" + Convert.ToString(row[13]));
 
                       
-                        tabline(BaseColor.BLACK, 0.5f);
+                        tabline(BaseColor.Black, 0.5f);
 
                         string currentj;
 
@@ -620,7 +620,7 @@ namespace gensalary2019
                         }
                         // This leaves row_co at 0, so each employee's block ends on a complete
                         // row.
-                        tabspace(BaseColor.BLACK , 1);
+                        tabspace(BaseColor.Black , 1);
 
                     }
 

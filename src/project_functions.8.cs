@@ -286,9 +286,9 @@ namespace gensalary2019
         private static void pri_header()
         {
           
-             print_tab_txt(Convert.ToString("ت"),'c', iTextSharp.text.BaseColor.RED, 16f);
+             print_tab_txt(Convert.ToString("ت"),'c', iTextSharp.text.BaseColor.Red, 16f);
             for (int i = 0; i < headers.Count; i++)
-                print_tab_txt(Convert.ToString(headers[i]), 'l', iTextSharp.text.BaseColor.RED, 16f);
+                print_tab_txt(Convert.ToString(headers[i]), 'l', iTextSharp.text.BaseColor.Red, 16f);
         }
 
         private static void newp()
@@ -348,10 +348,10 @@ namespace gensalary2019
                                 ssm0_bol = true;
                                 if (hsum1 == 0)
                                 {
-                                    print_tab_txt(" ", 'c', iTextSharp.text.BaseColor.BLACK, 14f);
-                                    print_tab_txt("مجموع " + Convert.ToString(checknewp.Rows[I][1]), 'l', iTextSharp.text.BaseColor.RED, 14f);
+                                    print_tab_txt(" ", 'c', iTextSharp.text.BaseColor.Black, 14f);
+                                    print_tab_txt("مجموع " + Convert.ToString(checknewp.Rows[I][1]), 'l', iTextSharp.text.BaseColor.Red, 14f);
                                     for (int k = 3; k < checknewp.Columns.Count; k++)                                    {
-                                        print_tab_txt(Convert.ToString(checknewp.Rows[I][k]), 'l', iTextSharp.text.BaseColor.RED, 14f);
+                                        print_tab_txt(Convert.ToString(checknewp.Rows[I][k]), 'l', iTextSharp.text.BaseColor.Red, 14f);
                                         checknewp.Rows[I][k] = 0;
                                     }
                                 }
@@ -360,16 +360,16 @@ namespace gensalary2019
                                     // With a non-zero hsum1 the subtotal row gets one extra cell
                                     // with the sum of all sum columns, e.g. 100 and 250 give 350.
                                     decimal rmcount = 0;
-                                    print_tab_txt(" ", 'c', iTextSharp.text.BaseColor.BLACK, 14f);
-                                    print_tab_txt("مجموع " + Convert.ToString(checknewp.Rows[I][1]), 'l', iTextSharp.text.BaseColor.RED, 14f);
+                                    print_tab_txt(" ", 'c', iTextSharp.text.BaseColor.Black, 14f);
+                                    print_tab_txt("مجموع " + Convert.ToString(checknewp.Rows[I][1]), 'l', iTextSharp.text.BaseColor.Red, 14f);
                                     for (int k = 3; k < checknewp.Columns.Count; k++)
                                     { 
                                            
                                          rmcount = rmcount + Convert.ToDecimal(checknewp.Rows[I][k]);    
-                                        print_tab_txt(Convert.ToString(checknewp.Rows[I][k]), 'l', iTextSharp.text.BaseColor.RED, 14f);
+                                        print_tab_txt(Convert.ToString(checknewp.Rows[I][k]), 'l', iTextSharp.text.BaseColor.Red, 14f);
                                         checknewp.Rows[I][k] = 0;
                                     }
-                                     print_tab_txt(Convert.ToString(rmcount), 'l', iTextSharp.text.BaseColor.RED, 14f);
+                                     print_tab_txt(Convert.ToString(rmcount), 'l', iTextSharp.text.BaseColor.Red, 14f);
                                 }
                             }
                             checknewp.Rows[I]["fval"] = Convert.ToString(ckrdr[hconts - 1]);

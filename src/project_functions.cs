@@ -9,7 +9,6 @@ using iTextSharp.text;
 using System.Data;
 using iTextSharp.text.pdf;
 using System.Data.SQLite;
-using Excel;
 using DevComponents.DotNetBar.Controls;
 
 
