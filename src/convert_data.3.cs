@@ -22,7 +22,7 @@ namespace gensalary2019
             progressBar2.Visible = true;
 
             string path = Directory.GetCurrentDirectory();
-            SQLiteConnection  sourc2 = new SQLiteConnection("Data Source=" + path + "/salarydb.sqlite;Version=3;Password=YOUR_DB_PASSWORD;");
+            SQLiteConnection  sourc2 = new SQLiteConnection("Data Source=" + path + "/salarydb.sqlite;Version=3;");
             DataTable mov_dtable = null; int mov_dtable_row_cont = 0;
             if (Convert.ToString(moves_sourc_qury) != "")
             {
@@ -107,7 +107,7 @@ namespace gensalary2019
             progressBar2.Value = 2;
             progressBar2.Visible = true;
             string path = Directory.GetCurrentDirectory();
-            SQLiteConnection sourc2 = new SQLiteConnection("Data Source=" + path + "/salarydb.sqlite;Version=3;Password=YOUR_DB_PASSWORD;");
+            SQLiteConnection sourc2 = new SQLiteConnection("Data Source=" + path + "/salarydb.sqlite;Version=3;");
             progressBar2.Step = 1;
             cmd_sav_main_data_convrt.Connection = sourc2;
             sourc2.Open();

@@ -186,7 +186,7 @@ namespace gensalary2019
             string app = System.IO.Directory.GetCurrentDirectory();
             // The database file is looked up in the current working directory, not the
             // executable's folder, so the working directory must be the application folder.
-            SQLiteConnection cn = new SQLiteConnection("Data Source=" + app + "/salarydb.sqlite;Version=3;Password=YOUR_DB_PASSWORD;");
+            SQLiteConnection cn = new SQLiteConnection("Data Source=" + app + "/salarydb.sqlite;Version=3;");
             SQLiteDataAdapter da = new SQLiteDataAdapter();
             da.SelectCommand = new SQLiteCommand();
             da.SelectCommand.Connection = cn;
@@ -202,7 +202,7 @@ namespace gensalary2019
         private void dstntion_qur(string qur)
         {
             string app = System.IO.Directory.GetCurrentDirectory();
-            SQLiteConnection cn = new SQLiteConnection("Data Source=" + app + "/salarydb.sqlite;Version=3;Password=YOUR_DB_PASSWORD;");
+            SQLiteConnection cn = new SQLiteConnection("Data Source=" + app + "/salarydb.sqlite;Version=3;");
             SQLiteCommand cmd = new SQLiteCommand();
             cmd.Connection = cn;
             cmd.CommandText = qur;
@@ -219,7 +219,7 @@ namespace gensalary2019
         {
             DataTable dt = new DataTable();
             string app = System.IO.Directory.GetCurrentDirectory();
-            SQLiteConnection cn = new SQLiteConnection("Data Source=" + app + "/salarydb.sqlite;Version=3;Password=YOUR_DB_PASSWORD;");
+            SQLiteConnection cn = new SQLiteConnection("Data Source=" + app + "/salarydb.sqlite;Version=3;");
             SQLiteDataAdapter da = new SQLiteDataAdapter();
             da.SelectCommand = new SQLiteCommand();
             da.SelectCommand.Connection = cn;

@@ -184,7 +184,7 @@ namespace gensalary2019
 
             string url = Directory.GetCurrentDirectory();
             SQLiteConnection con = new SQLiteConnection(
-            "Data Source=" + url + "/salarydb.sqlite;Version=3;Password=YOUR_LOCAL_DB_PASSWORD;");
+            "Data Source=" + url + "/salarydb.sqlite;Version=3;");
 
             return con;
         }

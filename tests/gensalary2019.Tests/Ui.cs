@@ -1,15 +1,13 @@
+using System;
 using System.Windows.Forms;
 
 namespace gensalary2019.Tests
 {
-    /// <summary>Answers the program's modal dialogs as a person would: by clicking a visible button.</summary>
+    /// <summary>Works the program's modal dialogs as a person would: typing and clicking what is shown.</summary>
     static class Ui
     {
-        /// <summary>
-        /// Once a form of type T is shown, clicks its button of that name; where that button is not
-        /// shown, closes the form instead.
-        /// </summary>
-        public static void Answer<T>(string button) where T : Form
+        /// <summary>Once a form of type T is shown, does act on it.</summary>
+        public static void When<T>(Action<T> act) where T : Form
         {
             Timer t = new Timer { Interval = 50 };
             t.Tick += (s, e) =>
@@ -19,15 +17,40 @@ namespace gensalary2019.Tests
                     {
                         t.Stop();
                         t.Dispose();
-                        Button b = (Button)f.Controls.Find(button, true)[0];
-                        if (b.Visible && b.Enabled)
-                            b.PerformClick();
-                        else
-                            f.Close();
+                        act((T)f);
                         return;
                     }
             };
             t.Start();
+        }
+
+        /// <summary>Once a form of type T is shown, clicks its button of that name.</summary>
+        public static void Answer<T>(string button) where T : Form
+        {
+            When<T>(f => click(f, button));
+        }
+
+        /// <summary>Clicks the button of that name; where it is not shown, closes the form instead.</summary>
+        public static void click(Form f, string button)
+        {
+            Button b = (Button)f.Controls.Find(button, true)[0];
+            if (b.Visible && b.Enabled)
+                b.PerformClick();
+            else
+                f.Close();
+        }
+
+        /// <summary>Clicks the menu item of that name in the form's menu.</summary>
+        public static void menu(Form f, string item)
+        {
+            foreach (ToolStripMenuItem top in f.MainMenuStrip.Items)
+                if (top.DropDownItems.ContainsKey(item))
+                    top.DropDownItems[item].PerformClick();
+        }
+
+        public static void type(Form f, string box, string text)
+        {
+            f.Controls.Find(box, true)[0].Text = text;
         }
     }
 }

@@ -1,0 +1,117 @@
+using System;
+using System.Globalization;
+using System.Windows.Forms;
+
+namespace gensalary2019
+{
+    /// <summary>
+    /// The main window: the toolbar the engine drives (tlp_tools), the progress bar of the long
+    /// jobs, the payroll month and a menu that opens each section.
+    /// </summary>
+    public partial class main_form : Form
+    {
+        public main_form()
+        {
+            InitializeComponent();
+            project_functions.def_ProgressBar(progressBar1, lbl_title);
+            DateTime da = Convert.ToDateTime(project_functions.cdtc("select var_val from contr_var where var_id=13").Rows[0][0], CultureInfo.InvariantCulture);
+            lbl_month.Text = "الاحتساب لشهر " + Convert.ToString(da.Month) + " \\ " + Convert.ToString(da.Year);
+        }
+
+        /// <summary>
+        /// Closes the open section and opens another: the main_info strips of data1_group (0: none)
+        /// on the upper tab, the tables of grid_group on the lower one.
+        /// </summary>
+        public void open_sec(int data1_group, int grid_group, int sec_id, string cap)
+        {
+            if (project_functions.ck_any_ch()) return;
+            // The grids leave while activg still stands, then the engine forgets them.
+            foreach (TabPage tp in new[] { tp_main, tp_detail })
+                while (tp.Controls.Count > 0)
+                    tp.Controls[0].Dispose();
+            project_functions.close_sec();
+            splitContainer1.Panel1Collapsed = data1_group == 0;
+            tp_detail.Text = cap;
+            if (data1_group != 0)
+                host(new multygrid_data1(data1_group, "main_info", sec_id), tp_main);
+            host(new multygrid(grid_group, tp_detail, sec_id), tp_detail);
+            comboBox1.Visible = data1_group != 0;
+            project_functions.setactivegrid(data1_group != 0, tlp_tools);
+        }
+
+        static void host(Form f, TabPage tp)
+        {
+            f.TopLevel = false;
+            f.FormBorderStyle = FormBorderStyle.None;
+            f.Dock = DockStyle.Fill;
+            tp.Controls.Add(f);
+            f.Show();
+        }
+
+        private void mnu_emp_Click(object sender, EventArgs e)
+        {
+            open_sec(1, 2, 1, "تفاصيل الموظف");
+        }
+
+        private void mnu_emp_cod_Click(object sender, EventArgs e)
+        {
+            open_sec(1, 3, 10, "مفردات راتب الموظف");
+        }
+
+        private void mnu_coding_Click(object sender, EventArgs e)
+        {
+            open_sec(0, 4, 6, "ترميز المخصصات والاستقطاعات");
+        }
+
+        private void mnu_lookup_Click(object sender, EventArgs e)
+        {
+            open_sec(0, 5, 5, "الجداول المساعدة");
+        }
+
+        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            project_functions.comb_ch(2);
+        }
+
+        private void but_add_Click(object sender, EventArgs e)
+        {
+            project_functions.addnew();
+        }
+
+        private void but_edit_Click(object sender, EventArgs e)
+        {
+            project_functions.allow_modify(!project_functions.allowchang);
+        }
+
+        private void but_del_Click(object sender, EventArgs e)
+        {
+            project_functions.allowdel = !project_functions.allowdel;
+        }
+
+        private void but_save_Click(object sender, EventArgs e)
+        {
+            project_functions.savrecoftab();
+        }
+
+        private void but_savall_Click(object sender, EventArgs e)
+        {
+            project_functions.savall();
+        }
+
+        private void but_cancel_Click(object sender, EventArgs e)
+        {
+            project_functions.cncel_cur_rec();
+        }
+
+        private void but_cancel_all_Click(object sender, EventArgs e)
+        {
+            if (project_functions.activg != null)
+                project_functions.cnclonetab(Convert.ToInt32(project_functions.activg.Tag));
+        }
+
+        private void main_form_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            e.Cancel = project_functions.ck_any_ch();
+        }
+    }
+}
