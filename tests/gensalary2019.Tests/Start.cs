@@ -37,6 +37,8 @@ namespace gensalary2019.Tests
                 Ui.type(f, "txt_user", user);
                 Ui.type(f, "txt_pass", pass);
                 Ui.click(f, "but_ok");
+                if (f.DialogResult != System.Windows.Forms.DialogResult.OK)
+                    Ui.click(f, "but_cancel");
             });
             return new login().ShowDialog() == System.Windows.Forms.DialogResult.OK;
         }

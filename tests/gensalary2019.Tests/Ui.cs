@@ -9,19 +9,31 @@ namespace gensalary2019.Tests
         /// <summary>Once a form of type T is shown, does act on it.</summary>
         public static void When<T>(Action<T> act) where T : Form
         {
+            When(f => f is T, f => act((T)f));
+        }
+
+        /// <summary>Once a form that fits is shown, does act on it.</summary>
+        static void When(Func<Form, bool> fits, Action<Form> act)
+        {
             Timer t = new Timer { Interval = 50 };
             t.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
-                    if (f is T && f.Visible)
+                    if (fits(f) && f.Visible)
                     {
                         t.Stop();
                         t.Dispose();
-                        act((T)f);
+                        act(f);
                         return;
                     }
             };
             t.Start();
+        }
+
+        /// <summary>Once a MessageBox is shown, closes it.</summary>
+        public static void Message()
+        {
+            When(f => f.GetType().Name.Contains("MessageBox"), f => f.Close());
         }
 
         /// <summary>Once a form of type T is shown, clicks its button of that name.</summary>
