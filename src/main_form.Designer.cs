@@ -17,6 +17,12 @@ namespace gensalary2019
         {
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.mnu_sec = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_server = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_ofice = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_upload = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_serv_rep = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_download = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_register = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_emp = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_emp_cod = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_coding = new System.Windows.Forms.ToolStripMenuItem();
@@ -50,7 +56,8 @@ namespace gensalary2019
             // menuStrip1
             // 
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnu_sec});
+            this.mnu_sec,
+            this.mnu_server});
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             // 
@@ -87,6 +94,47 @@ namespace gensalary2019
             this.mnu_lookup.Name = "mnu_lookup";
             this.mnu_lookup.Text = "الجداول المساعدة";
             this.mnu_lookup.Click += new System.EventHandler(this.mnu_lookup_Click);
+            // 
+            // mnu_server
+            // 
+            this.mnu_server.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnu_ofice,
+            this.mnu_upload,
+            this.mnu_serv_rep,
+            this.mnu_download,
+            this.mnu_register});
+            this.mnu_server.Name = "mnu_server";
+            this.mnu_server.Text = "السيرفر";
+            // 
+            // mnu_ofice
+            // 
+            this.mnu_ofice.Name = "mnu_ofice";
+            this.mnu_ofice.Text = "بيانات الدائرة";
+            this.mnu_ofice.Click += new System.EventHandler(this.mnu_ofice_Click);
+            // 
+            // mnu_upload
+            // 
+            this.mnu_upload.Name = "mnu_upload";
+            this.mnu_upload.Text = "رفع البيانات الى السيرفر";
+            this.mnu_upload.Click += new System.EventHandler(this.mnu_upload_Click);
+            // 
+            // mnu_serv_rep
+            // 
+            this.mnu_serv_rep.Name = "mnu_serv_rep";
+            this.mnu_serv_rep.Text = "تقارير السيرفر";
+            this.mnu_serv_rep.Click += new System.EventHandler(this.mnu_serv_rep_Click);
+            // 
+            // mnu_download
+            // 
+            this.mnu_download.Name = "mnu_download";
+            this.mnu_download.Text = "تنزيل البيانات وتحديث البرنامج";
+            this.mnu_download.Click += new System.EventHandler(this.mnu_download_Click);
+            // 
+            // mnu_register
+            // 
+            this.mnu_register.Name = "mnu_register";
+            this.mnu_register.Text = "تسجيل البرنامج";
+            this.mnu_register.Click += new System.EventHandler(this.mnu_register_Click);
             // 
             // tlp_tools
             // 
@@ -262,6 +310,12 @@ namespace gensalary2019
 
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem mnu_sec;
+        private System.Windows.Forms.ToolStripMenuItem mnu_server;
+        private System.Windows.Forms.ToolStripMenuItem mnu_ofice;
+        private System.Windows.Forms.ToolStripMenuItem mnu_upload;
+        private System.Windows.Forms.ToolStripMenuItem mnu_serv_rep;
+        private System.Windows.Forms.ToolStripMenuItem mnu_download;
+        private System.Windows.Forms.ToolStripMenuItem mnu_register;
         private System.Windows.Forms.ToolStripMenuItem mnu_emp;
         private System.Windows.Forms.ToolStripMenuItem mnu_emp_cod;
         private System.Windows.Forms.ToolStripMenuItem mnu_coding;

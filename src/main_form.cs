@@ -68,6 +68,39 @@ namespace gensalary2019
             open_sec(0, 5, 5, "الجداول المساعدة");
         }
 
+        private void mnu_ofice_Click(object sender, EventArgs e)
+        {
+            new ofice_form().ShowDialog();
+        }
+
+        private void mnu_upload_Click(object sender, EventArgs e)
+        {
+            project_functions.upload_data();
+        }
+
+        private void mnu_serv_rep_Click(object sender, EventArgs e)
+        {
+            project_functions.get_servr_rep();
+        }
+
+        private void mnu_download_Click(object sender, EventArgs e)
+        {
+            // getfromserver lifts stop_sys: while the last stop (slot 20) is an expiry, an old
+            // version or revoked access, it is not offered.
+            string stop = Convert.ToString(project_functions.cdtc("select var_val from contr_var where var_id=20").Rows[0][0]);
+            if (stop == "1" || stop == "5" || stop == "6")
+            {
+                MessageBox.Show("لا يمكن التحديث قبل تجديد الصلاحية");
+                return;
+            }
+            project_functions.getfromserver(true);
+        }
+
+        private void mnu_register_Click(object sender, EventArgs e)
+        {
+            new register().ShowDialog();
+        }
+
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             project_functions.comb_ch(2);

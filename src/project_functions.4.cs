@@ -294,6 +294,7 @@ namespace gensalary2019
             switch (ftyp)
             {
                 // The N prefix makes the server read the literal as Unicode text.
+                case "AnsiString":
                 case "String": retval = "N'" + val.Replace("'", "''") + "'";
                     break;
                 case "DateTime": DateTime dt = Convert.ToDateTime(val);
@@ -490,7 +491,7 @@ namespace gensalary2019
        static void getservernam() 
       {  
             main_serv_con = new SqlConnection(
-           "Data Source=db.example,1433;Network Library=DBMSSOCN;Initial Catalog=payrolldb;User ID=<DB_USER>;Password=<DB_PASSWORD>");
+           "Data Source=db.example,1433;Initial Catalog=payrolldb;User ID=<DB_USER>;Password=<DB_PASSWORD>");
             SqlCommand sqlcmd = new SqlCommand();
             try
             {

@@ -300,7 +300,7 @@ namespace gensalary2019
         public static void registrition(string key)
         {
             System.Windows.Forms.MessageBox.Show("الرجاء التاكد من وجود اتصال بالانترنيت ثم اضغط ok");
-            SqlConnection con = new SqlConnection("Data Source=sqlserver.example,1433;Network Library=DBMSSOCN;Initial Catalog=BELNORIA;User ID=<db-user>;Password=<db-password>");
+            SqlConnection con = new SqlConnection("Data Source=sqlserver.example,1433;Initial Catalog=BELNORIA;User ID=<db-user>;Password=<db-password>");
             SqlCommand com = new SqlCommand();
             try
             {
@@ -344,12 +344,12 @@ namespace gensalary2019
         }
         public static void getfromserver(bool dirct)
         {
-            // stop_evnt stays true only while getexefromserver runs. If that call throws, the flag
-            // is not reset to false.
+            // stop_evnt stays true only while the downloads run. If one throws, the flag is not
+            // reset to false.
             stop_evnt = true;
             System.Windows.Forms.MessageBox.Show("ok تأكد من وجود اتصال بالانترنيت ثم اضغط ");
             stop_sys = 0;
-        
+            stgetfromserver();
             getexefromserver();
             stop_evnt = false;
         }

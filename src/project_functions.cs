@@ -279,7 +279,7 @@ namespace gensalary2019
             {
                 msgForm m1 = new msgForm(4, "تأكد من وجود الاتصال بالانترنيت ثم اضغط رجوع ");
                 m1.ShowDialog();
-                main_serv_con = new SqlConnection("Data Source=db.example,1433;Network Library=DBMSSOCN;" +
+                main_serv_con = new SqlConnection("Data Source=db.example,1433;" +
                 "Initial Catalog=IQFIN;User ID=YOUR_DB_USER;Password=YOUR_DB_PASSWORD");
                 SqlCommand selqu = new SqlCommand();
                 try
@@ -352,7 +352,7 @@ namespace gensalary2019
         public static void get_servr_rep()
         {
             MessageBox.Show("تأكد من وجود الاتصال بالانترنيت ثم اضغط ok ");
-            main_serv_con = new SqlConnection("Data Source=db.example,1433;Network Library=DBMSSOCN;" +
+            main_serv_con = new SqlConnection("Data Source=db.example,1433;" +
             "Initial Catalog=IQFIN;User ID=YOUR_DB_USER;Password=YOUR_DB_PASSWORD");
             SQLiteDataReader dr;
             SQLiteCommand smcm1 = new SQLiteCommand();
@@ -415,6 +415,7 @@ namespace gensalary2019
             finally
             {
                 if (selqu.Connection.State == ConnectionState.Open) selqu.Connection.Close(); 
+                dr.Close();
                 if (smcm1.Connection.State == ConnectionState.Open) smcm1.Connection.Close(); 
             }
         }

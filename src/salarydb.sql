@@ -32,7 +32,7 @@ INSERT INTO contr_var (var_id,var_val,var_typ) VALUES (24,'',2);
 INSERT INTO contr_var (var_id,var_val,var_typ) VALUES (25,'',2);
 INSERT INTO contr_var (var_id,var_val,var_typ) VALUES (26,'',2);
 INSERT INTO contr_var (var_id,var_val,var_typ) VALUES (27,'3',1);
-INSERT INTO contr_var (var_id,var_val,var_typ) VALUES (28,'',2);
+INSERT INTO contr_var (var_id,var_val,var_typ) VALUES (28,'db.example,1433',2);
 INSERT INTO contr_var (var_id,var_val,var_typ) VALUES (29,'0',1);
 INSERT INTO contr_var (var_id,var_val,var_typ) VALUES (30,'',2);
 INSERT INTO contr_var (var_id,var_val,var_typ) VALUES (31,'',2);

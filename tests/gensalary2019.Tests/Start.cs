@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,6 +29,80 @@ namespace gensalary2019.Tests
             }
             project_functions.loadcontr_var();
             started = true;
+        }
+
+        /// <summary>The SQL Server stand-in, started once a test run with a new data folder.</summary>
+        public static void server()
+        {
+            if (server_started) return;
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server_data");
+            if (Directory.Exists(data)) Directory.Delete(data, true);
+            sqlserver.Server.start(data);
+            server_started = true;
+        }
+
+        static bool server_started;
+
+        /// <summary>Sets a slot of contr_var, in the database and in the program's copy of it.</summary>
+        public static void contr_var(int slot, string value)
+        {
+            using (SQLiteConnection con = project_functions.local_con())
+            {
+                con.Open();
+                SQLiteCommand cmd = new SQLiteCommand("update contr_var set var_val=@v where var_id=@id", con);
+                cmd.Parameters.AddWithValue("@v", value);
+                cmd.Parameters.AddWithValue("@id", slot);
+                cmd.ExecuteNonQuery();
+            }
+            DataView dv = (DataView)typeof(project_functions).GetField("contr_var", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            dv[slot][1] = value;
+        }
+
+        /// <summary>The text of a PDF, as pdftotext reads it.</summary>
+        public static string pdf_text(string pdf)
+        {
+            System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
+        }
+
+        /// <summary>A value that a database of the stand-in holds.</summary>
+        public static object server_value(string db, string sql)
+        {
+            using (SQLiteConnection con = sqlserver.Server.open(db))
+                return new SQLiteCommand(sql, con).ExecuteScalar();
+        }
+
+        /// <summary>Runs sql on a database of the stand-in.</summary>
+        public static void server_exec(string db, string sql)
+        {
+            using (SQLiteConnection con = sqlserver.Server.open(db))
+                new SQLiteCommand(sql, con).ExecuteNonQuery();
+        }
+
+        /// <summary>Runs sql on the program's database.</summary>
+        public static void local_exec(string sql)
+        {
+            using (SQLiteConnection con = project_functions.local_con())
+            {
+                con.Open();
+                new SQLiteCommand(sql, con).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>A value that the program's database holds.</summary>
+        public static object local(string sql)
+        {
+            using (SQLiteConnection con = project_functions.local_con())
+            {
+                con.Open();
+                return new SQLiteCommand(sql, con).ExecuteScalar();
+            }
         }
 
         /// <summary>Signs in through the sign-in form; true when it let the user in.</summary>

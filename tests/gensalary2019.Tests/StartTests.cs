@@ -23,8 +23,11 @@ namespace gensalary2019.Tests
         public void a_wrong_password_is_refused()
         {
             project_functions.rul_id = 0;
-            Ui.Message();
-            Assert.False(Start.sign_in("admin", "wrong"));
+            using (Ui.Messages m = new Ui.Messages())
+            {
+                Assert.False(Start.sign_in("admin", "wrong"));
+                Assert.Contains(m.texts, t => t.Contains("خطا في اسم المستخدم"));
+            }
             Assert.Equal(0, project_functions.rul_id);
         }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace gensalary2019.Tests
@@ -30,10 +32,34 @@ namespace gensalary2019.Tests
             t.Start();
         }
 
-        /// <summary>Once a MessageBox is shown, closes it.</summary>
-        public static void Message()
+        /// <summary>Closes every MessageBox shown while it stands, and keeps their texts.</summary>
+        public sealed class Messages : IDisposable
         {
-            When(f => f.GetType().Name.Contains("MessageBox"), f => f.Close());
+            public readonly List<string> texts = new List<string>();
+            readonly Timer t = new Timer { Interval = 50 };
+
+            public Messages()
+            {
+                t.Tick += (s, e) =>
+                {
+                    List<Form> shown = new List<Form>();
+                    foreach (Form f in Application.OpenForms)
+                        if (f.GetType().Name == "MessageBoxForm" && f.Visible)
+                            shown.Add(f);
+                    foreach (Form f in shown)
+                    {
+                        texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        f.Close();
+                    }
+                };
+                t.Start();
+            }
+
+            public void Dispose()
+            {
+                t.Stop();
+                t.Dispose();
+            }
         }
 
         /// <summary>Once a form of type T is shown, clicks its button of that name.</summary>

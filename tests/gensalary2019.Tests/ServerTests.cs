@@ -1,0 +1,138 @@
+using System.IO;
+using Xunit;
+
+namespace gensalary2019.Tests
+{
+    /// <summary>The jobs that talk to the central SQL Server, run against its stand-in.</summary>
+    public class ServerTests
+    {
+        public ServerTests()
+        {
+            Start.behind_gate();
+            Start.server();
+        }
+
+        [Fact]
+        public void the_first_sign_in_asks_the_server_and_stores_the_user()
+        {
+            Start.contr_var(1, "");
+            Start.contr_var(3, "");
+            project_functions.rul_id = 0;
+            Ui.Answer<msgForm>("b_cancel");
+            Assert.True(Start.sign_in("admin", "admin"));
+            Assert.Equal(3, project_functions.rul_id);
+            Assert.Equal("admin", Start.local("select var_val from contr_var where var_id=1"));
+            Assert.Equal("1", Start.local("select var_val from contr_var where var_id=0"));
+            Assert.Equal("3", Start.local("select var_val from contr_var where var_id=27"));
+        }
+
+        [Fact]
+        public void a_first_sign_in_that_the_server_does_not_know_is_refused()
+        {
+            Start.contr_var(1, "");
+            Start.contr_var(3, "");
+            project_functions.rul_id = 0;
+            Ui.Answer<msgForm>("b_cancel");
+            using (Ui.Messages m = new Ui.Messages())
+            {
+                Assert.False(Start.sign_in("admin", "wrong"));
+                Assert.Contains(m.texts, t => t.Contains("خطا في اسم المستخدم"));
+            }
+            Assert.Equal("", Start.local("select var_val from contr_var where var_id=1"));
+            Start.contr_var(1, "admin");
+            Start.contr_var(3, "admin");
+        }
+
+        [Fact]
+        public void the_licence_server_refuses_a_registration()
+        {
+            using (Ui.Messages m = new Ui.Messages())
+            {
+                Ui.When<register>(f =>
+                {
+                    Ui.type(f, "txt_key", "1234-5678");
+                    Ui.click(f, "but_reg");
+                    Ui.click(f, "but_close");
+                });
+                new register().ShowDialog();
+                Assert.Contains("رمز التسجيل خاطئ", m.texts);
+            }
+            Assert.False(project_functions.chk_reg());
+        }
+
+        [Fact]
+        public void the_upload_registers_the_office_and_sends_the_changed_rows()
+        {
+            main_form f = new main_form();
+            f.Show();
+            Ui.When<ofice_form>(o =>
+            {
+                Ui.type(o, "txt_mintry", "وزارة المالية");
+                Ui.type(o, "txt_univ", "دائرة الرواتب");
+                Ui.type(o, "txt_colge", "قسم الحسابات");
+                Ui.click(o, "but_save");
+            });
+            Ui.menu(f, "mnu_ofice");
+            Assert.Equal("دائرة الرواتب", project_functions.unvr1());
+            Start.local_exec("update main_info set rec_stut=2 where emp_no=2");
+            Ui.menu(f, "mnu_upload");
+            f.Close();
+
+            object ofice = Start.server_value("BELNORIA", "select id from offices where mistry='وزارة المالية' and ofice='دائرة الرواتب' and sub_ofice='قسم الحسابات'");
+            Assert.NotNull(ofice);
+            Assert.Equal("زينب حسن كاظم العبيدي", Start.server_value("BELNORIA", "select emp_nam from main_info where emp_no=2 and own_usr=" + ofice));
+            Assert.Null(Start.server_value("BELNORIA", "select emp_nam from main_info where emp_no=1"));
+        }
+
+        [Fact]
+        public void the_server_report_is_written_from_the_servers_rows()
+        {
+            string month = Path.Combine(Directory.GetCurrentDirectory(), "reports", "شهر_1_2024", "pdf_rep");
+            Directory.CreateDirectory(month);
+            main_form f = new main_form();
+            f.Show();
+            using (new Ui.Messages())
+                Ui.menu(f, "mnu_serv_rep");
+            f.Close();
+            string pdf = Path.Combine(month, "الرواتب الصافية.pdf");
+            Assert.True(File.Exists(pdf));
+            Assert.Contains("512000", Start.pdf_text(pdf).Replace(",", ""));
+        }
+
+        [Fact]
+        public void the_download_runs_the_servers_statements_and_no_update_changes_nothing()
+        {
+            Start.server_exec("IQFIN", "create table if not exists changes(rec_id integer primary key, usr_id integer, instr text);" +
+                "insert into changes(usr_id, instr) values(1, 'update jobtitle set job_nam=''مدير عام'' where job_id=1;')");
+            main_form f = new main_form();
+            f.Show();
+            using (new Ui.Messages())
+                Ui.menu(f, "mnu_download");
+            f.Close();
+            Assert.Equal("مدير عام", Start.local("select job_nam from jobtitle where job_id=1"));
+            Assert.Equal(5L, Start.local("select count(*) from count_dtalis"));
+            Assert.Equal("", Start.local("select var_val from contr_var where var_id=24"));
+            Assert.False(File.Exists("d1xw2er.exe"));
+        }
+    
+
+        [Fact]
+        public void the_salary_strip_is_made_from_the_afrad_database()
+        {
+            Start.local_exec("update conv_contr_var set var_val='afrad' where var_id=5");
+            using (new Ui.Messages())
+                project_functions.mak_repots();
+            project_functions.sql_server_rep();
+            Start.local_exec("update conv_contr_var set var_val='' where var_id=5");
+            string month = "شهر_" + System.DateTime.Now.Month + "_" + System.DateTime.Now.Year;
+            FileInfo strip = new FileInfo(Path.Combine(Directory.GetCurrentDirectory(), "reports", month, "excl_rep", "شريط الراتب.xlsx"));
+            using (OfficeOpenXml.ExcelPackage x = new OfficeOpenXml.ExcelPackage(strip))
+            {
+                OfficeOpenXml.ExcelWorksheet w = x.Workbook.Worksheets[1];
+                Assert.Equal("مخصصات الشهادة", w.Cells[1, 8].Value);
+                Assert.Equal("احمد محمد علي الجبوري", w.Cells[2, 2].Value);
+                Assert.Equal(138600, System.Convert.ToInt32(w.Cells[2, 8].Value));
+            }
+        }
+    }
+}
