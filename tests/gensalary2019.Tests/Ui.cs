@@ -83,7 +83,10 @@ namespace gensalary2019.Tests
         {
             foreach (ToolStripMenuItem top in f.MainMenuStrip.Items)
                 if (top.DropDownItems.ContainsKey(item))
+                {
                     top.DropDownItems[item].PerformClick();
+                    return;
+                }
         }
 
         public static void type(Form f, string box, string text)
