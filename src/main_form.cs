@@ -37,6 +37,8 @@ namespace gensalary2019
             host(new multygrid(grid_group, tp_detail, sec_id), tp_detail);
             comboBox1.Visible = data1_group != 0;
             project_functions.setactivegrid(data1_group != 0, tlp_tools);
+            // A section opens read-only, whatever the last one was left in.
+            project_functions.allow_modify(false);
         }
 
         static void host(Form f, TabPage tp)

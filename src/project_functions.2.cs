@@ -391,6 +391,9 @@ namespace gensalary2019
                 stop_evnt = true;
             DataGridView datagrd = (DataGridView)sender;
             DataView i = (DataView)datagrd.DataSource;
+            // Mono raises CellValidated before it takes the edited value into the cell: take it here.
+            if (datagrd.IsCurrentCellInEditMode)
+                datagrd.CurrentCell.Value = datagrd.CurrentCell.ParseFormattedValue(datagrd.CurrentCell.EditedFormattedValue, datagrd.CurrentCell.InheritedStyle, null, null);
 
 
             if (Convert.ToString(datagrd.CurrentCell.EditType) != "")    //combo 

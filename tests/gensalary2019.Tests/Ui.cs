@@ -89,6 +89,17 @@ namespace gensalary2019.Tests
                 }
         }
 
+        /// <summary>Types text into a cell of the grid, then leaves the cell as a person would.</summary>
+        public static void edit(DataGridView g, int row, string column, string text)
+        {
+            g.Focus();
+            g.CurrentCell = g.Rows[row].Cells[column];
+            g.BeginEdit(true);
+            g.EditingControl.Text = text;
+            g.NotifyCurrentCellDirty(true);
+            g.EndEdit();
+        }
+
         public static void type(Form f, string box, string text)
         {
             f.Controls.Find(box, true)[0].Text = text;
