@@ -63,7 +63,12 @@ namespace gensalary2019
                 newrow1["usr_id"] = Convert.ToInt32(contr_var[0][1]);
             }
             else
+            {
                 newrow1[3] = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(activg.Tag)]["auto"]) + 1;
+                // A row with no master belongs to this office, as a new main_info row does.
+                if (data_v2 == null && data_v.Table.Columns.Contains("usr_id"))
+                    newrow1["usr_id"] = Convert.ToInt32(contr_var[0][1]);
+            }
             // Every grid bound to the same view with g_stut 4 to 7 scrolls to the new last row and
             // has its auto counter raised.
             for (int i = 0; i < grids.Count; i++)
@@ -488,7 +493,7 @@ namespace gensalary2019
                         // Inserts run at once. Updates and deletes are collected in qrty and run
                         // together at the end.
                         insert_qu(grads[row_no], gno);                        
-                        if (grads.Table.TableName == "main_info") set_ico_img(grads, row_no, 0);
+                        set_ico_img(grads, row_no, 0);
                         // A newly inserted master cannot have stored details yet, so every pending
                         // child row is inserted, whatever its stut.
                         changekey = true;

@@ -680,12 +680,13 @@ namespace gensalary2019
             }
             else
             {
-                // The first row entry after grd_entr is set is ignored when a current row is
-                // already stored.
+                // The first row entry after grd_entr is set is ignored when it enters the current
+                // row already stored (the entry that comes with the focus; Mono gives none).
                 if (grd_entr)
                 {
                     grd_entr = false;
-                    if (Convert.ToInt32(g_prop.Rows[Convert.ToInt32(activg.Tag)]["currow"]) != -1)
+                    if (Convert.ToInt32(g_prop.Rows[Convert.ToInt32(activg.Tag)]["currow"]) != -1
+                        && Convert.ToInt32(g_prop.Rows[Convert.ToInt32(activg.Tag)]["currow"]) == e.RowIndex)
                         return;
                 }
                 stop_evnt = true;

@@ -12,6 +12,7 @@ namespace gensalary2019.Tests
         public EmployeeTests()
         {
             Start.behind_gate();
+            Start.fresh();
             project_functions.rul_id = 3;
             f = new main_form();
             f.Show();

@@ -74,7 +74,7 @@ namespace gensalary2019.Tests
             });
             Ui.menu(f, "mnu_ofice");
             Assert.Equal("دائرة الرواتب", project_functions.unvr1());
-            Start.local_exec("update main_info set rec_stut=2 where emp_no=2");
+            Start.local_exec("update main_info set rec_stut=case when emp_no=2 then 2 else 0 end");
             Ui.menu(f, "mnu_upload");
             f.Close();
 
@@ -104,13 +104,14 @@ namespace gensalary2019.Tests
         {
             Start.server_exec("IQFIN", "create table if not exists changes(rec_id integer primary key, usr_id integer, instr text);" +
                 "insert into changes(usr_id, instr) values(1, 'update jobtitle set job_nam=''مدير عام'' where job_id=1;')");
+            object lines = Start.local("select count(*) from count_dtalis");
             main_form f = new main_form();
             f.Show();
             using (new Ui.Messages())
                 Ui.menu(f, "mnu_download");
             f.Close();
             Assert.Equal("مدير عام", Start.local("select job_nam from jobtitle where job_id=1"));
-            Assert.Equal(5L, Start.local("select count(*) from count_dtalis"));
+            Assert.Equal(lines, Start.local("select count(*) from count_dtalis"));
             Assert.Equal("", Start.local("select var_val from contr_var where var_id=24"));
             Assert.False(File.Exists("d1xw2er.exe"));
         }

@@ -20,15 +20,17 @@ namespace gensalary2019.Tests
         public static void behind_gate()
         {
             if (started) return;
-            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "salarydb.sqlite"));
-            Program.work_folder();
-            using (SQLiteConnection con = project_functions.local_con())
-            {
-                con.Open();
-                new SQLiteCommand("update contr_var set var_val='admin' where var_id in (1,3)", con).ExecuteNonQuery();
-            }
+            fresh();
             project_functions.loadcontr_var();
             started = true;
+        }
+
+        /// <summary>The database as the program makes it, with the user admin/admin stored.</summary>
+        public static void fresh()
+        {
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "salarydb.sqlite"));
+            Program.work_folder();
+            local_exec("update contr_var set var_val='admin' where var_id in (1,3)");
         }
 
         /// <summary>The SQL Server stand-in, started once a test run with a new data folder.</summary>

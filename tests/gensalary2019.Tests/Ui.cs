@@ -89,15 +89,32 @@ namespace gensalary2019.Tests
                 }
         }
 
-        /// <summary>Types text into a cell of the grid, then leaves the cell as a person would.</summary>
+        /// <summary>
+        /// Types text into a cell of the grid (or ticks a check box: "True", "False"), then ends
+        /// the edit as a person leaving the cell would.
+        /// </summary>
         public static void edit(DataGridView g, int row, string column, string text)
         {
             g.Focus();
             g.CurrentCell = g.Rows[row].Cells[column];
             g.BeginEdit(true);
-            g.EditingControl.Text = text;
+            if (g.EditingControl != null)
+                g.EditingControl.Text = text;
+            else
+                ((IDataGridViewEditingCell)g.CurrentCell).EditingCellFormattedValue = bool.Parse(text);
             g.NotifyCurrentCellDirty(true);
             g.EndEdit();
+        }
+
+        /// <summary>Clicks the middle of a cell with the mouse, as a person would.</summary>
+        public static void click_cell(DataGridView g, int row, string column)
+        {
+            g.Focus();
+            int col = g.Columns[column].Index;
+            System.Drawing.Rectangle r = g.GetCellDisplayRectangle(col, row, false);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                typeof(DataGridView).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { e });
         }
 
         public static void type(Form f, string box, string text)

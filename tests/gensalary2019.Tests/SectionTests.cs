@@ -1,0 +1,90 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Xunit;
+
+namespace gensalary2019.Tests
+{
+    /// <summary>The sections of codes, of each employee's codes and of the lookup tables.</summary>
+    public class SectionTests
+    {
+        readonly main_form f = new main_form();
+
+        public SectionTests()
+        {
+            Start.behind_gate();
+            project_functions.rul_id = 3;
+            f.Show();
+        }
+
+        void click(string button)
+        {
+            ((Button)f.Controls.Find(button, true)[0]).PerformClick();
+        }
+
+        void save(string button)
+        {
+            Ui.Answer<msgForm>("b_cancel");
+            click(button);
+        }
+
+        static DataGridView grid(string name)
+        {
+            return project_functions.grids.Find(g => g.Name == name);
+        }
+
+        static int row_of(DataGridView g, string column, object value)
+        {
+            DataView v = (DataView)g.DataSource;
+            for (int i = 0; i < v.Count; i++)
+                if (Convert.ToString(v[i][column]) == Convert.ToString(value))
+                    return i;
+            return -1;
+        }
+
+        [Fact]
+        public void a_code_stopped_for_the_payroll_month_leaves_every_employees_totals()
+        {
+            Ui.menu(f, "mnu_coding");
+            click("but_edit");
+            DataGridView coding = grid("coding");
+            Ui.edit(coding, row_of(coding, "cod_id", 26), "m01", "False");
+            save("but_save");
+            f.Close();
+            Assert.Equal(1L, Start.local("select stop_cod from count_dtalis where cod_id=26 and emp_no=1"));
+            Assert.Equal(1L, Start.local("select count(*) from main_info where emp_no=1 and end_salary=all_salary+cut_sum and mot_sum=(select sum(mc_money) from count_dtalis c join coding d on c.cod_id=d.cod_id where emp_no=1 and codtyp=1 and stop_cod=0)"));
+        }
+
+        [Fact]
+        public void ticking_a_code_gives_the_employee_its_line()
+        {
+            Ui.menu(f, "mnu_emp_cod");
+            click("but_edit");
+            DataGridView coding = grid("coding");
+            ((TabControl)coding.Parent.Parent).SelectedTab = (TabPage)coding.Parent;
+            long end_salary = Convert.ToInt64(Start.local("select end_salary from main_info where emp_no=1"));
+            Ui.click_cell(coding, row_of(coding, "cod_id", 44), "add_cod");
+            save("but_save");
+            f.Close();
+            Assert.Equal(30000L, Start.local("select cast(mc_money as int) from count_dtalis where cod_id=44 and emp_no=1"));
+            Assert.Equal(end_salary + 30000, Convert.ToInt64(Start.local("select end_salary from main_info where emp_no=1")));
+        }
+
+        [Fact]
+        public void a_job_title_is_added_then_renamed()
+        {
+            Ui.menu(f, "mnu_lookup");
+            DataGridView jobs = grid("jobtitle");
+            jobs.Focus();
+            click("but_add");
+            int row = ((DataView)jobs.DataSource).Count - 1;
+            Ui.edit(jobs, row, "arb_job_nam", "مبرمج");
+            save("but_savall");
+            Assert.Equal("مبرمج", Start.local("select job_nam from jobtitle where job_id=5 and usr_id=1"));
+            Ui.edit(jobs, row, "arb_job_nam", "مبرمج اول");
+            save("but_savall");
+            f.Close();
+            Assert.Equal("مبرمج اول", Start.local("select job_nam from jobtitle where job_id=5"));
+        }
+    }
+}
