@@ -35,6 +35,10 @@ namespace gensalary2019
             if (data1_group != 0)
                 host(new multygrid_data1(data1_group, "main_info", sec_id), tp_main);
             host(new multygrid(grid_group, tp_detail, sec_id), tp_detail);
+            // Mono binds a grid's rows once its window exists: the grids on tabs not shown get
+            // theirs now.
+            foreach (DataGridView g in project_functions.grids)
+                g.Handle.ToString();
             comboBox1.Visible = data1_group != 0;
             project_functions.setactivegrid(data1_group != 0, tlp_tools);
             // A section opens read-only, whatever the last one was left in.

@@ -415,7 +415,9 @@ namespace gensalary2019
                     }
                 }
             }
-            grids[gno].CurrentCell = grids[gno][0, rcu];
+            // A grid with no current row stored (-1: never entered) keeps its current cell.
+            if (rcu >= 0)
+                grids[gno].CurrentCell = grids[gno][0, rcu];
             g_prop.Rows[gno]["currow"] = rcu;
             ComboBox mcbx1 = (ComboBox)mainp.Controls["comboBox1"];
             if (mcbx1.Visible && grids1.Table.TableName == "main_info")
@@ -737,10 +739,11 @@ namespace gensalary2019
                 }
                 else
                 {
-                    // A stored row is reloaded from the database and its error marks are cleared.
-                    get_dv(data_v, currow1,3);
+                    // A stored row has its error marks cleared and is reloaded from the database,
+                    // which can take it out of a view filtered on changed rows.
                     for (int i = 0; i < grids[g_id].ColumnCount; i++)
                         grids[g_id].Rows[currow1].Cells[i].ErrorText = "";
+                    get_dv(data_v, currow1,3);
                     for (int i1 = 0; i1 < mchfd.Length; i1 += 3)
                     {
                         m_ed = Convert.ToInt32(mchfd.Substring(i1, 3));

@@ -482,7 +482,8 @@ namespace gensalary2019
             // The filter is narrowed to changed rows and put back at the end.
             if (ls == "") dv.RowFilter = "stut<>0"; else dv.RowFilter = ls + " and stut<>0";
 
-            for (int row = 0; row < dv.Count; row++)
+            // From the last row back, since a cancelled row leaves the filtered view.
+            for (int row = dv.Count - 1; row >= 0; row--)
             {
                 strt_cncel_cur_rec(gno, row);
             }

@@ -163,7 +163,7 @@ namespace gensalary2019
                         break;
                     case 2:
                         break;
-                    case 3:
+                    case 4:
                         re = false;
                         break;
                 }

@@ -63,7 +63,7 @@ INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (15,'penalty','العقوبات',2,7,'info_ma',1,2,6);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (16,'dept','الديون',2,7,'info_ma',1,2,7);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (17,'diff_emp','الفروقات',2,7,'info_ma',1,2,8);
-INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (18,'coding','المفردات',2,-1,'',0,2,9);
+INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (18,'coding','المفردات',2,0,'',0,2,9);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (20,'count_dtalis','مفردات الراتب',2,3,'info_ma',3,3,1);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (21,'coding','اختيار المفردات',2,2,'',0,3,2);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (22,'upgrd_emp','العلاوات والترفيعات',2,-1,'info_ma',1,3,3);

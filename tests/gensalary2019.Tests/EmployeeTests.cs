@@ -48,5 +48,48 @@ namespace gensalary2019.Tests
                 Start.local("select cast(salary as int)||' '||cast(all_salary as int)||' '||cast(end_salary as int) from main_info where emp_no=" + emp_no));
             f.Close();
         }
+    
+
+        [Fact]
+        public void cancelling_the_record_brings_back_what_is_stored()
+        {
+            click("but_edit");
+            Ui.edit(grid("raises"), 0, "num_lev_id", "5");
+            click("but_cancel");
+            DataView v = (DataView)grid("raises").DataSource;
+            Assert.Equal("3 308000", v[0]["lev_id"] + " " + System.Convert.ToInt32(v[0]["salary"]));
+            f.Close();
+        }
+
+        [Fact]
+        public void cancelling_the_table_brings_back_every_changed_row()
+        {
+            click("but_edit");
+            Ui.edit(grid("raises"), 0, "num_lev_id", "5");
+            Ui.edit(grid("raises"), 1, "num_lev_id", "4");
+            click("but_cancel_all");
+            DataView v = (DataView)grid("raises").DataSource;
+            Assert.Equal("3 1", v[0]["lev_id"] + " " + v[1]["lev_id"]);
+            f.Close();
+        }
+
+        // Leaving a section with changes asks what to do with them: save them all and go, go
+        // back to the screen, or cancel them all and go.
+        [Theory]
+        [InlineData("b_save", "jobtitle", 5L)]
+        [InlineData("b_save_all", "info_ma", 3L)]
+        [InlineData("b_cancel", "jobtitle", 3L)]
+        public void leaving_with_changes_does_what_is_answered(string answer, string section_grid, long stored_step)
+        {
+            click("but_edit");
+            Ui.edit(grid("raises"), 0, "num_lev_id", "5");
+            Ui.Answer<msgForm>(answer);
+            Ui.menu(f, "mnu_lookup");
+            Assert.Equal(section_grid, project_functions.grids[0].Name);
+            Assert.Equal(stored_step, Start.local("select lev_id from main_info where emp_no=1"));
+            if (section_grid == "info_ma")
+                click("but_cancel_all");
+            f.Close();
+        }
     }
 }
