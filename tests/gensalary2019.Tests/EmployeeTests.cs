@@ -13,7 +13,7 @@ namespace gensalary2019.Tests
         {
             Start.behind_gate();
             Start.fresh();
-            project_functions.rul_id = 3;
+            Start.signed_in();
             f = new main_form();
             f.Show();
             Ui.menu(f, "mnu_emp");

@@ -8,12 +8,13 @@ namespace gensalary2019.Tests
     /// <summary>The sections of codes, of each employee's codes and of the lookup tables.</summary>
     public class SectionTests
     {
-        readonly main_form f = new main_form();
+        readonly main_form f;
 
         public SectionTests()
         {
             Start.behind_gate();
-            project_functions.rul_id = 3;
+            Start.signed_in();
+            f = new main_form();
             f.Show();
         }
 

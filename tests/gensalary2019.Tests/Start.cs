@@ -11,7 +11,9 @@ namespace gensalary2019.Tests
 {
     /// <summary>
     /// The program's start behind the licence gate, once a test run: a new database made from
-    /// salarydb.sql, a user admin/admin in contr_var, loadcontr_var.
+    /// salarydb.sql, a user admin/admin in contr_var, loadcontr_var. Mono runs project_functions'
+    /// static initialisers, which open the font, when it compiles a method that reads its
+    /// fields: a test class reads them only after behind_gate, in a method of its own.
     /// </summary>
     static class Start
     {
@@ -23,6 +25,12 @@ namespace gensalary2019.Tests
             fresh();
             project_functions.loadcontr_var();
             started = true;
+        }
+
+        /// <summary>The user admin, signed in with the role stored for it (3).</summary>
+        public static void signed_in()
+        {
+            project_functions.rul_id = 3;
         }
 
         /// <summary>The database as the program makes it, with the user admin/admin stored.</summary>
