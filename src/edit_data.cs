@@ -202,7 +202,8 @@ namespace gensalary2019
                         dgf1.Cells[i + 1].Value = Controls["a" + i.ToString().Trim()].Text;
                         break;
                 }
-                Image im = Image.FromFile(@"E:\gensalary2019\ok_1\cart_edit.png");
+                // The row image is stored as bytes, as the engine's own images are.
+                object im = new ImageConverter().ConvertTo(Properties.Resources.application_form_edit, typeof(byte[]));
                 // Cell 0 holds the image that marks the row as edited.
                 dgf1.Cells[0].Value= im;
                 this.Close();

@@ -832,7 +832,14 @@ namespace gensalary2019
 
         static void datagrd_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-
+            // The row editor: a field for each column after the row image, laid out as
+            // edit_data reads it (1 caption, 2 kind, 6 width).
+            DataGridView datagrd = (DataGridView)sender;
+            DataTable df = new DataTable();
+            for (int c = 0; c < 7; c++) df.Columns.Add();
+            for (int c = 1; c < datagrd.Columns.Count; c++)
+                df.Rows.Add("", datagrd.Columns[c].HeaderText, datagrd.Columns[c].ReadOnly ? "Readonly" : "TextBox", "", "", "", datagrd.Columns[c].Width);
+            new edit_data(df, datagrd.Name, datagrd.Rows[e.RowIndex]).ShowDialog();
         }
 
         /// <summary>

@@ -73,6 +73,20 @@ namespace gensalary2019.Tests
             f.Close();
         }
 
+        [Fact]
+        public void the_row_editor_writes_the_row_back()
+        {
+            click("but_edit");
+            Ui.When<edit_data>(d =>
+            {
+                Ui.type(d, "a1", "سعيد");
+                Ui.click(d, "button1");
+            });
+            Ui.click_row_header(grid("info_ma"), 0);
+            Assert.Equal("سعيد", ((DataView)grid("info_ma").DataSource)[0]["nam1"]);
+            f.Close();
+        }
+
         // Leaving a section with changes asks what to do with them: save them all and go, go
         // back to the screen, or cancel them all and go.
         [Theory]

@@ -117,6 +117,13 @@ namespace gensalary2019.Tests
                 typeof(DataGridView).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { e });
         }
 
+        /// <summary>Clicks the header of a row of the grid.</summary>
+        public static void click_row_header(DataGridView g, int row)
+        {
+            typeof(DataGridView).GetMethod("OnRowHeaderMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(g, new object[] { new DataGridViewCellMouseEventArgs(-1, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)) });
+        }
+
         public static void type(Form f, string box, string text)
         {
             f.Controls.Find(box, true)[0].Text = text;
