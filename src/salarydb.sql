@@ -55,7 +55,7 @@ INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (2,'info_prs','البيانات الشخصية والمصرفية',1,6,'',0,1,2);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (3,'info_sal','الراتب',1,6,'',0,1,3);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (4,'raises','الدرجة والعلاوة',1,6,'',0,1,4);
-INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (10,'count_dtalis','مفردات الراتب',2,3,'info_ma',3,2,1);
+INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (10,'count_dtalis','مفردات الراتب',2,2,'info_ma',3,2,1);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (11,'upgrd_emp','العلاوات والترفيعات',2,2,'info_ma',1,2,2);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (12,'vacations','الاجازات',2,7,'info_ma',1,2,3);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (13,'cut_sal','قطع واعادة الراتب',2,7,'info_ma',1,2,4);
@@ -64,7 +64,7 @@ INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (16,'dept','الديون',2,7,'info_ma',1,2,7);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (17,'diff_emp','الفروقات',2,7,'info_ma',1,2,8);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (18,'coding','المفردات',2,0,'',0,2,9);
-INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (20,'count_dtalis','مفردات الراتب',2,3,'info_ma',3,3,1);
+INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (20,'count_dtalis','مفردات الراتب',2,2,'info_ma',3,3,1);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (21,'coding','اختيار المفردات',2,2,'',0,3,2);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (22,'upgrd_emp','العلاوات والترفيعات',2,-1,'info_ma',1,3,3);
 INSERT INTO tab_struc (id,tab_name,cap,proce,tab_stut,parent,fil_no,dgroup,order_t) VALUES (23,'vacations','الاجازات',2,-1,'info_ma',1,3,4);
