@@ -50,6 +50,28 @@ namespace gensalary2019.Tests
         }
     
 
+        // Positive cut days take a thirtieth of the salary and of each item per day under tab 6;
+        // zero or negative days go under tab 7 as given. The first employee earns 308000, 138600
+        // certificate, 20000 children, -30800 pension: 3 days are 43580.
+        [Theory]
+        [InlineData("3", 6, -30800, 392220)]
+        [InlineData("-3", 7, -30800, 392220)]
+        public void cut_days_are_priced_on_the_salary_and_the_items(string days, long tab_no, long salary_line, long end_salary)
+        {
+            click("but_edit");
+            DataGridView cuts = grid("cut_sal");
+            ((TabControl)cuts.Parent.Parent).SelectedTab = (TabPage)cuts.Parent;
+            cuts.Focus();
+            click("but_add");
+            Ui.edit(cuts, 0, "num_cut_days", days);
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal(salary_line, Start.local("select cast(mc_money as int) from count_dtalis where emp_no=1 and cod_id=16 and tab_no=" + tab_no));
+            Assert.Equal(end_salary, Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
+            Assert.Equal(System.Convert.ToInt64(days), Start.local("select cut_days from cut_sal where emp_no=1"));
+        }
+
         [Fact]
         public void cancelling_the_record_brings_back_what_is_stored()
         {
