@@ -775,9 +775,9 @@ namespace gensalary2019
             salary = salary * 12;
             total = salary - salary * 10 / 100;
             total -= D1;
-            // When the taxable amount exceeds 250000, this band always adds the flat 7500 and
-            // removes 250000 before the 5% band.
-            if (total > 250000)
+            // The first band: 3% up to 250000, a flat 7500 above it, then 250000 is removed
+            // before the 5% band.
+            if (total > 0)
             {
                 if (total > 0)
                 {

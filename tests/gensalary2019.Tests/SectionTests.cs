@@ -71,6 +71,29 @@ namespace gensalary2019.Tests
             Assert.Equal(end_salary + 30000, Convert.ToInt64(Start.local("select end_salary from main_info where emp_no=1")));
         }
 
+        // Income tax, from the first employee's 308000 a month, married: a year less 10 % is
+        // 3326400; less 2500000 and 200000 a child it is taxed 3 % up to 250000, then 5 %.
+        [Theory]
+        [InlineData(2, -1360)]
+        [InlineData(3, -566)]
+        public void the_tax_line_follows_the_brackets(int children, long tax)
+        {
+            f.Close();
+            Start.fresh();
+            Start.local_exec("update main_info set child_no=" + children + " where emp_no=1");
+            main_form w = new main_form();
+            w.Show();
+            Ui.menu(w, "mnu_emp_cod");
+            ((Button)w.Controls.Find("but_edit", true)[0]).PerformClick();
+            DataGridView coding = grid("coding");
+            ((TabControl)coding.Parent.Parent).SelectedTab = (TabPage)coding.Parent;
+            Ui.click_cell(coding, row_of(coding, "cod_id", 15), "add_cod");
+            Ui.Answer<msgForm>("b_cancel");
+            ((Button)w.Controls.Find("but_save", true)[0]).PerformClick();
+            w.Close();
+            Assert.Equal(tax, Start.local("select cast(round(mc_money) as int) from count_dtalis where cod_id=15 and emp_no=1"));
+        }
+
         [Fact]
         public void a_job_title_is_added_then_renamed()
         {
