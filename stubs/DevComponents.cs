@@ -162,13 +162,13 @@ namespace DevComponents.DotNetBar.Controls
             DateTime d;
             if (!DateTime.TryParseExact(text, CustomFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
                 d = DateTime.Parse(text, CultureInfo.InvariantCulture);
-            if (ValueType == typeof(string)) return d.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-            return d;
+            if (ValueType == typeof(DateTime)) return d;
+            return d.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
 
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // The text box cell's own set-up wants a text box: this cell sets up its picker itself.
             var ctl = (DataGridViewDateTimeInputEditingControl)DataGridView.EditingControl;
             var col = OwningColumn as DataGridViewDateTimeInputColumn;
             ctl.Format = DateTimePickerFormat.Custom;
