@@ -1,5 +1,6 @@
 using System;
 using System.Data.SQLite;
+using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -43,9 +44,14 @@ namespace gensalary2019
         /// <summary>
         /// Makes the program's folder the working folder, where every path of the code points, gives
         /// it the font of the reports and, when it has none, the database made from salarydb.sql.
+        /// Dates show as yyyy-MM-dd, as the engine reads back the dates it writes.
         /// </summary>
         public static void work_folder()
         {
+            CultureInfo c = (CultureInfo)CultureInfo.CurrentCulture.Clone();
+            c.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+            CultureInfo.DefaultThreadCurrentCulture = c;
+            System.Threading.Thread.CurrentThread.CurrentCulture = c;
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             // project_functions and ITextEvents open c:\windows\fonts\times.ttf. On Linux that is a
             // name in the working folder: the check sees the name as written, and under MONO_IOMAP

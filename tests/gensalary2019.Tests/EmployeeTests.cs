@@ -46,6 +46,8 @@ namespace gensalary2019.Tests
             object emp_no = ((DataView)grid("info_ma").DataSource)[row]["emp_no"];
             Assert.Equal(salary + " " + all_salary + " " + end_salary,
                 Start.local("select cast(salary as int)||' '||cast(all_salary as int)||' '||cast(end_salary as int) from main_info where emp_no=" + emp_no));
+            // The next raise falls a year after the last, written as the month move reads it.
+            Assert.Equal(1L, Start.local("select count(*) from main_info where emp_no=" + emp_no + " and nxtupg_da=date(upgrad_da, '+1 year')"));
             f.Close();
         }
     
