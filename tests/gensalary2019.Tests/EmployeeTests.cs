@@ -75,6 +75,28 @@ namespace gensalary2019.Tests
         }
 
         [Fact]
+        public void a_row_marked_for_deletion_is_deleted_on_saving()
+        {
+            click("but_edit");
+            DataGridView cuts = grid("cut_sal");
+            ((TabControl)cuts.Parent.Parent).SelectedTab = (TabPage)cuts.Parent;
+            cuts.Focus();
+            click("but_add");
+            Ui.edit(cuts, 0, "num_cut_days", "3");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            Assert.Equal(1L, Start.local("select count(*) from cut_sal where emp_no=1"));
+            cuts.Focus();
+            click("but_del");
+            Ui.click_cell(cuts, 0, cuts.Columns[0].Name);
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal(0L, Start.local("select count(*) from cut_sal where emp_no=1 and rec_stut<>3"));
+            Assert.Equal(435800L, Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
+        }
+
+        [Fact]
         public void cancelling_the_record_brings_back_what_is_stored()
         {
             click("but_edit");
