@@ -21,12 +21,7 @@ namespace gensalary2019.Tests
 
         void click(string button)
         {
-            ((Button)f.Controls.Find(button, true)[0]).PerformClick();
-        }
-
-        DataGridView grid(string name)
-        {
-            return project_functions.grids.Find(g => g.Name == name);
+            Ui.press(f, button);
         }
 
         // A new step raises the salary from the pay scale, and the allowances, the pension and
@@ -40,10 +35,10 @@ namespace gensalary2019.Tests
             ComboBox combo = (ComboBox)f.Controls.Find("comboBox1", true)[0];
             combo.SelectedIndex = row;
             click("but_edit");
-            Ui.edit(grid("raises"), row, "num_lev_id", step);
+            Ui.edit(Ui.grid("raises"), row, "num_lev_id", step);
             Ui.Answer<msgForm>("b_cancel");
             click("but_save");
-            object emp_no = ((DataView)grid("info_ma").DataSource)[row]["emp_no"];
+            object emp_no = ((DataView)Ui.grid("info_ma").DataSource)[row]["emp_no"];
             Assert.Equal(salary + " " + all_salary + " " + end_salary,
                 Start.local("select cast(salary as int)||' '||cast(all_salary as int)||' '||cast(end_salary as int) from main_info where emp_no=" + emp_no));
             // The next raise falls a year after the last, written as the month move reads it.
@@ -61,7 +56,7 @@ namespace gensalary2019.Tests
         public void cut_days_are_priced_on_the_salary_and_the_items(string days, long tab_no, long salary_line, long end_salary)
         {
             click("but_edit");
-            DataGridView cuts = grid("cut_sal");
+            DataGridView cuts = Ui.grid("cut_sal");
             ((TabControl)cuts.Parent.Parent).SelectedTab = (TabPage)cuts.Parent;
             cuts.Focus();
             click("but_add");
@@ -78,7 +73,7 @@ namespace gensalary2019.Tests
         public void a_row_marked_for_deletion_is_deleted_on_saving()
         {
             click("but_edit");
-            DataGridView cuts = grid("cut_sal");
+            DataGridView cuts = Ui.grid("cut_sal");
             ((TabControl)cuts.Parent.Parent).SelectedTab = (TabPage)cuts.Parent;
             cuts.Focus();
             click("but_add");
@@ -100,9 +95,9 @@ namespace gensalary2019.Tests
         public void cancelling_the_record_brings_back_what_is_stored()
         {
             click("but_edit");
-            Ui.edit(grid("raises"), 0, "num_lev_id", "5");
+            Ui.edit(Ui.grid("raises"), 0, "num_lev_id", "5");
             click("but_cancel");
-            DataView v = (DataView)grid("raises").DataSource;
+            DataView v = (DataView)Ui.grid("raises").DataSource;
             Assert.Equal("3 308000", v[0]["lev_id"] + " " + System.Convert.ToInt32(v[0]["salary"]));
             f.Close();
         }
@@ -111,10 +106,10 @@ namespace gensalary2019.Tests
         public void cancelling_the_table_brings_back_every_changed_row()
         {
             click("but_edit");
-            Ui.edit(grid("raises"), 0, "num_lev_id", "5");
-            Ui.edit(grid("raises"), 1, "num_lev_id", "4");
+            Ui.edit(Ui.grid("raises"), 0, "num_lev_id", "5");
+            Ui.edit(Ui.grid("raises"), 1, "num_lev_id", "4");
             click("but_cancel_all");
-            DataView v = (DataView)grid("raises").DataSource;
+            DataView v = (DataView)Ui.grid("raises").DataSource;
             Assert.Equal("3 1", v[0]["lev_id"] + " " + v[1]["lev_id"]);
             f.Close();
         }
@@ -128,8 +123,8 @@ namespace gensalary2019.Tests
                 Ui.type(d, "a1", "سعيد");
                 Ui.click(d, "button1");
             });
-            Ui.click_row_header(grid("info_ma"), 0);
-            Assert.Equal("سعيد", ((DataView)grid("info_ma").DataSource)[0]["nam1"]);
+            Ui.click_row_header(Ui.grid("info_ma"), 0);
+            Assert.Equal("سعيد", ((DataView)Ui.grid("info_ma").DataSource)[0]["nam1"]);
             f.Close();
         }
 
@@ -142,7 +137,7 @@ namespace gensalary2019.Tests
         public void leaving_with_changes_does_what_is_answered(string answer, string section_grid, long stored_step)
         {
             click("but_edit");
-            Ui.edit(grid("raises"), 0, "num_lev_id", "5");
+            Ui.edit(Ui.grid("raises"), 0, "num_lev_id", "5");
             Ui.Answer<msgForm>(answer);
             Ui.menu(f, "mnu_lookup");
             Assert.Equal(section_grid, project_functions.grids[0].Name);

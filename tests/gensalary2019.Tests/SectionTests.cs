@@ -20,7 +20,7 @@ namespace gensalary2019.Tests
 
         void click(string button)
         {
-            ((Button)f.Controls.Find(button, true)[0]).PerformClick();
+            Ui.press(f, button);
         }
 
         void save(string button)
@@ -29,10 +29,6 @@ namespace gensalary2019.Tests
             click(button);
         }
 
-        static DataGridView grid(string name)
-        {
-            return project_functions.grids.Find(g => g.Name == name);
-        }
 
         static int row_of(DataGridView g, string column, object value)
         {
@@ -48,7 +44,7 @@ namespace gensalary2019.Tests
         {
             Ui.menu(f, "mnu_coding");
             click("but_edit");
-            DataGridView coding = grid("coding");
+            DataGridView coding = Ui.grid("coding");
             Ui.edit(coding, row_of(coding, "cod_id", 26), "m01", "False");
             save("but_save");
             f.Close();
@@ -61,7 +57,7 @@ namespace gensalary2019.Tests
         {
             Ui.menu(f, "mnu_emp_cod");
             click("but_edit");
-            DataGridView coding = grid("coding");
+            DataGridView coding = Ui.grid("coding");
             ((TabControl)coding.Parent.Parent).SelectedTab = (TabPage)coding.Parent;
             long end_salary = Convert.ToInt64(Start.local("select end_salary from main_info where emp_no=1"));
             Ui.click_cell(coding, row_of(coding, "cod_id", 44), "add_cod");
@@ -84,12 +80,12 @@ namespace gensalary2019.Tests
             main_form w = new main_form();
             w.Show();
             Ui.menu(w, "mnu_emp_cod");
-            ((Button)w.Controls.Find("but_edit", true)[0]).PerformClick();
-            DataGridView coding = grid("coding");
+            Ui.press(w, "but_edit");
+            DataGridView coding = Ui.grid("coding");
             ((TabControl)coding.Parent.Parent).SelectedTab = (TabPage)coding.Parent;
             Ui.click_cell(coding, row_of(coding, "cod_id", 15), "add_cod");
             Ui.Answer<msgForm>("b_cancel");
-            ((Button)w.Controls.Find("but_save", true)[0]).PerformClick();
+            Ui.press(w, "but_save");
             w.Close();
             Assert.Equal(tax, Start.local("select cast(round(mc_money) as int) from count_dtalis where cod_id=15 and emp_no=1"));
         }
@@ -98,7 +94,7 @@ namespace gensalary2019.Tests
         public void a_job_title_is_added_then_renamed()
         {
             Ui.menu(f, "mnu_lookup");
-            DataGridView jobs = grid("jobtitle");
+            DataGridView jobs = Ui.grid("jobtitle");
             jobs.Focus();
             click("but_add");
             int row = ((DataView)jobs.DataSource).Count - 1;

@@ -78,6 +78,18 @@ namespace gensalary2019.Tests
                 f.Close();
         }
 
+        /// <summary>Clicks a button of the form, such as one of the main window's toolbar.</summary>
+        public static void press(Form f, string button)
+        {
+            ((Button)f.Controls.Find(button, true)[0]).PerformClick();
+        }
+
+        /// <summary>The grid of the open section that has that name.</summary>
+        public static DataGridView grid(string name)
+        {
+            return project_functions.grids.Find(g => g.Name == name);
+        }
+
         /// <summary>Clicks the menu item of that name in the form's menu.</summary>
         public static void menu(Form f, string item)
         {
