@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Data.SQLite;
 using System.Globalization;
 using System.Windows.Forms;
 
@@ -38,11 +40,32 @@ namespace gensalary2019
             // Mono binds a grid's rows once its window exists: the grids on tabs not shown get
             // theirs now.
             foreach (DataGridView g in project_functions.grids)
+            {
                 g.Handle.ToString();
+                column_defaults(((DataView)g.DataSource).Table);
+            }
             comboBox1.Visible = data1_group != 0;
             project_functions.setactivegrid(data1_group != 0, tlp_tools);
             // A section opens read-only, whatever the last one was left in.
             project_functions.allow_modify(false);
+        }
+
+        /// <summary>New rows take the column defaults of the table in salarydb, as a row inserted there would.</summary>
+        static void column_defaults(DataTable t)
+        {
+            SQLiteCommand cmd = new SQLiteCommand("select name, dflt_value from pragma_table_info(@tab) where dflt_value is not null", project_functions.local_con());
+            cmd.Parameters.AddWithValue("@tab", t.TableName);
+            cmd.Connection.Open();
+            SQLiteDataReader dr = cmd.ExecuteReader();
+            while (dr.Read())
+                if (t.Columns.Contains(dr.GetString(0)))
+                {
+                    DataColumn c = t.Columns[dr.GetString(0)];
+                    string v = dr.GetString(1).Trim('\'');
+                    c.DefaultValue = c.DataType == typeof(bool) ? v != "0" : Convert.ChangeType(v, c.DataType);
+                }
+            dr.Close();
+            cmd.Connection.Close();
         }
 
         static void host(Form f, TabPage tp)
@@ -115,6 +138,10 @@ namespace gensalary2019
         private void but_add_Click(object sender, EventArgs e)
         {
             project_functions.addnew();
+            // Mono's grids take the new row a second time when the view commits it: drop the extra row.
+            foreach (DataGridView g in project_functions.grids)
+                while (g.Rows.Count > ((DataView)g.DataSource).Count)
+                    g.Rows.RemoveAt(g.Rows.Count - 1);
         }
 
         private void but_edit_Click(object sender, EventArgs e)

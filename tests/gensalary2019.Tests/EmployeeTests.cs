@@ -47,6 +47,28 @@ namespace gensalary2019.Tests
         }
     
 
+        // A new employee takes the next number and this office, and is priced from the pay scale
+        // once entered: grade 7 step 2 is 296000 and one raise of 6000. Combo boxes are picked by
+        // name, and the dates come first, as the calculation reads them.
+        [Fact]
+        public void a_new_employee_is_numbered_priced_and_saved()
+        {
+            click("but_add");
+            Ui.edit(Ui.grid("raises"), 2, "dat_upgrad_da", "2024-03-01");
+            Ui.edit(Ui.grid("info_ma"), 2, "dat_birth_dat", "1990-04-05");
+            Ui.edit(Ui.grid("raises"), 2, "com_job_id", "مهندس");
+            Ui.edit(Ui.grid("raises"), 2, "com_cert_no", "بكالوريوس");
+            Ui.edit(Ui.grid("raises"), 2, "com_deg_id", "الدرجة السابعة");
+            Ui.edit(Ui.grid("raises"), 2, "num_lev_id", "2");
+            Ui.edit(Ui.grid("info_ma"), 2, "arb_nam1", "علي");
+            Ui.edit(Ui.grid("info_ma"), 2, "arb_nam2", "كريم");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal("1 علي كريم 2 7 7 2 302000 302000 2025-03-01",
+                Start.local("select usr_id||' '||trim(emp_nam)||' '||job_id||' '||cert_no||' '||deg_id||' '||lev_id||' '||cast(salary as int)||' '||cast(end_salary as int)||' '||nxtupg_da from main_info where emp_no=3"));
+        }
+
         // Positive cut days take a thirtieth of the salary and of each item per day under tab 6;
         // zero or negative days go under tab 7 as given. The first employee earns 308000, 138600
         // certificate, 20000 children, -30800 pension: 3 days are 43580.

@@ -102,7 +102,7 @@ namespace gensalary2019.Tests
         }
 
         /// <summary>
-        /// Types text into a cell of the grid (or ticks a check box: "True", "False"), then ends
+        /// Types text into a cell of the grid (a date as yyyy-MM-dd, a combo box's item by its name; or ticks a check box: "True", "False"), then ends
         /// the edit as a person leaving the cell would.
         /// </summary>
         public static void edit(DataGridView g, int row, string column, string text)
@@ -110,7 +110,9 @@ namespace gensalary2019.Tests
             g.Focus();
             g.CurrentCell = g.Rows[row].Cells[column];
             g.BeginEdit(true);
-            if (g.EditingControl != null)
+            if (g.EditingControl is DateTimePicker)
+                ((IDataGridViewEditingControl)g.EditingControl).EditingControlFormattedValue = text;
+            else if (g.EditingControl != null)
                 g.EditingControl.Text = text;
             else
                 ((IDataGridViewEditingCell)g.CurrentCell).EditingCellFormattedValue = bool.Parse(text);
