@@ -474,12 +474,14 @@ namespace gensalary2019
         private static void datagrd_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
             // Mono's combo cell cannot turn the picked name back into its value: take the item's
-            // value and leave the edit, which Mono would otherwise hold open.
+            // value, leave the edit, which Mono would otherwise hold open, and validate the cell
+            // as Mono does after a commit.
             DataGridView datagrd = (DataGridView)sender;
             if (datagrd.EditingControl is ComboBox)
             {
                 datagrd.CurrentCell.Value = ((ComboBox)datagrd.EditingControl).SelectedValue;
                 datagrd.CancelEdit();
+                datagrd_CellValidated(sender, new DataGridViewCellEventArgs(e.ColumnIndex, e.RowIndex));
             }
         }
         private static void datagrd_Enter(object sender, EventArgs e)

@@ -69,6 +69,50 @@ namespace gensalary2019.Tests
                 Start.local("select usr_id||' '||trim(emp_nam)||' '||job_id||' '||cert_no||' '||deg_id||' '||lev_id||' '||cast(salary as int)||' '||cast(end_salary as int)||' '||nxtupg_da from main_info where emp_no=3"));
         }
 
+        // A debt takes its monthly part from the salary under its deduction method (tab 5), and
+        // what is left of it is kept.
+        [Fact]
+        public void a_new_debt_takes_its_part_from_the_salary()
+        {
+            click("but_edit");
+            DataGridView debts = Ui.grid("dept");
+            ((TabControl)debts.Parent.Parent).SelectedTab = (TabPage)debts.Parent;
+            debts.Focus();
+            click("but_add");
+            Ui.edit(debts, 0, "mon_d_mount", "600000");
+            Ui.edit(debts, 0, "mon_d_part_mount", "50000");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal("-50000 385800 550000", Start.local("select cast(mc_money as int) from count_dtalis where emp_no=1 and cod_id=20 and tab_no=5")
+                + " " + Start.local("select cast(end_salary as int) from main_info where emp_no=1") + " " + Start.local("select cast(d_rest as int) from dept where emp_no=1"));
+        }
+
+        // A vacation kind's rules act on the first employee's items (pension -30800, certificate
+        // 138600, children 20000) under the vacation's own tab once its start month is reached:
+        // study leave takes all of them from the first month, sick leave half from the fourth,
+        // and leave without pay is left to the month move.
+        [Theory]
+        [InlineData("اجازة دراسية", "2024-01-01", 12, -127800, 308000)]
+        [InlineData("اجازة مرضية", "2024-01-01", 10, 0, 435800)]
+        [InlineData("اجازة مرضية", "2023-10-01", 10, -63900, 371900)]
+        [InlineData("اجازة بدون راتب", "2023-10-01", 14, 0, 435800)]
+        public void a_vacation_acts_on_the_items_by_its_kind(string kind, string from, int tab_no, long lines, long end_salary)
+        {
+            click("but_edit");
+            DataGridView vacations = Ui.grid("vacations");
+            ((TabControl)vacations.Parent.Parent).SelectedTab = (TabPage)vacations.Parent;
+            vacations.Focus();
+            click("but_add");
+            Ui.edit(vacations, 0, "dat_vac_from", from);
+            Ui.edit(vacations, 0, "com_vac_cod", kind);
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal(lines + " " + end_salary, Start.local("select cast(total(mc_money) as int) from count_dtalis where emp_no=1 and tab_no=" + tab_no)
+                + " " + Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
+        }
+
         // Positive cut days take a thirtieth of the salary and of each item per day under tab 6;
         // zero or negative days go under tab 7 as given. The first employee earns 308000, 138600
         // certificate, 20000 children, -30800 pension: 3 days are 43580.
