@@ -113,6 +113,37 @@ namespace gensalary2019.Tests
                 + " " + Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
         }
 
+        // A raise is proposed from one month before it falls due (a year after the last; the
+        // payroll month is 2024-01): the first employee's next step, 4. It can be applied once
+        // due, and then prices him at 314000; before that it is refused with a message.
+        [Theory]
+        [InlineData("2023-03-01", "", "", 3, 308000)]
+        [InlineData("2023-02-01", "7 4", "لا يمكن التفعيل قبل تاريخ الاستحقاق", 3, 308000)]
+        [InlineData("2023-01-01", "7 4", "", 4, 314000)]
+        public void a_raise_is_proposed_near_its_date_and_applied_once_due(string upgrad_da, string proposal, string message, long lev_id, long salary)
+        {
+            click("but_edit");
+            Ui.edit(Ui.grid("raises"), 0, "dat_upgrad_da", upgrad_da);
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            DataGridView raises = Ui.grid("upgrd_emp");
+            using (Ui.Messages shown = new Ui.Messages())
+            {
+                if (((DataView)raises.DataSource).Count > 0)
+                {
+                    ((TabControl)raises.Parent.Parent).SelectedTab = (TabPage)raises.Parent;
+                    Ui.edit(raises, 0, "apply", "True");
+                    Ui.Answer<msgForm>("b_cancel");
+                    click("but_save");
+                }
+                Application.DoEvents();
+                Assert.Equal(message, string.Join(" ", shown.texts));
+            }
+            f.Close();
+            Assert.Equal(proposal + " " + lev_id + " " + salary, Start.local("select ifnull(group_concat(deg_id||' '||lev_id), '') from upgrd_emp where emp_no=1")
+                + " " + Start.local("select lev_id||' '||cast(salary as int) from main_info where emp_no=1"));
+        }
+
         // Positive cut days take a thirtieth of the salary and of each item per day under tab 6;
         // zero or negative days go under tab 7 as given. The first employee earns 308000, 138600
         // certificate, 20000 children, -30800 pension: 3 days are 43580.
