@@ -144,6 +144,49 @@ namespace gensalary2019.Tests
                 + " " + Start.local("select lev_id||' '||cast(salary as int) from main_info where emp_no=1"));
         }
 
+        // A commendation brings the first employee's next raise (2024-07-01) forward by its
+        // months, and a penalty puts it back by its own.
+        [Theory]
+        [InlineData("thanks", "com_thnk_cod", "كتاب شكر من الوزير", "2024-06-01")]
+        [InlineData("penalty", "com_pnlty_cod", "انذار", "2025-01-01")]
+        public void commendations_and_penalties_move_the_next_raise(string grid, string column, string kind, string nxtupg_da)
+        {
+            click("but_edit");
+            DataGridView g = Ui.grid(grid);
+            ((TabControl)g.Parent.Parent).SelectedTab = (TabPage)g.Parent;
+            g.Focus();
+            click("but_add");
+            Ui.edit(g, 0, column, kind);
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal(nxtupg_da, Start.local("select nxtupg_da from main_info where emp_no=1"));
+        }
+
+        // A difference pays its monthly part under the code's own sign (tab 8), or takes it when
+        // its kind is a deduction (6), and what is left of it is kept.
+        [Theory]
+        [InlineData(false, 30000, 465800)]
+        [InlineData(true, -30000, 405800)]
+        public void a_difference_pays_or_takes_its_part(bool deduction, long line, long end_salary)
+        {
+            click("but_edit");
+            DataGridView differences = Ui.grid("diff_emp");
+            ((TabControl)differences.Parent.Parent).SelectedTab = (TabPage)differences.Parent;
+            differences.Focus();
+            click("but_add");
+            Ui.edit(differences, 0, "com_cod_id", "مخصصات النقل");
+            Ui.edit(differences, 0, "mon_diff_mount", "90000");
+            Ui.edit(differences, 0, "mon_diff_part_mount", "30000");
+            if (deduction)
+                Ui.edit(differences, 0, "com_diff_typ", "استقطاع");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal(line + " " + end_salary + " 60000", Start.local("select cast(mc_money as int) from count_dtalis where emp_no=1 and cod_id=17 and tab_no=8")
+                + " " + Start.local("select cast(end_salary as int) from main_info where emp_no=1") + " " + Start.local("select cast(diff_rest as int) from diff_emp where emp_no=1"));
+        }
+
         // Positive cut days take a thirtieth of the salary and of each item per day under tab 6;
         // zero or negative days go under tab 7 as given. The first employee earns 308000, 138600
         // certificate, 20000 children, -30800 pension: 3 days are 43580.
