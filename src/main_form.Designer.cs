@@ -23,6 +23,10 @@ namespace gensalary2019
             this.mnu_serv_rep = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_download = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_register = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_pay = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_next_month = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_make_reports = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_open_reports = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_emp = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_emp_cod = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_coding = new System.Windows.Forms.ToolStripMenuItem();
@@ -57,6 +61,7 @@ namespace gensalary2019
             // 
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mnu_sec,
+            this.mnu_pay,
             this.mnu_server});
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
@@ -94,6 +99,33 @@ namespace gensalary2019
             this.mnu_lookup.Name = "mnu_lookup";
             this.mnu_lookup.Text = "الجداول المساعدة";
             this.mnu_lookup.Click += new System.EventHandler(this.mnu_lookup_Click);
+            // 
+            // mnu_pay
+            // 
+            this.mnu_pay.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnu_next_month,
+            this.mnu_make_reports,
+            this.mnu_open_reports});
+            this.mnu_pay.Name = "mnu_pay";
+            this.mnu_pay.Text = "الرواتب";
+            // 
+            // mnu_next_month
+            // 
+            this.mnu_next_month.Name = "mnu_next_month";
+            this.mnu_next_month.Text = "الانتقال الى الشهر التالي";
+            this.mnu_next_month.Click += new System.EventHandler(this.mnu_next_month_Click);
+            // 
+            // mnu_make_reports
+            // 
+            this.mnu_make_reports.Name = "mnu_make_reports";
+            this.mnu_make_reports.Text = "اعداد التقارير";
+            this.mnu_make_reports.Click += new System.EventHandler(this.mnu_make_reports_Click);
+            // 
+            // mnu_open_reports
+            // 
+            this.mnu_open_reports.Name = "mnu_open_reports";
+            this.mnu_open_reports.Text = "فتح تقارير الشهر";
+            this.mnu_open_reports.Click += new System.EventHandler(this.mnu_open_reports_Click);
             // 
             // mnu_server
             // 
@@ -316,6 +348,10 @@ namespace gensalary2019
         private System.Windows.Forms.ToolStripMenuItem mnu_serv_rep;
         private System.Windows.Forms.ToolStripMenuItem mnu_download;
         private System.Windows.Forms.ToolStripMenuItem mnu_register;
+        private System.Windows.Forms.ToolStripMenuItem mnu_pay;
+        private System.Windows.Forms.ToolStripMenuItem mnu_next_month;
+        private System.Windows.Forms.ToolStripMenuItem mnu_make_reports;
+        private System.Windows.Forms.ToolStripMenuItem mnu_open_reports;
         private System.Windows.Forms.ToolStripMenuItem mnu_emp;
         private System.Windows.Forms.ToolStripMenuItem mnu_emp_cod;
         private System.Windows.Forms.ToolStripMenuItem mnu_coding;

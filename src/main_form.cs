@@ -16,6 +16,11 @@ namespace gensalary2019
         {
             InitializeComponent();
             project_functions.def_ProgressBar(progressBar1, lbl_title);
+            show_month();
+        }
+
+        void show_month()
+        {
             DateTime da = Convert.ToDateTime(project_functions.cdtc("select var_val from contr_var where var_id=13").Rows[0][0], CultureInfo.InvariantCulture);
             lbl_month.Text = "الاحتساب لشهر " + Convert.ToString(da.Month) + " \\ " + Convert.ToString(da.Year);
         }
@@ -27,11 +32,7 @@ namespace gensalary2019
         public void open_sec(int data1_group, int grid_group, int sec_id, string cap)
         {
             if (project_functions.ck_any_ch()) return;
-            // The grids leave while activg still stands, then the engine forgets them.
-            foreach (TabPage tp in new[] { tp_main, tp_detail })
-                while (tp.Controls.Count > 0)
-                    tp.Controls[0].Dispose();
-            project_functions.close_sec();
+            close_sec();
             splitContainer1.Panel1Collapsed = data1_group == 0;
             tp_detail.Text = cap;
             if (data1_group != 0)
@@ -48,6 +49,15 @@ namespace gensalary2019
             project_functions.setactivegrid(data1_group != 0, tlp_tools);
             // A section opens read-only, whatever the last one was left in.
             project_functions.allow_modify(false);
+        }
+
+        void close_sec()
+        {
+            // The grids leave while activg still stands, then the engine forgets them.
+            foreach (TabPage tp in new[] { tp_main, tp_detail })
+                while (tp.Controls.Count > 0)
+                    tp.Controls[0].Dispose();
+            project_functions.close_sec();
         }
 
         /// <summary>New rows take the column defaults of the table in salarydb, as a row inserted there would.</summary>
@@ -123,6 +133,25 @@ namespace gensalary2019
                 return;
             }
             project_functions.getfromserver(true);
+        }
+
+        private void mnu_next_month_Click(object sender, EventArgs e)
+        {
+            // The open section holds this month's rows: it is closed before the month moves.
+            if (project_functions.ck_any_ch()) return;
+            close_sec();
+            project_functions.new_date_pro();
+            show_month();
+        }
+
+        private void mnu_make_reports_Click(object sender, EventArgs e)
+        {
+            project_functions.mak_repots();
+        }
+
+        private void mnu_open_reports_Click(object sender, EventArgs e)
+        {
+            project_functions.brows_repots();
         }
 
         private void mnu_register_Click(object sender, EventArgs e)

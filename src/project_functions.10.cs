@@ -322,6 +322,8 @@ namespace gensalary2019
             {
                 MessageBox.Show("انتهت صلاحية الاستخدام يرجى تجديد الصلاحية");
             }
+            // The reports and their folder are those of the payroll month, where brows_repots looks.
+            pda = Convert.ToDateTime(contr_var[13][1]);
 
             rep_path = Directory.GetCurrentDirectory() + "\\reports\\";
             DirectoryInfo di;

@@ -25,8 +25,8 @@ namespace gensalary2019
             msgForm m = new msgForm(5, "هل اكملت كل حسابات الشهر الحالي وتريد الانتقال الى الشهر التالي ؟");
             m.ShowDialog();
 
-            // The rollover goes ahead only when the dialog leaves msg_chos at 4.
-            if (msg_chos != 4) { return; }
+            // The rollover goes ahead only on "نعم" (msg_chos 3).
+            if (msg_chos != 3) { sqlit_con.Close(); return; }
             string last_title = title.Text; title.Text = " جاري الانتقال الى الشهر التالي...الرجاء الانتظار وعدم اطفاء الحاسبة"; pb.Visible = true;
 
             #region تحدبث تاريخ الانتقال
