@@ -187,7 +187,7 @@ namespace gensalary2019
             footerTemplate.BeginText();
             footerTemplate.SetFontAndSize(bf, 12f);
             footerTemplate.SetTextMatrix(0, 10);
-            footerTemplate.ShowText((writer.PageNumber).ToString()); //总页数
+            footerTemplate.ShowText((writer.PageNumber - 1).ToString()); //总页数
             footerTemplate.EndText();
         }
 

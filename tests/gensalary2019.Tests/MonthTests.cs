@@ -1,12 +1,15 @@
+using System;
 using System.Data;
 using System.Data.SQLite;
+using System.IO;
 using System.Reflection;
+using OfficeOpenXml;
 using Xunit;
 
 namespace gensalary2019.Tests
 {
     /// <summary>The payroll menu: the next month, and the reports of the month.</summary>
-    public class MonthTests
+    public class MonthTests : IDisposable
     {
         readonly main_form f;
 
@@ -17,6 +20,12 @@ namespace gensalary2019.Tests
             Start.signed_in();
             f = new main_form();
             f.Show();
+        }
+
+        // The program keeps the payroll month in memory: the tests after these find it as it was.
+        public void Dispose()
+        {
+            Start.contr_var(13, "2024-01-01");
         }
 
         static object field(string name)
@@ -39,6 +48,41 @@ namespace gensalary2019.Tests
             Assert.Equal(month + " " + rest, Start.local("select var_val from contr_var where var_id=13") + " " + Start.local("select cast(d_rest as int) from dept"));
         }
 
+        // The reports land in the payroll month's folder: the detailed PDF (numbered "page /
+        // pages"), the Excel list of rep_typ 1 with its total, and a bank's transfer file.
+        [Fact]
+        public void the_reports_of_the_month_are_made_in_its_folder()
+        {
+            Ui.menu(f, "mnu_make_reports");
+            f.Close();
+            string month = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "reports", "شهر_1_2024");
+            string detail = Start.pdf_text(Path.Combine(month, "pdf_rep", "رواتب_الموظفين_تفصيلي.pdf"));
+            Assert.Contains("435,800", detail);
+            Assert.Contains("2/2", detail);
+            Assert.DoesNotContain("/3", detail);
+            using (ExcelPackage x = new ExcelPackage(new FileInfo(Path.Combine(month, "excl_rep", "الرواتب الكلية.xlsx"))))
+                Assert.Equal("احمد محمد علي الجبوري 466600 1100100", x.Workbook.Worksheets[1].Cells["B3"].Text + " " + x.Workbook.Worksheets[1].Cells["C3"].Text + " " + x.Workbook.Worksheets[1].Cells["C5"].Text);
+            string[] transfer = File.ReadAllLines(Directory.GetFiles(Path.Combine(month, "excl_rep"), "مصرف الرافدين_*.csv")[0]);
+            Assert.Equal("435800 RAFBIQB1001 IQ98RAFB001000000012345", string.Join(" ", transfer[1].Split('|')[4], transfer[1].Split('|')[6], transfer[1].Split('|')[8]));
+        }
+
+        // Opening the month's reports looks in the payroll month's folder, and says when there
+        // is none (a folder found is handed to the desktop's file manager, which this machine
+        // lacks).
+        [Fact]
+        public void opening_reports_not_made_says_so()
+        {
+            string month = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "reports", "شهر_1_2024");
+            if (Directory.Exists(month))
+                Directory.Delete(month, true);
+            using (Ui.Messages shown = new Ui.Messages())
+            {
+                Ui.menu(f, "mnu_open_reports");
+                Assert.Equal("التقارير غير موجودة", string.Join(" ", shown.texts));
+            }
+            f.Close();
+        }
+
         // A payroll year after 2024 stops the program, says so and opens the register form,
         // and the month stays.
         [Fact]
@@ -57,12 +101,9 @@ namespace gensalary2019.Tests
             }
             finally
             {
-                // The stop and the year would hold for the rest of this run's process: the tests
-                // after this one start again from a fresh database.
+                // The stop would hold for the rest of this run's process.
                 typeof(project_functions).GetField("stop_sys", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
                 f.Close();
-                Start.fresh();
-                Start.contr_var(13, "2024-01-01");
             }
         }
     }

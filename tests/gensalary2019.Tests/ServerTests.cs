@@ -125,7 +125,7 @@ namespace gensalary2019.Tests
                 project_functions.mak_repots();
             project_functions.sql_server_rep();
             Start.local_exec("update conv_contr_var set var_val='' where var_id=5");
-            string month = "شهر_" + System.DateTime.Now.Month + "_" + System.DateTime.Now.Year;
+            string month = "شهر_1_2024";
             FileInfo strip = new FileInfo(Path.Combine(Directory.GetCurrentDirectory(), "reports", month, "excl_rep", "شريط الراتب.xlsx"));
             using (OfficeOpenXml.ExcelPackage x = new OfficeOpenXml.ExcelPackage(strip))
             {
