@@ -27,6 +27,8 @@ namespace gensalary2019
             this.mnu_next_month = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_make_reports = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_open_reports = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_import = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_cancel_import = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_emp = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_emp_cod = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_coding = new System.Windows.Forms.ToolStripMenuItem();
@@ -105,7 +107,9 @@ namespace gensalary2019
             this.mnu_pay.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mnu_next_month,
             this.mnu_make_reports,
-            this.mnu_open_reports});
+            this.mnu_open_reports,
+            this.mnu_import,
+            this.mnu_cancel_import});
             this.mnu_pay.Name = "mnu_pay";
             this.mnu_pay.Text = "الرواتب";
             // 
@@ -126,6 +130,18 @@ namespace gensalary2019
             this.mnu_open_reports.Name = "mnu_open_reports";
             this.mnu_open_reports.Text = "فتح تقارير الشهر";
             this.mnu_open_reports.Click += new System.EventHandler(this.mnu_open_reports_Click);
+            // 
+            // mnu_import
+            // 
+            this.mnu_import.Name = "mnu_import";
+            this.mnu_import.Text = "استيراد الموظفين من اكسل";
+            this.mnu_import.Click += new System.EventHandler(this.mnu_import_Click);
+            // 
+            // mnu_cancel_import
+            // 
+            this.mnu_cancel_import.Name = "mnu_cancel_import";
+            this.mnu_cancel_import.Text = "ايقاف الاستيراد";
+            this.mnu_cancel_import.Click += new System.EventHandler(this.mnu_cancel_import_Click);
             // 
             // mnu_server
             // 
@@ -352,6 +368,8 @@ namespace gensalary2019
         private System.Windows.Forms.ToolStripMenuItem mnu_next_month;
         private System.Windows.Forms.ToolStripMenuItem mnu_make_reports;
         private System.Windows.Forms.ToolStripMenuItem mnu_open_reports;
+        private System.Windows.Forms.ToolStripMenuItem mnu_import;
+        private System.Windows.Forms.ToolStripMenuItem mnu_cancel_import;
         private System.Windows.Forms.ToolStripMenuItem mnu_emp;
         private System.Windows.Forms.ToolStripMenuItem mnu_emp_cod;
         private System.Windows.Forms.ToolStripMenuItem mnu_coding;

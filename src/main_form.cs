@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SQLite;
 using System.Globalization;
+using System.IO;
 using System.Windows.Forms;
 
 namespace gensalary2019
@@ -152,6 +153,21 @@ namespace gensalary2019
         private void mnu_open_reports_Click(object sender, EventArgs e)
         {
             project_functions.brows_repots();
+        }
+
+        private void mnu_import_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog d = new OpenFileDialog { Filter = "Excel|*.xlsx;*.xls" };
+            if (d.ShowDialog() != DialogResult.OK || project_functions.ck_any_ch()) return;
+            close_sec();
+            // The import's cancel path puts this copy back in place of salarydb.
+            File.Copy(Path.Combine(Directory.GetCurrentDirectory(), "salarydb.sqlite"), Path.Combine(Directory.GetCurrentDirectory(), "sxxx.sqlite"), true);
+            project_functions.import_data(d.FileName);
+        }
+
+        private void mnu_cancel_import_Click(object sender, EventArgs e)
+        {
+            project_functions.cacel_import = true;
         }
 
         private void mnu_register_Click(object sender, EventArgs e)

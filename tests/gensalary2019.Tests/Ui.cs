@@ -138,6 +138,20 @@ namespace gensalary2019.Tests
                 .Invoke(g, new object[] { new DataGridViewCellMouseEventArgs(-1, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)) });
         }
 
+        /// <summary>Once Mono's file dialog is shown, types the path as the file name and opens it.</summary>
+        public static void choose_file(string path)
+        {
+            When(f => f.GetType().Name == "DialogForm" && f.Text == "Open", f =>
+            {
+                foreach (Control c in f.Controls)
+                    if (c.GetType() == typeof(ComboBox) && c.Text == "")
+                        c.Text = path;
+                foreach (Control c in f.Controls)
+                    if (c is Button && c.Text == "Open")
+                        ((Button)c).PerformClick();
+            });
+        }
+
         public static void type(Form f, string box, string text)
         {
             f.Controls.Find(box, true)[0].Text = text;
