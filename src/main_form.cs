@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace gensalary2019
@@ -42,10 +43,10 @@ namespace gensalary2019
             // Mono binds a grid's rows once its window exists: the grids on tabs not shown get
             // theirs now.
             foreach (DataGridView g in project_functions.grids)
-            {
                 g.Handle.ToString();
-                column_defaults(((DataView)g.DataSource).Table);
-            }
+            // Several grids show one table: its defaults are read once.
+            foreach (DataTable t in project_functions.grids.Select(g => ((DataView)g.DataSource).Table).Distinct())
+                column_defaults(t);
             comboBox1.Visible = data1_group != 0;
             project_functions.setactivegrid(data1_group != 0, tlp_tools);
             // A section opens read-only, whatever the last one was left in.

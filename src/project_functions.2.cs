@@ -391,11 +391,10 @@ namespace gensalary2019
                 stop_evnt = true;
             DataGridView datagrd = (DataGridView)sender;
             DataView i = (DataView)datagrd.DataSource;
-            // Mono raises CellValidated before it takes the edited value into the cell: take it here,
-            // for a combo box the value of the picked item, as Mono's combo cell cannot map it back.
+            // Mono raises CellValidated before it takes the edited value into the cell: take it here.
+            // (A combo box's pick fails Mono's commit first and is taken in datagrd_DataError.)
             if (datagrd.IsCurrentCellInEditMode)
-                datagrd.CurrentCell.Value = datagrd.EditingControl is ComboBox ? ((ComboBox)datagrd.EditingControl).SelectedValue
-                    : datagrd.CurrentCell.ParseFormattedValue(datagrd.CurrentCell.EditedFormattedValue, datagrd.CurrentCell.InheritedStyle, null, null);
+                datagrd.CurrentCell.Value = datagrd.CurrentCell.ParseFormattedValue(datagrd.CurrentCell.EditedFormattedValue, datagrd.CurrentCell.InheritedStyle, null, null);
 
 
             if (Convert.ToString(datagrd.CurrentCell.EditType) != "")    //combo 
