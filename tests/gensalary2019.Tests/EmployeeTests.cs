@@ -24,6 +24,17 @@ namespace gensalary2019.Tests
             Ui.press(f, button);
         }
 
+        /// <summary>Edits the employee file and adds a row to the detail grid of that name, shown.</summary>
+        DataGridView new_row_in(string grid)
+        {
+            click("but_edit");
+            DataGridView g = Ui.grid(grid);
+            ((TabControl)g.Parent.Parent).SelectedTab = (TabPage)g.Parent;
+            g.Focus();
+            click("but_add");
+            return g;
+        }
+
         // A new step raises the salary from the pay scale, and the allowances, the pension and
         // the totals follow it: 45 % certificate, 10 000 a child and 10 % pension for the first,
         // 75 % certificate and 10 % pension for the second.
@@ -74,11 +85,7 @@ namespace gensalary2019.Tests
         [Fact]
         public void a_new_debt_takes_its_part_from_the_salary()
         {
-            click("but_edit");
-            DataGridView debts = Ui.grid("dept");
-            ((TabControl)debts.Parent.Parent).SelectedTab = (TabPage)debts.Parent;
-            debts.Focus();
-            click("but_add");
+            DataGridView debts = new_row_in("dept");
             Ui.edit(debts, 0, "mon_d_mount", "600000");
             Ui.edit(debts, 0, "mon_d_part_mount", "50000");
             Ui.Answer<msgForm>("b_cancel");
@@ -99,11 +106,7 @@ namespace gensalary2019.Tests
         [InlineData("اجازة بدون راتب", "2023-10-01", 14, 0, 435800)]
         public void a_vacation_acts_on_the_items_by_its_kind(string kind, string from, int tab_no, long lines, long end_salary)
         {
-            click("but_edit");
-            DataGridView vacations = Ui.grid("vacations");
-            ((TabControl)vacations.Parent.Parent).SelectedTab = (TabPage)vacations.Parent;
-            vacations.Focus();
-            click("but_add");
+            DataGridView vacations = new_row_in("vacations");
             Ui.edit(vacations, 0, "dat_vac_from", from);
             Ui.edit(vacations, 0, "com_vac_cod", kind);
             Ui.Answer<msgForm>("b_cancel");
@@ -151,11 +154,7 @@ namespace gensalary2019.Tests
         [InlineData("penalty", "com_pnlty_cod", "انذار", "2025-01-01")]
         public void commendations_and_penalties_move_the_next_raise(string grid, string column, string kind, string nxtupg_da)
         {
-            click("but_edit");
-            DataGridView g = Ui.grid(grid);
-            ((TabControl)g.Parent.Parent).SelectedTab = (TabPage)g.Parent;
-            g.Focus();
-            click("but_add");
+            DataGridView g = new_row_in(grid);
             Ui.edit(g, 0, column, kind);
             Ui.Answer<msgForm>("b_cancel");
             click("but_save");
@@ -170,11 +169,7 @@ namespace gensalary2019.Tests
         [InlineData(true, -30000, 405800)]
         public void a_difference_pays_or_takes_its_part(bool deduction, long line, long end_salary)
         {
-            click("but_edit");
-            DataGridView differences = Ui.grid("diff_emp");
-            ((TabControl)differences.Parent.Parent).SelectedTab = (TabPage)differences.Parent;
-            differences.Focus();
-            click("but_add");
+            DataGridView differences = new_row_in("diff_emp");
             Ui.edit(differences, 0, "com_cod_id", "مخصصات النقل");
             Ui.edit(differences, 0, "mon_diff_mount", "90000");
             Ui.edit(differences, 0, "mon_diff_part_mount", "30000");
@@ -195,11 +190,7 @@ namespace gensalary2019.Tests
         [InlineData("-3", 7, -30800, 392220)]
         public void cut_days_are_priced_on_the_salary_and_the_items(string days, long tab_no, long salary_line, long end_salary)
         {
-            click("but_edit");
-            DataGridView cuts = Ui.grid("cut_sal");
-            ((TabControl)cuts.Parent.Parent).SelectedTab = (TabPage)cuts.Parent;
-            cuts.Focus();
-            click("but_add");
+            DataGridView cuts = new_row_in("cut_sal");
             Ui.edit(cuts, 0, "num_cut_days", days);
             Ui.Answer<msgForm>("b_cancel");
             click("but_save");
@@ -212,11 +203,7 @@ namespace gensalary2019.Tests
         [Fact]
         public void a_row_marked_for_deletion_is_deleted_on_saving()
         {
-            click("but_edit");
-            DataGridView cuts = Ui.grid("cut_sal");
-            ((TabControl)cuts.Parent.Parent).SelectedTab = (TabPage)cuts.Parent;
-            cuts.Focus();
-            click("but_add");
+            DataGridView cuts = new_row_in("cut_sal");
             Ui.edit(cuts, 0, "num_cut_days", "3");
             Ui.Answer<msgForm>("b_cancel");
             click("but_save");
