@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Data;
 using System.Linq;
@@ -291,6 +292,143 @@ namespace gensalary2019
             label5.Text = "اخر تحويل في " + System.DateTime.Now.Year + "/" + System.DateTime.Now.Month + "/" + System.DateTime.Now.Day + "  " +
                 System.DateTime.Now.Hour + ":" + System.DateTime.Now.Minute + ":" + System.DateTime.Now.Second;
             dstntion_qur("update  conv_contr_var set var_val='" + label5.Text + "' where var_id=7");
+        }
+
+        /// <summary>
+        /// Builds the insert of a sheet row into main_info for start_convrt_data_excel: emp_no
+        /// (@p0), the destination field of each mapped row of grd_main_data in grid order, then
+        /// swft_cod. fmaininfo_no counts the values read from the sheet; the last of them, the
+        /// IBAN, falls on @swft_cod, which the consumer then sets to the code made from it.
+        /// </summary>
+        private void creat_source_dest_qury_excel()
+        {
+            cmd_sav_main_data_convrt.Parameters.Clear();
+            string cols = "emp_no", vals = "@p0";
+            int k = 0;
+            for (int i = 0; i < grd_main_data.Rows.Count - 1; i++)
+            {
+                if (Convert.ToString(grd_main_data.Rows[i].Cells["fsorc_nam"].Value) != "")
+                {
+                    k++;
+                    cols = cols + "," + Convert.ToString(grd_main_data.Rows[i].Cells["fdes_nam"].Value);
+                    vals = vals + ",@p" + k;
+                }
+            }
+            cmd_sav_main_data_convrt.CommandText = "insert into main_info (" + cols + ",swft_cod) values (" + vals + ",@swft_cod)";
+            for (int i = 0; i <= k; i++) cmd_sav_main_data_convrt.Parameters.Add(new SQLiteParameter("@p" + i));
+            cmd_sav_main_data_convrt.Parameters.Add(new SQLiteParameter("@swft_cod"));
+            fmaininfo_no = k + 1;
+            fcod_maininfo_no = 0;
+        }
+
+        /// <summary>
+        /// Builds for start_convrt_data_not_excel the source query of the employees and their
+        /// insert into main_info, a code table (dt_srch_tab) for each coded field, and the source
+        /// query and insert of the movements. The employees' query gives the key of the first
+        /// table of grd_main_tab (joined to the others by their keys), the plain fields of
+        /// grd_main_data, the coded fields of grd_cod_fld, and last the IBAN column under its own
+        /// name; the insert takes them in that order, with swft_cod last. The consumer's first
+        /// loop copies one column past the plain fields: the first coded one, which its second
+        /// loop then maps, or with none the IBAN column, which then goes to row 12's field.
+        /// </summary>
+        private void creat_source_dest_qury_not_excel()
+        {
+            cmd_sav_main_data_convrt.Parameters.Clear();
+            cmd_sav_moves_convrt.Parameters.Clear();
+            dt_srch_tab.Clear();
+            List<string> csel = new List<string>(), cdes = new List<string>();
+            for (int i = 0; i < grd_cod_fld.Rows.Count; i++)
+            {
+                string fld = Convert.ToString(grd_cod_fld.Rows[i].Cells["f_sorc_nam"].Value);
+                string tab = Convert.ToString(grd_cod_fld.Rows[i].Cells["ctab_sorc_nam"].Value);
+                string dnam = Convert.ToString(grd_cod_fld.Rows[i].Cells["f_des_nam"].Value).Trim();
+                if (fld.Trim() == "") continue;
+                creat_serch_tab();
+                foreach (DataGridViewRow r in grd_cod_data.Rows)
+                {
+                    if (Convert.ToString(r.Cells["cod_sorc_nam"].Value) != fld || Convert.ToString(r.Cells["cdtab_sorc_nam"].Value) != tab || Convert.ToString(r.Cells["cod_sorc_val"].Value) == "") continue;
+                    dt_srch_tab[dt_srch_tab.Count - 1].Rows.Add(Convert.ToString(r.Cells["cod_sorc_val"].Value), Convert.ToString(r.Cells["cod_des_val"].Value));
+                    if (dnam == "") dnam = Convert.ToString(r.Cells["cod_des_nam"].Value);
+                }
+                csel.Add(sorc_col(tab, fld));
+                cdes.Add(dnam);
+            }
+
+            string tab0 = Convert.ToString(grd_main_tab.Rows[0].Cells["tab_nam"].Value);
+            List<string> sel = new List<string> { sorc_col(tab0, Convert.ToString(grd_main_tab.Rows[0].Cells["fld_key"].Value)) };
+            List<string> des = new List<string> { "emp_no" };
+            for (int i = 0; i < grd_main_data.Rows.Count - 1; i++)
+            {
+                if (Convert.ToString(grd_main_data.Rows[i].Cells["fsorc_nam"].Value) == "" || (i == 12 && csel.Count == 0)) continue;
+                sel.Add(sorc_col(Convert.ToString(grd_main_data.Rows[i].Cells["mtab_sorc_nam"].Value), Convert.ToString(grd_main_data.Rows[i].Cells["fsorc_nam"].Value)));
+                des.Add(Convert.ToString(grd_main_data.Rows[i].Cells["fdes_nam"].Value));
+            }
+            fmaininfo_no = sel.Count;
+            fcod_maininfo_no = csel.Count;
+            sel.AddRange(csel);
+            des.AddRange(cdes);
+            if (csel.Count == 0) des.Add(Convert.ToString(grd_main_data.Rows[12].Cells["fdes_nam"].Value));
+            sel.Add(sorc_col(Convert.ToString(grd_main_data.Rows[12].Cells["mtab_sorc_nam"].Value), Convert.ToString(grd_main_data.Rows[12].Cells["fsorc_nam"].Value)));
+
+            string from = "[" + tab0.Replace("]", "]]") + "]", where = "";
+            for (int i = 0; i < grd_main_tab.Rows.Count; i++)
+            {
+                string tab = Convert.ToString(grd_main_tab.Rows[i].Cells["tab_nam"].Value);
+                if (i > 0) from = from + " left join [" + tab.Replace("]", "]]") + "] on " + sorc_col(tab, Convert.ToString(grd_main_tab.Rows[i].Cells["fld_key"].Value)) + "=" + sel[0];
+                if (Convert.ToString(grd_main_tab.Rows[i].Cells["cond"].Value).Trim() != "") where = where + (where == "" ? " where (" : " and (") + Convert.ToString(grd_main_tab.Rows[i].Cells["cond"].Value) + ")";
+            }
+            main_info_sourc_qury = "select " + string.Join(",", sel) + " from " + from + where;
+            cmd_sav_main_data_convrt.CommandText = "insert into main_info (" + string.Join(",", des) + ",swft_cod) values (@p" + string.Join(",@p", Enumerable.Range(0, des.Count)) + ",@swft_cod)";
+            for (int i = 0; i < des.Count; i++) cmd_sav_main_data_convrt.Parameters.Add(new SQLiteParameter("@p" + i));
+            cmd_sav_main_data_convrt.Parameters.Add(new SQLiteParameter("@swft_cod"));
+
+            // Movements: in a table of their own (radioButton4) they go to tmp_count_dtalis by the
+            // fields of their captions; as columns of the employees' tables (radioButton3) each
+            // non-zero value is an item of its code in count_dtalis, a deduction negative.
+            moves_sourc_qury = "";
+            mov_qur_cod = "00000";
+            List<string> msel = new List<string>(), mdes = new List<string> { "emp_no" };
+            if (radioButton4.Checked && grd_mov_cod.Rows.Count > 0)
+            {
+                string tab = Convert.ToString(grd_mov_cod.Rows[0].Cells["mov_tab_sorc_nam"].Value);
+                msel.Add(sorc_col(tab, main_tab_cell(tab, "fld_key")));
+                for (int i = 0; i < grd_mov_cod.Rows.Count; i++)
+                {
+                    fill_mov_qur_cod(Convert.ToString(grd_mov_cod.Rows[i].Cells["def_caption"].Value));
+                    msel.Add(sorc_col(tab, Convert.ToString(grd_mov_cod.Rows[i].Cells["f_mov_sorc_nam"].Value)));
+                    mdes.Add(Convert.ToString(grd_mov_cod.Rows[i].Cells["f_mov_des_nam"].Value));
+                }
+                moves_sourc_qury = "select " + string.Join(",", msel) + " from [" + tab.Replace("]", "]]") + "]" + (main_tab_cell(tab, "cond").Trim() == "" ? "" : " where " + main_tab_cell(tab, "cond"));
+                cmd_sav_moves_convrt.CommandText = "insert into tmp_count_dtalis (" + string.Join(",", mdes) + ") values (@m" + string.Join(",@m", Enumerable.Range(0, mdes.Count)) + ")";
+            }
+            else if (radioButton3.Checked)
+            {
+                for (int i = 0; i < grd_mov_data_mf.Rows.Count; i++)
+                {
+                    string tab = Convert.ToString(grd_mov_data_mf.Rows[i].Cells["mtab_sorc_nam_mf"].Value);
+                    string fld = Convert.ToString(grd_mov_data_mf.Rows[i].Cells["fsorc_nam_mf"].Value);
+                    if (fld.Trim() == "") continue;
+                    msel.Add("select " + sorc_col(tab, main_tab_cell(tab, "fld_key")) + "," + Convert.ToInt32(grd_mov_data_mf.Rows[i].Cells["fdes_val_mf"].Value) + "," + sorc_col(tab, fld) + " from [" + tab.Replace("]", "]]") + "] where " + sorc_col(tab, fld) + "<>0");
+                }
+                mdes.AddRange(new[] { "cod_id", "mc_money" });
+                if (msel.Count > 0) moves_sourc_qury = string.Join(" union all ", msel);
+                cmd_sav_moves_convrt.CommandText = "insert into count_dtalis (emp_no,cod_id,mc_money,orgn_mony) select @m0,cod_id,case when codtyp=-1 then -abs(@m2) else @m2 end,case when codtyp=-1 then -abs(@m2) else @m2 end from coding where cod_id=@m1";
+            }
+            for (int i = 0; i < mdes.Count; i++) cmd_sav_moves_convrt.Parameters.Add(new SQLiteParameter("@m" + i));
+        }
+
+        /// <summary>A column of a source table, quoted as load_data quotes names.</summary>
+        private string sorc_col(string tab, string fld)
+        {
+            return "[" + tab.Replace("]", "]]") + "].[" + fld.Replace("]", "]]") + "]";
+        }
+
+        /// <summary>A cell of the row of grd_main_tab that holds the table tab.</summary>
+        private string main_tab_cell(string tab, string cell)
+        {
+            for (int i = 0; i < grd_main_tab.Rows.Count; i++)
+                if (Convert.ToString(grd_main_tab.Rows[i].Cells["tab_nam"].Value) == tab) return Convert.ToString(grd_main_tab.Rows[i].Cells[cell].Value);
+            return "";
         }
 
         /// <summary>

@@ -5,14 +5,10 @@ using System.Data;
 using System.Windows.Forms;
 using System.Data.SQLite;
 using MetroFramework.Forms;
-using gensalary2019.main;
 using DevComponents.DotNetBar;
 using MetroFramework.Controls;
-using gensalary2019.global;
-using gensalary2019.dataminipulation;
 using System.Data.OleDb;
 using MetroFramework;
-using gensalary2019.classes;
 
 namespace gensalary2019
 {

@@ -603,6 +603,54 @@ namespace gensalary2019
             ms.ShowDialog();            
         }
 
+        /// <summary>
+        /// Stores the connection (conv_contr_var 0-6, in the order Load_start_data reads them) and
+        /// the mapping grids in their conv_* tables through the commands of creat_insrt_cmds, in
+        /// one transaction, and marks the settings as saved. Of the two movement grids only the
+        /// one shown is stored: the other was never loaded.
+        /// </summary>
+        private void save_all_sitting_data()
+        {
+            SQLiteConnection cn = new SQLiteConnection("Data Source=" + System.IO.Directory.GetCurrentDirectory() + "/salarydb.sqlite;Version=3;");
+            cn.Open();
+            SQLiteTransaction tr = cn.BeginTransaction();
+            string[] vals = { comboBox1.Text, textBox1.Text, radioButton1.Checked ? "1" : "2", textBox2.Text, textBox3.Text, comboBox2.Text, radioButton3.Checked ? "1" : "0" };
+            SQLiteCommand cmd = new SQLiteCommand("update conv_contr_var set var_val=@var_val where var_id=@var_id", cn);
+            for (int i = 0; i < vals.Length; i++)
+            {
+                cmd.Parameters.Clear();
+                cmd.Parameters.AddWithValue("@var_val", vals[i]);
+                cmd.Parameters.AddWithValue("@var_id", i);
+                cmd.ExecuteNonQuery();
+            }
+            sav_grd(cn, grd_main_tab, cmd_sav_grd_main_tab, "conv_tab");
+            sav_grd(cn, grd_main_data, cmd_sav_grd_main_data, "conv_fld_main_info");
+            sav_grd(cn, grd_cod_fld, cmd_sav_grd_cod_fld, "conv_cod_fld");
+            sav_grd(cn, grd_cod_data, cmd_sav_grd_cod_data, "conv_cod_data_main_info");
+            sav_grd(cn, grd_mov_cod, cmd_sav_grd_mov_cod, "conv_mov_cod");
+            if (radioButton3.Checked) sav_grd(cn, grd_mov_data_mf, cmd_sav_grd_mov_data_mf, "conv_mov_cod_mf");
+            else sav_grd(cn, grd_mov_data, cmd_sav_grd_mov_data, "conv_cod_data_moves");
+            tr.Commit();
+            cn.Close();
+            chng_ocur = 0;
+        }
+
+        /// <summary>
+        /// Replaces the rows of the table tab with those of the grid, a cell a parameter.
+        /// </summary>
+        private void sav_grd(SQLiteConnection cn, DataGridView grd, SQLiteCommand cmd, string tab)
+        {
+            new SQLiteCommand("delete from " + tab, cn).ExecuteNonQuery();
+            cmd.Connection = cn;
+            foreach (DataGridViewRow r in grd.Rows)
+            {
+                if (r.IsNewRow) continue;
+                for (int c = 0; c < grd.Columns.Count; c++)
+                    cmd.Parameters[c].Value = System.Convert.ToString(r.Cells[c].Value);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
         private void grd_cod_fld_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
             

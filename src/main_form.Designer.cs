@@ -29,6 +29,7 @@ namespace gensalary2019
             this.mnu_open_reports = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_import = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_cancel_import = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_convert = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_emp = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_emp_cod = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_coding = new System.Windows.Forms.ToolStripMenuItem();
@@ -109,7 +110,8 @@ namespace gensalary2019
             this.mnu_make_reports,
             this.mnu_open_reports,
             this.mnu_import,
-            this.mnu_cancel_import});
+            this.mnu_cancel_import,
+            this.mnu_convert});
             this.mnu_pay.Name = "mnu_pay";
             this.mnu_pay.Text = "الرواتب";
             // 
@@ -142,6 +144,12 @@ namespace gensalary2019
             this.mnu_cancel_import.Name = "mnu_cancel_import";
             this.mnu_cancel_import.Text = "ايقاف الاستيراد";
             this.mnu_cancel_import.Click += new System.EventHandler(this.mnu_cancel_import_Click);
+            // 
+            // mnu_convert
+            // 
+            this.mnu_convert.Name = "mnu_convert";
+            this.mnu_convert.Text = "تحويل البيانات من نظام اخر";
+            this.mnu_convert.Click += new System.EventHandler(this.mnu_convert_Click);
             // 
             // mnu_server
             // 
@@ -370,6 +378,7 @@ namespace gensalary2019
         private System.Windows.Forms.ToolStripMenuItem mnu_open_reports;
         private System.Windows.Forms.ToolStripMenuItem mnu_import;
         private System.Windows.Forms.ToolStripMenuItem mnu_cancel_import;
+        private System.Windows.Forms.ToolStripMenuItem mnu_convert;
         private System.Windows.Forms.ToolStripMenuItem mnu_emp;
         private System.Windows.Forms.ToolStripMenuItem mnu_emp_cod;
         private System.Windows.Forms.ToolStripMenuItem mnu_coding;

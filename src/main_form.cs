@@ -166,6 +166,14 @@ namespace gensalary2019
             project_functions.import_data(d.FileName);
         }
 
+        private void mnu_convert_Click(object sender, EventArgs e)
+        {
+            // The conversion replaces the employees: the open section is closed first.
+            if (project_functions.ck_any_ch()) return;
+            close_sec();
+            new convert_data().ShowDialog();
+        }
+
         private void mnu_cancel_import_Click(object sender, EventArgs e)
         {
             project_functions.cacel_import = true;
