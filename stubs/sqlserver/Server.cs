@@ -1,8 +1,9 @@
 // Stand-in for the central Microsoft SQL Server of the payroll program, which can't run here.
 // A small server that speaks TDS 7.4 without encryption on 127.0.0.1:1433, accepts any login,
 // keeps each database (Initial Catalog) as a SQLite file in its data folder (made from <name>.sql
-// beside it when there is one), runs SQL batches on it (T-SQL's N'' read as '', isnull as ifnull)
-// and answers the stored procedures the program calls (Procedures.cs).
+// beside it when there is one), runs SQL batches on it (T-SQL's N'' read as '', isnull as ifnull),
+// answers the catalog views it reads (sys.databases, INFORMATION_SCHEMA) and the stored
+// procedures the program calls (Procedures.cs).
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
@@ -60,7 +61,35 @@ namespace sqlserver
             string schema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name + ".sql");
             if (is_new && File.Exists(schema))
                 new SQLiteCommand(File.ReadAllText(schema), con).ExecuteNonQuery();
+            catalog(con);
             return con;
+        }
+
+        /// <summary>
+        /// The catalog views of SQL Server that SQLite lacks, as tables filled when a database is
+        /// opened: sys.databases (those of the data folder and of the .sql files beside the
+        /// stand-in), INFORMATION_SCHEMA.TABLES and INFORMATION_SCHEMA.COLUMNS of this database.
+        /// </summary>
+        static void catalog(SQLiteConnection con)
+        {
+            new SQLiteCommand("ATTACH ':memory:' AS sys; ATTACH ':memory:' AS INFORMATION_SCHEMA;" +
+                " CREATE TABLE sys.databases (name TEXT);" +
+                " CREATE TABLE INFORMATION_SCHEMA.TABLES (TABLE_NAME TEXT, TABLE_TYPE TEXT);" +
+                " CREATE TABLE INFORMATION_SCHEMA.COLUMNS (TABLE_NAME TEXT, COLUMN_NAME TEXT, ORDINAL_POSITION INTEGER);" +
+                " INSERT INTO INFORMATION_SCHEMA.TABLES SELECT name, 'BASE TABLE' FROM main.sqlite_master WHERE type = 'table';" +
+                " INSERT INTO INFORMATION_SCHEMA.COLUMNS SELECT m.name, p.name, p.cid + 1 FROM main.sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table';", con).ExecuteNonQuery();
+            SortedSet<string> names = new SortedSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (string f in Directory.GetFiles(data_folder, "*.sqlite"))
+                names.Add(Path.GetFileNameWithoutExtension(f));
+            foreach (string f in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.sql"))
+                names.Add(Path.GetFileNameWithoutExtension(f));
+            SQLiteCommand add = new SQLiteCommand("INSERT INTO sys.databases VALUES (@name)", con);
+            add.Parameters.Add("@name", System.Data.DbType.String);
+            foreach (string n in names)
+            {
+                add.Parameters[0].Value = n;
+                add.ExecuteNonQuery();
+            }
         }
 
         /// <summary>T-SQL that SQLite reads otherwise: N'..' and isnull(a,b).</summary>

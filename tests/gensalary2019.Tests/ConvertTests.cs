@@ -34,9 +34,11 @@ namespace gensalary2019.Tests
             return (T)c.Controls.Find(name, true)[0];
         }
 
+        /// <summary>Clicks the header of a page: the tabs take the focus, then the page is shown.</summary>
         static void page(Form c, string tab)
         {
             TabControl t = find<TabControl>(c, "tabControl2");
+            t.Focus();
             t.SelectedTab = t.TabPages[tab];
         }
 
@@ -103,6 +105,85 @@ namespace gensalary2019.Tests
             Assert.Equal(2L, Start.local("select count(*) from emp_fees"));
             Assert.Contains("472,000", Start.pdf_text(Path.Combine(month, "pdf_rep", "قائمة الرواتب.pdf")));
             Assert.Equal("MicroSoft Excel|" + book, Start.local("select group_concat(var_val,'|') from conv_contr_var where var_id<2"));
+        }
+
+        // A SQL Server database (the stand-in's hr) read through its catalogs: two tables joined
+        // by the employee's number, the sex and the job title mapped code by code, two pay
+        // columns made items of the payroll's codes (the pension a deduction). The IBAN gives the
+        // swift code, and the totals are made from the items.
+        [Fact]
+        public void employees_come_from_a_sql_server_database()
+        {
+            Start.server();
+            Start.server_exec("hr", "drop table if exists employees; drop table if exists pay;" +
+                " create table employees (emp_id INTEGER, first TEXT, father TEXT, sex TEXT, job TEXT, iban TEXT, salary INTEGER);" +
+                " create table pay (emp_id INTEGER, net INTEGER, transport INTEGER, pension INTEGER);" +
+                " insert into employees values (7, 'سعد', 'جاسم', 'M', 'eng', 'IQ98RAFB001000000099999', 300000), (8, 'هدى', 'سالم', 'F', 'acc', 'IQ27TRIQ003000000067890', 200000);" +
+                " insert into pay values (7, 295000, 25000, 30000), (8, 180000, 0, 20000);");
+            string shown_texts = "";
+            Ui.When<convert_data>(c =>
+            {
+                find<ComboBox>(c, "comboBox1").SelectedItem = "MicroSoft SQL SERVER";
+                find<TextBox>(c, "textBox1").Text = "localhost";
+                find<RadioButton>(c, "radioButton1").Checked = true;
+                find<TextBox>(c, "textBox2").Text = "sa";
+                find<TextBox>(c, "textBox3").Text = "secret";
+                ComboBox databases = find<ComboBox>(c, "comboBox2");
+                databases.Focus();
+                databases.SelectedItem = "hr";
+                page(c, "tabPage3");
+                DataGridView tables = find<DataGridView>(c, "grd_main_tab");
+                foreach (string table in new[] { "employees", "pay" })
+                {
+                    Ui.press(c, "but_add");
+                    pick(c, "grd_main_tab", tables.Rows.Count - 1, "tab_nam", table);
+                    pick(c, "grd_main_tab", tables.Rows.Count - 1, "fld_key", "emp_id");
+                }
+                Ui.click_cell(tables, 0, "cond");
+                DataGridView coded = find<DataGridView>(c, "grd_cod_fld");
+                coded.Focus();
+                foreach (string field in new[] { "sex", "job" })
+                {
+                    Ui.press(c, "but_add");
+                    pick(c, "grd_cod_fld", coded.Rows.Count - 1, "f_sorc_nam", field);
+                }
+                Ui.edit(coded, 1, "f_des_nam", "job_id");
+                page(c, "tabPage4");
+                pick(c, "grd_main_data", 1, "fsorc_nam", "first");
+                pick(c, "grd_main_data", 2, "fsorc_nam", "father");
+                pick(c, "grd_main_data", 12, "fsorc_nam", "iban");
+                pick(c, "grd_main_data", 13, "fsorc_nam", "salary");
+                DataGridView codes = find<DataGridView>(c, "grd_cod_data");
+                foreach (string[] m in new[] { new[] { "0", "ذكر", "M" }, new[] { "0", "انثى", "F" }, new[] { "1", "مهندس", "eng" }, new[] { "1", "محاسب", "acc" } })
+                {
+                    find<ComboBox>(c, "comboBox4").SelectedIndex = int.Parse(m[0]);
+                    foreach (DataGridViewRow r in codes.Rows)
+                        if (r.Cells["cod_des_dsply"].Value.Equals(m[1]))
+                            pick(c, "grd_cod_data", r.Index, "cod_sorc_dsply", m[2]);
+                }
+                find<ComboBox>(c, "comboBox3").SelectedIndex = 1;
+                pick(c, "grd_main_data", 14, "fsorc_nam", "net");
+                page(c, "tabPage5");
+                DataGridView items = find<DataGridView>(c, "grd_mov_data_mf");
+                foreach (DataGridViewRow r in items.Rows)
+                    if (r.Cells["fdes_val_mf"].Value.Equals("17") || r.Cells["fdes_val_mf"].Value.Equals("1"))
+                        pick(c, "grd_mov_data_mf", r.Index, "fsorc_nam_mf", r.Cells["fdes_val_mf"].Value.Equals("17") ? "transport" : "pension");
+                Ui.Answer<msgForm>("b_cancel");
+                Ui.press(c, "but_save");
+                page(c, "tabPage6");
+                Ui.press(c, "button1");
+                c.Close();
+            });
+            using (Ui.Messages shown = new Ui.Messages())
+            {
+                Ui.menu(f, "mnu_convert");
+                shown_texts = string.Join(" ", shown.texts);
+            }
+            f.Close();
+            Assert.Equal("", shown_texts);
+            Assert.Equal("7 سعد جاسم  1 2 RAFBIQB1001 300000 25000 -30000 325000 295000|8 هدى سالم  0 3 TRIQIQBA003 200000 0 -20000 200000 180000",
+                Start.local("select group_concat(emp_no||' '||emp_nam||' '||sex_no||' '||job_id||' '||swft_cod||' '||cast(salary as int)||' '||cast(mot_sum as int)||' '||cast(cut_sum as int)||' '||cast(all_salary as int)||' '||cast(end_salary as int), '|') from (select * from main_info order by emp_no)"));
+            Assert.Equal("7:1:-30000 7:17:25000 8:1:-20000", Start.local("select group_concat(emp_no||':'||cod_id||':'||cast(mc_money as int), ' ') from (select * from count_dtalis order by emp_no, cod_id)"));
         }
     }
 }
