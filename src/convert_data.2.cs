@@ -65,6 +65,8 @@ namespace gensalary2019
                     }
                     break;
             }
+            // A table list that could not be read (main_tab null) leaves the pages as they are.
+            if (main_tab == null) return;
             // A count of 2 means the blank entry plus one table. In that case tabPage3 is hidden,
             // and otherwise it is put back at position 1. The Contains check keeps the page from
             // being removed twice or inserted twice.

@@ -107,6 +107,47 @@ namespace gensalary2019.Tests
             Assert.Equal("MicroSoft Excel|" + book, Start.local("select group_concat(var_val,'|') from conv_contr_var where var_id<2"));
         }
 
+        // The connection page keeps the user while the source can't be reached, and says why:
+        // no provider (label13), no path (label9), or an OLE DB provider that this machine lacks,
+        // as a Windows machine without it does (Access offers its download, Oracle shows the
+        // error).
+        [Theory]
+        [InlineData("", "", "label13", "")]
+        [InlineData("MicroSoft Excel", "", "label9", "")]
+        [InlineData("MicroSoft Access", "/tmp/pay.accdb", "", "تأكد من وجود الاتصال بالانترنيت")]
+        [InlineData("ORACLE", "payroll", "", "'OraOLEDB.Oracle' provider is not registered")]
+        public void the_connection_page_stays_until_the_source_answers(string provider, string path, string label, string message)
+        {
+            string shown = "", stays_on = "", warning = "";
+            Ui.When<convert_data>(c =>
+            {
+                if (provider != "")
+                    find<ComboBox>(c, "comboBox1").SelectedItem = provider;
+                find<TextBox>(c, "textBox1").Text = path;
+                for (int i = 0; i < (provider == "MicroSoft Access" ? 2 : 1); i++)
+                    Ui.When<msgForm>(m =>
+                    {
+                        shown += find<TextBox>(m, "textBox1").Text + "|";
+                        Ui.click(m, "b_cancel");
+                    });
+                page(c, "tabPage4");
+                stays_on = find<TabControl>(c, "tabControl2").SelectedTab.Name;
+                if (label != "")
+                    warning = find<Label>(c, label).Visible ? label : "";
+                c.Close();
+            });
+            using (Ui.Messages boxes = new Ui.Messages())
+            {
+                Ui.menu(f, "mnu_convert");
+                shown += string.Join("|", boxes.texts);
+            }
+            f.Close();
+            Assert.Equal("tabPage2", stays_on);
+            Assert.Equal(label, warning);
+            Assert.Contains("تأكد من صحة معلومات الاتصال بقاعدة البيانات", shown);
+            Assert.Contains(message, shown);
+        }
+
         // A SQL Server database (the stand-in's hr) read through its catalogs: two tables joined
         // by the employee's number, the sex and the job title mapped code by code, two pay
         // columns made items of the payroll's codes (the pension a deduction). The IBAN gives the
