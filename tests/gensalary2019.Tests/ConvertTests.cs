@@ -53,7 +53,7 @@ namespace gensalary2019.Tests
 
         // A workbook's columns mapped to the employee's fields and saved: each row becomes an
         // employee with its swift code; a bad IBAN and a net pay that its parts don't give are
-        // listed, then the month's reports are made.
+        // listed, then the month's reports are made. Opened again, the form runs the saved mapping.
         [Fact]
         public void employees_come_from_an_excel_workbook()
         {
@@ -96,6 +96,15 @@ namespace gensalary2019.Tests
             });
             using (new Ui.Messages())
                 Ui.menu(f, "mnu_convert");
+            Start.local_exec("delete from main_info");
+            Ui.When<convert_data>(c =>
+            {
+                page(c, "tabPage6");
+                Ui.press(c, "button1");
+                c.Close();
+            });
+            using (new Ui.Messages())
+                Ui.menu(f, "mnu_convert");
             f.Close();
             Assert.Equal("1 3001 سعد جاسم علي الحسني IQ98RAFB001000000099999 RAFBIQB1001 302000 302000|2 3002 هدى سالم علي الحسني IQ98 - 170000 150000",
                 Start.local("select group_concat(emp_no||' '||main_no||' '||emp_nam||' '||iban||' '||case when length(swft_cod)=11 then swft_cod else '-' end||' '||cast(salary as int)||' '||cast(end_salary as int), '|') from (select * from main_info order by emp_no)"));
@@ -104,7 +113,6 @@ namespace gensalary2019.Tests
             Assert.Equal(0L, Start.local("select count(*) from count_dtalis"));
             Assert.Equal(2L, Start.local("select count(*) from emp_fees"));
             Assert.Contains("472,000", Start.pdf_text(Path.Combine(month, "pdf_rep", "قائمة الرواتب.pdf")));
-            Assert.Equal("MicroSoft Excel|" + book, Start.local("select group_concat(var_val,'|') from conv_contr_var where var_id<2"));
         }
 
         // The connection page keeps the user while the source can't be reached, and says why:
