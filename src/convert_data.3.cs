@@ -302,22 +302,14 @@ namespace gensalary2019
         /// </summary>
         private void creat_source_dest_qury_excel()
         {
-            cmd_sav_main_data_convrt.Parameters.Clear();
-            string cols = "emp_no", vals = "@p0";
-            int k = 0;
+            List<string> des = new List<string> { "emp_no" };
             for (int i = 0; i < grd_main_data.Rows.Count - 1; i++)
             {
                 if (Convert.ToString(grd_main_data.Rows[i].Cells["fsorc_nam"].Value) != "")
-                {
-                    k++;
-                    cols = cols + "," + Convert.ToString(grd_main_data.Rows[i].Cells["fdes_nam"].Value);
-                    vals = vals + ",@p" + k;
-                }
+                    des.Add(Convert.ToString(grd_main_data.Rows[i].Cells["fdes_nam"].Value));
             }
-            cmd_sav_main_data_convrt.CommandText = "insert into main_info (" + cols + ",swft_cod) values (" + vals + ",@swft_cod)";
-            for (int i = 0; i <= k; i++) cmd_sav_main_data_convrt.Parameters.Add(new SQLiteParameter("@p" + i));
-            cmd_sav_main_data_convrt.Parameters.Add(new SQLiteParameter("@swft_cod"));
-            fmaininfo_no = k + 1;
+            main_info_insrt(des);
+            fmaininfo_no = des.Count;
             fcod_maininfo_no = 0;
         }
 
@@ -333,7 +325,6 @@ namespace gensalary2019
         /// </summary>
         private void creat_source_dest_qury_not_excel()
         {
-            cmd_sav_main_data_convrt.Parameters.Clear();
             cmd_sav_moves_convrt.Parameters.Clear();
             dt_srch_tab.Clear();
             List<string> csel = new List<string>(), cdes = new List<string>();
@@ -370,17 +361,15 @@ namespace gensalary2019
             if (csel.Count == 0) des.Add(Convert.ToString(grd_main_data.Rows[12].Cells["fdes_nam"].Value));
             sel.Add(sorc_col(Convert.ToString(grd_main_data.Rows[12].Cells["mtab_sorc_nam"].Value), Convert.ToString(grd_main_data.Rows[12].Cells["fsorc_nam"].Value)));
 
-            string from = "[" + tab0.Replace("]", "]]") + "]", where = "";
+            string from = sorc_nam(tab0), where = "";
             for (int i = 0; i < grd_main_tab.Rows.Count; i++)
             {
                 string tab = Convert.ToString(grd_main_tab.Rows[i].Cells["tab_nam"].Value);
-                if (i > 0) from = from + " left join [" + tab.Replace("]", "]]") + "] on " + sorc_col(tab, Convert.ToString(grd_main_tab.Rows[i].Cells["fld_key"].Value)) + "=" + sel[0];
+                if (i > 0) from = from + " left join " + sorc_nam(tab) + " on " + sorc_col(tab, Convert.ToString(grd_main_tab.Rows[i].Cells["fld_key"].Value)) + "=" + sel[0];
                 if (Convert.ToString(grd_main_tab.Rows[i].Cells["cond"].Value).Trim() != "") where = where + (where == "" ? " where (" : " and (") + Convert.ToString(grd_main_tab.Rows[i].Cells["cond"].Value) + ")";
             }
             main_info_sourc_qury = "select " + string.Join(",", sel) + " from " + from + where;
-            cmd_sav_main_data_convrt.CommandText = "insert into main_info (" + string.Join(",", des) + ",swft_cod) values (@p" + string.Join(",@p", Enumerable.Range(0, des.Count)) + ",@swft_cod)";
-            for (int i = 0; i < des.Count; i++) cmd_sav_main_data_convrt.Parameters.Add(new SQLiteParameter("@p" + i));
-            cmd_sav_main_data_convrt.Parameters.Add(new SQLiteParameter("@swft_cod"));
+            main_info_insrt(des);
 
             // Movements: in a table of their own (radioButton4) they go to tmp_count_dtalis by the
             // fields of their captions; as columns of the employees' tables (radioButton3) each
@@ -390,7 +379,7 @@ namespace gensalary2019
             List<string> msel = new List<string>(), mdes = new List<string> { "emp_no" };
             if (radioButton4.Checked && grd_mov_cod.Rows.Count > 0)
             {
-                string tab = Convert.ToString(grd_mov_cod.Rows[0].Cells["mov_tab_sorc_nam"].Value);
+                string tab = Convert.ToString(grd_mov_cod.Rows[0].Cells["mov_tab_sorc_nam"].Value), cond = main_tab_cell(tab, "cond");
                 msel.Add(sorc_col(tab, main_tab_cell(tab, "fld_key")));
                 for (int i = 0; i < grd_mov_cod.Rows.Count; i++)
                 {
@@ -398,7 +387,7 @@ namespace gensalary2019
                     msel.Add(sorc_col(tab, Convert.ToString(grd_mov_cod.Rows[i].Cells["f_mov_sorc_nam"].Value)));
                     mdes.Add(Convert.ToString(grd_mov_cod.Rows[i].Cells["f_mov_des_nam"].Value));
                 }
-                moves_sourc_qury = "select " + string.Join(",", msel) + " from [" + tab.Replace("]", "]]") + "]" + (main_tab_cell(tab, "cond").Trim() == "" ? "" : " where " + main_tab_cell(tab, "cond"));
+                moves_sourc_qury = "select " + string.Join(",", msel) + " from " + sorc_nam(tab) + (cond.Trim() == "" ? "" : " where " + cond);
                 cmd_sav_moves_convrt.CommandText = "insert into tmp_count_dtalis (" + string.Join(",", mdes) + ") values (@m" + string.Join(",@m", Enumerable.Range(0, mdes.Count)) + ")";
             }
             else if (radioButton3.Checked)
@@ -408,7 +397,7 @@ namespace gensalary2019
                     string tab = Convert.ToString(grd_mov_data_mf.Rows[i].Cells["mtab_sorc_nam_mf"].Value);
                     string fld = Convert.ToString(grd_mov_data_mf.Rows[i].Cells["fsorc_nam_mf"].Value);
                     if (fld.Trim() == "") continue;
-                    msel.Add("select " + sorc_col(tab, main_tab_cell(tab, "fld_key")) + "," + Convert.ToInt32(grd_mov_data_mf.Rows[i].Cells["fdes_val_mf"].Value) + "," + sorc_col(tab, fld) + " from [" + tab.Replace("]", "]]") + "] where " + sorc_col(tab, fld) + "<>0");
+                    msel.Add("select " + sorc_col(tab, main_tab_cell(tab, "fld_key")) + "," + Convert.ToInt32(grd_mov_data_mf.Rows[i].Cells["fdes_val_mf"].Value) + "," + sorc_col(tab, fld) + " from " + sorc_nam(tab) + " where " + sorc_col(tab, fld) + "<>0");
                 }
                 mdes.AddRange(new[] { "cod_id", "mc_money" });
                 if (msel.Count > 0) moves_sourc_qury = string.Join(" union all ", msel);
@@ -417,10 +406,27 @@ namespace gensalary2019
             for (int i = 0; i < mdes.Count; i++) cmd_sav_moves_convrt.Parameters.Add(new SQLiteParameter("@m" + i));
         }
 
-        /// <summary>A column of a source table, quoted as load_data quotes names.</summary>
+        /// <summary>
+        /// The insert of an employee into main_info: the fields des from @p0 on, then swft_cod.
+        /// </summary>
+        private void main_info_insrt(List<string> des)
+        {
+            cmd_sav_main_data_convrt.Parameters.Clear();
+            cmd_sav_main_data_convrt.CommandText = "insert into main_info (" + string.Join(",", des) + ",swft_cod) values (@p" + string.Join(",@p", Enumerable.Range(0, des.Count)) + ",@swft_cod)";
+            for (int i = 0; i < des.Count; i++) cmd_sav_main_data_convrt.Parameters.Add(new SQLiteParameter("@p" + i));
+            cmd_sav_main_data_convrt.Parameters.Add(new SQLiteParameter("@swft_cod"));
+        }
+
+        /// <summary>A name of the source, quoted as load_data quotes names.</summary>
+        private string sorc_nam(string nam)
+        {
+            return "[" + nam.Replace("]", "]]") + "]";
+        }
+
+        /// <summary>A column of a source table.</summary>
         private string sorc_col(string tab, string fld)
         {
-            return "[" + tab.Replace("]", "]]") + "].[" + fld.Replace("]", "]]") + "]";
+            return sorc_nam(tab) + "." + sorc_nam(fld);
         }
 
         /// <summary>A cell of the row of grd_main_tab that holds the table tab.</summary>
