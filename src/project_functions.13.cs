@@ -285,7 +285,7 @@ namespace gensalary2019
             Application.DoEvents();
             pb.PerformStep();
             // Sums each employee's active lines by code type: 1 into mot_sum, -1 into cut_sum and
-            // 2 into salary1. Lines with stop_cod 1 are skipped. IFNULL gives 0 rather than NULL
+            // 2 into salary1. Lines with stop_cod 1 or rec_stut 3 are skipped. IFNULL gives 0 rather than NULL
             // to an employee with no lines. The final statement must run after the three sums,
             // since it reads them. cut_sum is added, not subtracted, so deductions must be stored
             // as negative amounts. For example, salary 500000, salary1 0, mot_sum 100000 and
@@ -294,17 +294,17 @@ namespace gensalary2019
             string qr2 = "update  main_info  "+
                 " set mot_sum= IFNULL( (SELECT  SUM(mc_money)  "+
                 "FROM count_dtalis t " +
-                "INNER JOIN coding b ON t.cod_id=b.cod_id and b.codtyp=1 and t.stop_cod<>1 "+
+                "INNER JOIN coding b ON t.cod_id=b.cod_id and b.codtyp=1 and t.stop_cod<>1 and t.rec_stut<>3 "+
                 "where main_info.emp_no=t.emp_no and main_info.usr_id=t.usr_id " +
                 "group by t.emp_no || t.usr_id),0);" +
                 "update  main_info  set cut_sum= IFNULL( (SELECT  SUM(mc_money) " +
                 "FROM count_dtalis t INNER JOIN coding b ON t.cod_id=b.cod_id and b.codtyp=-1 "+
-                " and t.stop_cod<>1 where main_info.emp_no=t.emp_no and main_info.usr_id=t.usr_id " +
+                " and t.stop_cod<>1 and t.rec_stut<>3 where main_info.emp_no=t.emp_no and main_info.usr_id=t.usr_id " +
                 "group by t.emp_no || t.usr_id),0); "+
                 "update  main_info  set salary1= IFNULL( (SELECT  SUM(mc_money)  " +
                 "FROM count_dtalis t " +
                 "INNER JOIN coding b ON t.cod_id=b.cod_id and b.codtyp=2 and " +
-                " t.stop_cod <>1 where main_info.emp_no=t.emp_no and main_info.usr_id=t.usr_id " +
+                " t.stop_cod <>1 and t.rec_stut<>3 where main_info.emp_no=t.emp_no and main_info.usr_id=t.usr_id " +
                 "group by t.emp_no || t.usr_id),0) ;UPDATE  main_info SET " +
                 "all_salary=salary+salary1+mot_sum,"+
                 "end_salary= salary+salary1+mot_sum+cut_sum WHERE stop_sal = 0;";
@@ -617,7 +617,8 @@ namespace gensalary2019
                     }
                 }
 
-                if (sefct != "")
+                // A deleted master has left the view: its grids are not re-filtered on it.
+                if (sefct != "" && mord2 != 3)
                 {
                     // Every dependent grid is re-filtered to this employee's rows. Rows marked
                     // deleted (stut 3) are hidden, and so are stopped lines where the grid has

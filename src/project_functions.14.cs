@@ -38,8 +38,8 @@ namespace gensalary2019
             DataView inf = (DataView)grids[g_inf].DataSource;
             int cur_row1 = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"]);
             int job_id = Convert.ToInt32(inf[cur_row1]["job_id"]);
-            // Written as year-month-day without zero padding.
-            emp[cur_row]["cut_da"] = Convert.ToDateTime(contr_var[13][1]).Year.ToString() + "-" + Convert.ToDateTime(contr_var[13][1]).Month + "-" + Convert.ToDateTime(contr_var[13][1]).Day;
+            // Written as yyyy-MM-dd, as the grid's date cells read it back.
+            emp[cur_row]["cut_da"] = Convert.ToDateTime(contr_var[13][1]).ToString("yyyy-MM-dd");
 
             emp[cur_row].EndEdit();
             if (rul_id==1)
@@ -496,7 +496,8 @@ namespace gensalary2019
                 }
 
             }
-            set_ico_img(inf, cur_row1, 2);
+            inf[cur_row1]["monupg"] = monupg;
+            set_ico_img(inf, cur_row1, 5);
             stop_evnt = false;
         }
 
@@ -634,6 +635,8 @@ namespace gensalary2019
                 inf[cur_row3]["grop_id"] = 1;
             if (Convert.ToString(inf[cur_row3]["pos_id"]) == "")
                 inf[cur_row3]["pos_id"] = 53;
+            if (Convert.ToString(inf[cur_row3]["upgrad_da"]) == "")
+                inf[cur_row3]["upgrad_da"] = contr_var[13][1];
             inf[cur_row3]["emp_nam"] = Convert.ToString(inf[cur_row3]["nam1"]) + " " + Convert.ToString(inf[cur_row3]["nam2"]) + " " + Convert.ToString(inf[cur_row3]["nam3"]) + " " + Convert.ToString(inf[cur_row3]["nam4"]);
             // Salary must be set before the coding lines that read it, and the due date before the
             // vacation and cut lines.

@@ -256,9 +256,9 @@ namespace gensalary2019
             {
                 if (Convert.ToInt32(dvm[i]["cod_id"]) == cod_id)
                 {
-                    // With tab_no 1 a row of any tab for the code matches; when several match, the
-                    // last one is used.
-                    if (Convert.ToInt32(dvm[i]["tab_no"]) == tab_no || tab_no == 1)
+                    // With tab_no 1 the code's row on tab 1 or on tab 4 (its deduction of a pay
+                    // difference) matches.
+                    if (Convert.ToInt32(dvm[i]["tab_no"]) == tab_no || (tab_no == 1 && Convert.ToInt32(dvm[i]["tab_no"]) == 4))
                     {
 
                         pal_indxr = i;

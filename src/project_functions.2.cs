@@ -350,10 +350,10 @@ namespace gensalary2019
                         count_sum();
                         break;
                     case "thanks":
-                        cont_thnk();
+                        cont_thnk(); count_sum();
                         break;
                     case "penalty":
-                        cont_pnlty();
+                        cont_pnlty(); count_sum();
                         break;
                     case "upgrd_emp":
                         cont_upgrd_emp();

@@ -680,7 +680,7 @@ INSERT INTO events (evnt,evnt_nam,typ,usr_id,rec_stut) VALUES (21,'نقل',5,1,0
 INSERT INTO events (evnt,evnt_nam,typ,usr_id,rec_stut) VALUES (22,'استقالة',5,1,0);
 INSERT INTO vac_cods (rec_id,vac_cod,cod_id,job_c_id,amount,st_mon,end_mon,add_mov) VALUES (1,10,0,0,-0.5,4,0,0);
 INSERT INTO vac_cods (rec_id,vac_cod,cod_id,job_c_id,amount,st_mon,end_mon,add_mov) VALUES (2,12,0,0,-1,1,0,0);
-INSERT INTO vac_cods (rec_id,vac_cod,cod_id,job_c_id,amount,st_mon,end_mon,add_mov) VALUES (3,13,16,0,-0.5,1,0,0);
+INSERT INTO vac_cods (rec_id,vac_cod,cod_id,job_c_id,amount,st_mon,end_mon,add_mov) VALUES (3,13,16,0,-0.5,1,0,1);
 INSERT INTO thanks_cod (thnk_cod,thnk_nam,mon_nxt,usr_id,rec_stut) VALUES (1,'كتاب شكر من الوزير',1,1,0);
 INSERT INTO thanks_cod (thnk_cod,thnk_nam,mon_nxt,usr_id,rec_stut) VALUES (2,'كتاب شكر من رئيس الوزراء',6,1,0);
 INSERT INTO penalty_cod (pnlty_cod,pnlty_nam,mon_bak,usr_id,rec_stut) VALUES (1,'لفت نظر',3,1,0);

@@ -59,20 +59,20 @@ namespace gensalary2019.Tests
     
 
         // A new employee takes the next number and this office, and is priced from the pay scale
-        // once entered: grade 7 step 2 is 296000 and one raise of 6000. Combo boxes are picked by
-        // name, and the dates come first, as the calculation reads them.
+        // once entered: grade 7 step 2 is 296000 and one raise of 6000. The fields are typed in
+        // the order the strips show them, the names first; combo boxes are picked by name.
         [Fact]
         public void a_new_employee_is_numbered_priced_and_saved()
         {
             click("but_add");
-            Ui.edit(Ui.grid("raises"), 2, "dat_upgrad_da", "2024-03-01");
+            Ui.edit(Ui.grid("info_ma"), 2, "arb_nam1", "علي");
+            Ui.edit(Ui.grid("info_ma"), 2, "arb_nam2", "كريم");
             Ui.edit(Ui.grid("info_ma"), 2, "dat_birth_dat", "1990-04-05");
             Ui.edit(Ui.grid("raises"), 2, "com_job_id", "مهندس");
             Ui.edit(Ui.grid("raises"), 2, "com_cert_no", "بكالوريوس");
             Ui.edit(Ui.grid("raises"), 2, "com_deg_id", "الدرجة السابعة");
             Ui.edit(Ui.grid("raises"), 2, "num_lev_id", "2");
-            Ui.edit(Ui.grid("info_ma"), 2, "arb_nam1", "علي");
-            Ui.edit(Ui.grid("info_ma"), 2, "arb_nam2", "كريم");
+            Ui.edit(Ui.grid("raises"), 2, "dat_upgrad_da", "2024-03-01");
             Ui.Answer<msgForm>("b_cancel");
             click("but_save");
             f.Close();
@@ -98,12 +98,13 @@ namespace gensalary2019.Tests
         // A vacation kind's rules act on the first employee's items (pension -30800, certificate
         // 138600, children 20000) under the vacation's own tab once its start month is reached:
         // study leave takes all of them from the first month, sick leave half from the fourth,
-        // and leave without pay is left to the month move.
+        // and leave without pay is left to the month move; half-pay leave takes half the salary.
         [Theory]
         [InlineData("اجازة دراسية", "2024-01-01", 12, -127800, 308000)]
         [InlineData("اجازة مرضية", "2024-01-01", 10, 0, 435800)]
         [InlineData("اجازة مرضية", "2023-10-01", 10, -63900, 371900)]
         [InlineData("اجازة بدون راتب", "2023-10-01", 14, 0, 435800)]
+        [InlineData("اجازة بنصف راتب", "2024-01-01", 13, -154000, 281800)]
         public void a_vacation_acts_on_the_items_by_its_kind(string kind, string from, int tab_no, long lines, long end_salary)
         {
             DataGridView vacations = new_row_in("vacations");
@@ -216,6 +217,66 @@ namespace gensalary2019.Tests
             f.Close();
             Assert.Equal(0L, Start.local("select count(*) from cut_sal where emp_no=1 and rec_stut<>3"));
             Assert.Equal(435800L, Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
+        }
+
+        [Fact]
+        public void an_employee_marked_for_deletion_is_deleted_on_saving()
+        {
+            click("but_edit");
+            DataGridView employees = Ui.grid("info_ma");
+            employees.Focus();
+            click("but_del");
+            Ui.click_cell(employees, 1, employees.Columns[0].Name);
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal(3L, Start.local("select rec_stut from main_info where emp_no=2"));
+        }
+
+        // A saved cut row edited again (3 days, then 5) is priced anew, and an item is repriced
+        // on its own line beside the cut line of its code: 3 children are 30000, less 5000.
+        [Fact]
+        public void an_item_beside_a_cut_edited_again_is_repriced()
+        {
+            DataGridView cuts = new_row_in("cut_sal");
+            Ui.edit(cuts, 0, "num_cut_days", "3");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            Ui.edit(cuts, 0, "num_cut_days", "5");
+            Ui.edit(Ui.grid("info_prs"), 0, "num_child_no", "3");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal("5 30000 -5000", Start.local("select cut_days from cut_sal where emp_no=1") + " "
+                + Start.local("select group_concat(cast(mc_money as int), ' ') from count_dtalis where emp_no=1 and cod_id=26"));
+        }
+
+        // A commendation on an employee whose raise is applied (step 4, 314000) brings it a month
+        // forward, to 2023-12-01, and keeps his totals, with a month of arrears (8700 and -600);
+        // a later edit keeps that month.
+        [Fact]
+        public void a_commendation_keeps_the_totals_and_its_month()
+        {
+            click("but_edit");
+            Ui.edit(Ui.grid("raises"), 0, "dat_upgrad_da", "2023-01-01");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            DataGridView raises = Ui.grid("upgrd_emp");
+            ((TabControl)raises.Parent.Parent).SelectedTab = (TabPage)raises.Parent;
+            Ui.edit(raises, 0, "apply", "True");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            click("but_edit");
+            DataGridView thanks = new_row_in("thanks");
+            Ui.edit(thanks, 0, "com_thnk_cod", "كتاب شكر من الوزير");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            Assert.Equal("314000 484000 452000", Start.local("select cast(salary as int)||' '||cast(all_salary as int)||' '||cast(end_salary as int) from main_info where emp_no=1"));
+            Ui.edit(Ui.grid("info_prs"), 0, "num_child_no", "3");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal("2023-12-01 1", Start.local("select nxtupg_da||' '||monupg from main_info where emp_no=1"));
         }
 
         [Fact]

@@ -39,9 +39,12 @@ namespace gensalary2019.Tests
             return -1;
         }
 
+        // The totals are summed again for every employee from his lines that are neither stopped
+        // nor deleted (the second employee's code 5, as the employee file leaves it).
         [Fact]
         public void a_code_stopped_for_the_payroll_month_leaves_every_employees_totals()
         {
+            Start.local_exec("update count_dtalis set rec_stut=3 where emp_no=2 and cod_id=5");
             Ui.menu(f, "mnu_coding");
             click("but_edit");
             DataGridView coding = Ui.grid("coding");
@@ -49,7 +52,7 @@ namespace gensalary2019.Tests
             save("but_save");
             f.Close();
             Assert.Equal(1L, Start.local("select stop_cod from count_dtalis where cod_id=26 and emp_no=1"));
-            Assert.Equal(1L, Start.local("select count(*) from main_info where emp_no=1 and end_salary=all_salary+cut_sum and mot_sum=(select sum(mc_money) from count_dtalis c join coding d on c.cod_id=d.cod_id where emp_no=1 and codtyp=1 and stop_cod=0)"));
+            Assert.Equal(2L, Start.local("select count(*) from main_info m where end_salary=all_salary+cut_sum and mot_sum=(select total(mc_money) from count_dtalis c join coding d on c.cod_id=d.cod_id where c.emp_no=m.emp_no and codtyp=1 and stop_cod=0 and c.rec_stut<>3)"));
         }
 
         [Fact]
