@@ -126,14 +126,6 @@ namespace gensalary2019
 
         private void mnu_download_Click(object sender, EventArgs e)
         {
-            // getfromserver lifts stop_sys: while the last stop (slot 20) is an expiry, an old
-            // version or revoked access, it is not offered.
-            string stop = Convert.ToString(project_functions.cdtc("select var_val from contr_var where var_id=20").Rows[0][0]);
-            if (stop == "1" || stop == "5" || stop == "6")
-            {
-                MessageBox.Show("لا يمكن التحديث قبل تجديد الصلاحية");
-                return;
-            }
             project_functions.getfromserver(true);
         }
 

@@ -1,6 +1,7 @@
 // The stored procedures of the SQL Server stand-in (see Server.cs). Sign-in is a plain stand-in:
 // its users are the lines of users.csv beside the program. check_reg is a licence server's and
-// always refuses. The rest work on the tables of the database the client logged in to.
+// always refuses. The rest work on the tables of the database the client logged in to; the
+// downloads answer the rows made after @Modf_da (the time the last download was answered).
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
@@ -37,13 +38,12 @@ namespace sqlserver
                     return 0;
                 case "gfromserver":
                     r.table(new List<string> { "srv_date" }, new List<object[]> { new object[] { DateTime.Now } }, 0xFF);
-                    s.run_sql(r, "create table if not exists changes(rec_id integer primary key, usr_id integer, instr text);" +
-                        "select rec_id, instr from changes where usr_id=@usr_id and rec_id>@rec_id order by rec_id", p, 0xFF);
+                    s.run_sql(r, "select rec_id, instr from changes where usr_id=@usr_id and rec_id>@rec_id and modf_da>@Modf_da order by rec_id", p, 0xFF);
                     return 0;
                 case "gexefromserver":
                     r.table(new List<string> { "srv_date" }, new List<object[]> { new object[] { DateTime.Now } }, 0xFF);
-                    s.run_sql(r, "create table if not exists exe_chunks(rec_id integer primary key, chunk blob, seq integer);" +
-                        "select rec_id, chunk, seq from exe_chunks where rec_id>@rec_id order by seq", p, 0xFF);
+                    s.run_sql(r, "create table if not exists exe_chunks(rec_id integer primary key, chunk blob, seq integer, modf_da text default (datetime('now', 'localtime')));" +
+                        "select rec_id, chunk, seq from exe_chunks where rec_id>@rec_id and modf_da>@Modf_da order by seq", p, 0xFF);
                     return 0;
                 default:
                     throw new InvalidOperationException("Could not find stored procedure '" + proc + "'.");

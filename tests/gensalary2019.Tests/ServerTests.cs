@@ -100,18 +100,22 @@ namespace gensalary2019.Tests
         }
 
         [Fact]
-        public void the_download_runs_the_servers_statements_and_no_update_changes_nothing()
+        public void a_download_after_a_version_stop_runs_the_servers_new_statements_once()
         {
-            Start.server_exec("IQFIN", "create table if not exists changes(rec_id integer primary key, usr_id integer, instr text);" +
-                "insert into changes(usr_id, instr) values(1, 'update jobtitle set job_nam=''مدير عام'' where job_id=1;')");
-            object lines = Start.local("select count(*) from count_dtalis");
+            Start.server_exec("IQFIN", "insert into changes(usr_id, instr) values(1, 'insert into count_dtalis(emp_no, usr_id, cod_id, mc_money) values(1, 1, 17, 25000); update main_info set rec_stut=-1 where emp_no=1;')");
+            object lines = Start.local("select count(*) from count_dtalis"), end = Start.local("select end_salary from main_info where emp_no=1");
+            string totals = "select mot_sum || ' ' || cut_sum || ' ' || all_salary || ' ' || end_salary from main_info where emp_no=2";
+            object other = Start.local(totals);
+            Start.contr_var(20, "5");
             main_form f = new main_form();
             f.Show();
-            using (new Ui.Messages())
-                Ui.menu(f, "mnu_download");
+            for (int i = 0; i < 2; i++)
+                using (new Ui.Messages())
+                    Ui.menu(f, "mnu_download");
             f.Close();
-            Assert.Equal("مدير عام", Start.local("select job_nam from jobtitle where job_id=1"));
-            Assert.Equal(lines, Start.local("select count(*) from count_dtalis"));
+            Assert.Equal((long)lines + 1, Start.local("select count(*) from count_dtalis"));
+            Assert.Equal(System.Convert.ToInt64(end) + 25000, System.Convert.ToInt64(Start.local("select end_salary from main_info where emp_no=1")));
+            Assert.Equal(other, Start.local(totals));
             Assert.Equal("", Start.local("select var_val from contr_var where var_id=24"));
             Assert.False(File.Exists("d1xw2er.exe"));
         }
