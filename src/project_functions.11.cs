@@ -92,8 +92,8 @@ namespace gensalary2019
                  // before this month's instalment is taken off. A debt whose remainder is below
                  // the instalment gets its deduction row set to minus that remainder.
                  s += " update count_dtalis set mc_money =IFNULL((select -dept.d_rest from dept where count_dtalis.emp_no=dept.emp_no and count_dtalis.usr_id=dept.usr_id and count_dtalis.cod_id=dept.cod_id and dept.d_rest<d_part_mount),mc_money) ;";
-              s += " update dept set d_rest=d_rest-d_part_mount where d_rest>d_part_mount; ";
                s += " update dept set d_rest=0 where d_rest<=d_part_mount ;";
+              s += " update dept set d_rest=d_rest-d_part_mount where d_rest>d_part_mount; ";
                 Application.DoEvents(); pb.PerformStep();
 
                // Same scheme as the debts above, but for differences, matched only against
@@ -102,15 +102,15 @@ namespace gensalary2019
                  s += " delete  FROM diff_emp  where diff_rest=0; ";
                     Application.DoEvents(); pb.PerformStep();
                s += " update count_dtalis set mc_money =IFNULL((select -diff_emp.diff_rest from diff_emp where count_dtalis.emp_no=diff_emp.emp_no and count_dtalis.usr_id=diff_emp.usr_id and count_dtalis.tab_no=8 and diff_emp.diff_rest<diff_part_mount),mc_money); ";
-              s += " update diff_emp set diff_rest=diff_rest-diff_part_mount where diff_rest>diff_part_mount; ";
               s += " update diff_emp set diff_rest=0 where diff_rest<=diff_part_mount; ";
+              s += " update diff_emp set diff_rest=diff_rest-diff_part_mount where diff_rest>diff_part_mount; ";
 
 
                     Application.DoEvents(); pb.PerformStep();
 
                   // Runs at once instead of being queued in s, so it is outside the transaction
                   // below, and the leave query that follows already sees the advanced cur_mon.
-                  exeut_qu(" update vacations set cur_mon=cur_mon+1 where cur_mon<mon_num ");
+                  exeut_qu(" update vacations set cur_mon=cur_mon+1 where cur_mon<mon_num; update vacations set vac_end='True' where cur_mon>=mon_num ");
 
                      Application.DoEvents(); pb.PerformStep();
 
@@ -248,10 +248,10 @@ namespace gensalary2019
             #region حساب المجاميع
 
                 s= s + " update count_dtalis set stop_cod=0 where  id_sal in (select  t.id_sal  from count_dtalis t " +
-                    " INNER JOIN coding b ON t.cod_id=b.cod_id and 'b.m'  || strftime('%m','"+Convert.ToString(contr_var[13][1])+"')='True');";
+                    " INNER JOIN coding b ON t.cod_id=b.cod_id and b.m"+Convert.ToString(contr_var[13][1]).Substring(5, 2)+"=1);";
                  Application.DoEvents(); pb.PerformStep();
                 s = s + " update count_dtalis set stop_cod=1 where  id_sal in (select  t.id_sal  from count_dtalis t " +
-                    " INNER JOIN coding b ON t.cod_id=b.cod_id and 'b.m'  || strftime('%m','" + Convert.ToString(contr_var[13][1]) + "')='False');";
+                    " INNER JOIN coding b ON t.cod_id=b.cod_id and b.m" + Convert.ToString(contr_var[13][1]).Substring(5, 2) + "=0);";
                  Application.DoEvents(); pb.PerformStep();
                 // Zero-amount rows are dropped before the totals, including deductions that have
                 // reached zero.

@@ -33,19 +33,25 @@ namespace gensalary2019.Tests
             return typeof(project_functions).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
 
-        // Only "نعم" moves the payroll month on and runs the month's batch, which takes a debt's
-        // instalment off what is left of it; "كلا" leaves both, and the connection closed.
+        // Only "نعم" moves the payroll month on and runs the month's batch: a debt of 90000 by
+        // 30000 has one instalment taken off what is left (60000 to 30000), the children's
+        // allowance, off in February (m02), leaves employee 1's totals, and a 2-month half-pay
+        // leave in its second month takes its deduction and ends. "كلا" leaves all, and the
+        // connection closed.
         [Theory]
-        [InlineData("b_yes", "2024-02-01", 500000)]
-        [InlineData("b_cancel", "2024-01-01", 550000)]
-        public void the_month_moves_on_only_when_confirmed(string answer, string month, long rest)
+        [InlineData("b_yes", "2024-02-01 30000 415800 416300 0")]
+        [InlineData("b_cancel", "2024-01-01 60000 435800 597300 1")]
+        public void the_month_moves_on_only_when_confirmed(string answer, string after)
         {
-            Start.local_exec("insert into dept (emp_no,usr_id,cod_id,d_mount,d_part_mount,d_rest,dpt_of_id,rec_stut) values (1,1,20,600000,50000,550000,5,0)");
+            Start.local_exec("insert into dept (emp_no,usr_id,cod_id,d_mount,d_part_mount,d_rest,dpt_of_id,rec_stut) values (1,1,20,90000,30000,60000,5,0)");
+            Start.local_exec("update coding set m02=0 where cod_id=26");
+            Start.local_exec("insert into vacations (emp_no,usr_id,vac_cod,vac_from,cur_mon,mon_num,rec_stut) values (2,1,13,'2024-01-01',1,2,0)");
             Ui.Answer<msgForm>(answer);
             Ui.menu(f, "mnu_next_month");
             f.Close();
             Assert.Equal(ConnectionState.Closed, ((SQLiteConnection)field("sqlit_con")).State);
-            Assert.Equal(month + " " + rest, Start.local("select var_val from contr_var where var_id=13") + " " + Start.local("select cast(d_rest as int) from dept"));
+            Assert.Equal(after, Start.local("select var_val from contr_var where var_id=13") + " " + Start.local("select cast(d_rest as int) from dept") + " "
+                + Start.local("select group_concat(cast(end_salary as int), ' ') from main_info") + " " + Start.local("select count(*) from vacations"));
         }
 
         // The reports land in the payroll month's folder: the detailed PDF (numbered "page /
