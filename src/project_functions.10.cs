@@ -322,8 +322,9 @@ namespace gensalary2019
             {
                 MessageBox.Show("انتهت صلاحية الاستخدام يرجى تجديد الصلاحية");
             }
-            // The reports and their folder are those of the payroll month, where brows_repots looks.
-            pda = Convert.ToDateTime(contr_var[13][1]);
+            // The reports' folder is that of the payroll month, where brows_repots looks; pda stays
+            // the time of printing, the reports' stamp.
+            DateTime mdate = Convert.ToDateTime(contr_var[13][1]);
 
             rep_path = Directory.GetCurrentDirectory() + "\\reports\\";
             DirectoryInfo di;
@@ -332,7 +333,7 @@ namespace gensalary2019
             {
                 di = Directory.CreateDirectory(rep_path);
             }
-            rep_path = rep_path + "شهر_" + pda.Month.ToString() + "_" + pda.Year.ToString();
+            rep_path = rep_path + "شهر_" + mdate.Month.ToString() + "_" + mdate.Year.ToString();
             if (Directory.Exists(rep_path))
             {
                 bool InvalidPathException = false;

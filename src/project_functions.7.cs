@@ -566,9 +566,6 @@ namespace gensalary2019
 
                 DataRow row_d = dataSet.Tables["degree"].Rows[i];
 
-                // The page event header shows the current grade name in row 0, column 1.
-                if (itextEvents.h_txt_tab.Rows.Count > 0)
-                    itextEvents.h_txt_tab.Rows[0][1] = Convert.ToString(row_d[0]);
 
 
                 // Quotes are doubled for the DataTable filter syntax. Employees with a null
@@ -579,6 +576,10 @@ namespace gensalary2019
                 {
                     if (cnt > 0)
                         doc.NewPage();
+                    // The page event draws the header as a page ends, so the grade name (row 0,
+                    // column 1) is set once the page of the grade before has ended.
+                    if (itextEvents.h_txt_tab.Rows.Count > 0)
+                        itextEvents.h_txt_tab.Rows[0][1] = Convert.ToString(row_d[0]);
 
                     DataRow[] m_grade;
 

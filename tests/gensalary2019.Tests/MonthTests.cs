@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using OfficeOpenXml;
 using Xunit;
 
@@ -66,6 +67,13 @@ namespace gensalary2019.Tests
             Assert.Contains("435,800", detail);
             Assert.Contains("2/2", detail);
             Assert.DoesNotContain("/3", detail);
+            // Each grade's page is headed with its own grade; the print stamp is the time of printing
+            // (the culture comparison passes over the direction marks pdftotext writes).
+            string[] pages = detail.Normalize(NormalizationForm.FormKC).Split('\f');
+            Assert.Contains("زينب", pages[0]);
+            Assert.Contains("الدرجة السادسة", pages[0]);
+            Assert.Contains("الدرجة السابعة", pages[1]);
+            Assert.Contains("طبع " + DateTime.Now.Year + "/" + DateTime.Now.Month + "/" + DateTime.Now.Day, pages[1]);
             using (ExcelPackage x = new ExcelPackage(new FileInfo(Path.Combine(month, "excl_rep", "الرواتب الكلية.xlsx"))))
                 Assert.Equal("احمد محمد علي الجبوري 466600 1100100", x.Workbook.Worksheets[1].Cells["B3"].Text + " " + x.Workbook.Worksheets[1].Cells["C3"].Text + " " + x.Workbook.Worksheets[1].Cells["C5"].Text);
             string[] transfer = File.ReadAllLines(Directory.GetFiles(Path.Combine(month, "excl_rep"), "مصرف الرافدين_*.csv")[0]);
