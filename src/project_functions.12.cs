@@ -316,13 +316,13 @@ namespace gensalary2019
                         cod_val_bk = swft;
                         if (swft != "''")//non empty swft
                         {
-                            int k3 = v_swft.Find(swft);
+                            int k3 = v_swft.Find(swft.Trim('\''));
                             if (k3 == -1)
                             {
                                 max_swft_id++;
                                 DataRowView pt = v_swft.AddNew();
                                 pt["swft_id"] = max_swft_id; ;
-                                pt["swft_cod"] = swft;
+                                pt["swft_cod"] = swft.Trim('\'');
                                 pt.EndEdit();
                                 string s1 = "insert into swft(swft_id,swft_cod,swft_nam,rec_stut)values(" + Convert.ToString(max_swft_id) + "," + Convert.ToString(swft) + ",'" + Convert.ToString(max_swft_id) + "',1)";
                                 exeut_qu(s1);
@@ -482,13 +482,11 @@ namespace gensalary2019
             }//end for
             if (!cacel_import)
             {
-                //update totals
-                the_qu += "update  main_info  set mot_sum= IFNULL( (SELECT  SUM(mc_money)  FROM count_dtalis t INNER JOIN coding b ON t.cod_id=b.cod_id and b.codtyp=1 where main_info.emp_no=t.emp_no and main_info.usr_id=t.usr_id group by t.emp_no || t.usr_id ),0) ;";
-                the_qu += "update  main_info  set cut_sum= IFNULL( (SELECT  SUM(mc_money)  FROM count_dtalis t INNER JOIN coding b ON t.cod_id=b.cod_id and b.codtyp=-1 where main_info.emp_no=t.emp_no and main_info.usr_id=t.usr_id group by t.emp_no || t.usr_id),0);";
-                the_qu += "UPDATE  main_info SET all_salary=salary+mot_sum,end_salary= salary+mot_sum+cut_sum; ";
 
                 the_qu = "BEGIN TRANSACTION;" + the_qu + "COMMIT;";
                 exeut_qu(the_qu);
+                //update totals
+                count_sum_all_emp();
                 sqlit_con.Close();
                 emp_nams = creatDataView("SELECT emp_no,usr_id,emp_nam from main_info");
                 emp_nams.Sort = "emp_no,usr_id";

@@ -49,10 +49,14 @@ namespace gensalary2019.Tests
         }
 
         // Each good row becomes an employee with its items, pension and totals, the swift code
-        // taken from a valid IBAN; a row with an unknown grade is reported by its number.
+        // taken from a valid IBAN (a bank already there is not added again); a row with an
+        // unknown grade is reported by its number. Employee 1, already there, keeps its totals
+        // with a salary difference (salary1) and a stopped line.
         [Fact]
         public void employees_and_their_items_are_imported()
         {
+            Start.local_exec("insert into count_dtalis (emp_no,usr_id,cod_id,mc_money,tab_no,rec_stut) values (1,1,16,-20000,1,0)");
+            Start.local_exec("update count_dtalis set stop_cod=1 where emp_no=1 and cod_id=26");
             Ui.choose_file(book);
             using (Ui.Messages shown = new Ui.Messages())
             {
@@ -62,6 +66,7 @@ namespace gensalary2019.Tests
             f.Close();
             Assert.Equal("3 سعد جاسم علي الحسني RAFBIQB1001 7 302000 321800|4 هدى سالم علي الحسني  10 170000 203000",
                 Start.local("select group_concat(emp_no||' '||emp_nam||' '||swft_cod||' '||deg_id||' '||cast(salary as int)||' '||cast(end_salary as int), '|') from main_info where emp_no>2"));
+            Assert.Equal("426600 395800 RAFBIQB1001 RSHBIQBA002 TRIQIQBA003", Start.local("select cast(all_salary as int)||' '||cast(end_salary as int) from main_info where emp_no=1") + " " + Start.local("select group_concat(swft_cod, ' ') from swft"));
             Assert.Equal("1:-30200 25:50000", Start.local("select group_concat(cod_id||':'||cast(mc_money as int), ' ') from (select * from count_dtalis where emp_no=3 order by cod_id)"));
         }
 
