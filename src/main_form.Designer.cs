@@ -332,6 +332,7 @@ namespace gensalary2019
             // 
             // tp_main
             // 
+            this.tp_main.Font = new System.Drawing.Font("Microsoft Sans Serif", 13F);
             this.tp_main.Name = "tp_main";
             this.tp_main.Text = "بيانات الموظف";
             // 

@@ -44,6 +44,10 @@ namespace gensalary2019
             // theirs now.
             foreach (DataGridView g in project_functions.grids)
                 g.Handle.ToString();
+            // Mono's grids take a row that the engine adds (AddNew) a second time when the view
+            // commits it: the extra row is dropped.
+            foreach (DataGridView g in project_functions.grids)
+                ((DataView)g.DataSource).ListChanged += (s, e) => { while (g.Rows.Count > ((DataView)s).Count) g.Rows.RemoveAt(g.Rows.Count - 1); };
             // Several grids show one table: its defaults are read once.
             foreach (DataTable t in project_functions.grids.Select(g => ((DataView)g.DataSource).Table).Distinct())
                 column_defaults(t);
@@ -82,6 +86,10 @@ namespace gensalary2019
 
         static void host(Form f, TabPage tp)
         {
+            // Mono draws a cell's text only in a row taller than its font: the grids' rows are
+            // made so before their windows bind them.
+            foreach (DataGridView g in project_functions.grids)
+                g.RowTemplate.Height = g.DefaultCellStyle.Font.Height + 6;
             f.TopLevel = false;
             f.FormBorderStyle = FormBorderStyle.None;
             f.Dock = DockStyle.Fill;
@@ -192,10 +200,6 @@ namespace gensalary2019
         private void but_add_Click(object sender, EventArgs e)
         {
             project_functions.addnew();
-            // Mono's grids take the new row a second time when the view commits it: drop the extra row.
-            foreach (DataGridView g in project_functions.grids)
-                while (g.Rows.Count > ((DataView)g.DataSource).Count)
-                    g.Rows.RemoveAt(g.Rows.Count - 1);
         }
 
         private void but_edit_Click(object sender, EventArgs e)

@@ -117,8 +117,9 @@ namespace gensalary2019.Tests
         }
 
         // A raise is proposed from one month before it falls due (a year after the last; the
-        // payroll month is 2024-01): the first employee's next step, 4. It can be applied once
-        // due, and then prices him at 314000; before that it is refused with a message.
+        // payroll month is 2024-01): the first employee's next step, 4, shown in one row. It can
+        // be applied once due, and then prices him at 314000; before that it is refused with a
+        // message.
         [Theory]
         [InlineData("2023-03-01", "", "", 3, 308000)]
         [InlineData("2023-02-01", "7 4", "لا يمكن التفعيل قبل تاريخ الاستحقاق", 3, 308000)]
@@ -127,14 +128,17 @@ namespace gensalary2019.Tests
         {
             click("but_edit");
             Ui.edit(Ui.grid("raises"), 0, "dat_upgrad_da", upgrad_da);
+            DataGridView raises = Ui.grid("upgrd_emp");
+            Assert.Equal(proposal == "" ? 0 : 1, raises.Rows.Count);
+            // The row is drawn as shown, with no error.
+            ((TabControl)raises.Parent.Parent).SelectedTab = (TabPage)raises.Parent;
+            Application.DoEvents();
             Ui.Answer<msgForm>("b_cancel");
             click("but_save");
-            DataGridView raises = Ui.grid("upgrd_emp");
             using (Ui.Messages shown = new Ui.Messages())
             {
                 if (((DataView)raises.DataSource).Count > 0)
                 {
-                    ((TabControl)raises.Parent.Parent).SelectedTab = (TabPage)raises.Parent;
                     Ui.edit(raises, 0, "apply", "True");
                     Ui.Answer<msgForm>("b_cancel");
                     click("but_save");
