@@ -298,9 +298,8 @@ namespace gensalary2019
             if (stop_sys__msg()) return;
             DateTime pda = Convert.ToDateTime(contr_var[13][1]);
             string path = Directory.GetCurrentDirectory() + "\\reports\\";
-            // The folder name must match the one built in mak_repots: the month number without a
-            // leading zero, then the year. Here the date comes from contr_var[13][1], not the
-            // clock.
+            // The folder is the one mak_repots builds, that of the payroll month (contr_var[13][1]):
+            // the month number without a leading zero, then the year.
             path = path + "شهر_" + pda.Month.ToString() + "_" + pda.Year.ToString();
             if (Directory.Exists(path))
             {

@@ -714,13 +714,6 @@ CREATE TABLE diff_emp (diff_id INTEGER PRIMARY KEY, emp_no INTEGER NOT NULL, usr
 CREATE TABLE emp_fees (emp_no INTEGER NOT NULL, money_amount NUMERIC DEFAULT 0, notes TEXT);
 CREATE TABLE tmp_count_dtalis (emp_no INTEGER, mc_money NUMERIC, sorc_cod_id TEXT, sorc_tab_no TEXT, mc_typ TEXT, descrp TEXT);
 CREATE TABLE emp_motive (emp_no INTEGER, cod_id INTEGER, mc_money NUMERIC);
-INSERT INTO main_info (emp_no,usr_id,main_no,nam1,nam2,nam3,nam4,emp_nam,iban,swft_cod,sex_no,mar_status,child_no,hsb_emp,birth_dat,emp_typ,emp_stut,r_type,grop_id,pos_id,pay_id,Currency,job_id,cert_no,deg_id,lev_id,levl_c,upgrad_da,nxtupg_da,monupg,diff_sal,salary,salary1,mot_sum,cut_sum,all_salary,end_salary,stop_sal,events,rec_stut) VALUES (1,1,'1001','احمد','محمد','علي','الجبوري','احمد محمد علي الجبوري','IQ98RAFB001000000012345','RAFBIQB1001',1,1,2,0,'1980-05-15',1,1,0,1,53,1,0,2,7,7,3,0,'2023-07-01','2024-07-01',0,0,308000,0,158600,-30800,466600,435800,0,'',0);
-INSERT INTO main_info (emp_no,usr_id,main_no,nam1,nam2,nam3,nam4,emp_nam,iban,swft_cod,sex_no,mar_status,child_no,hsb_emp,birth_dat,emp_typ,emp_stut,r_type,grop_id,pos_id,pay_id,Currency,job_id,cert_no,deg_id,lev_id,levl_c,upgrad_da,nxtupg_da,monupg,diff_sal,salary,salary1,mot_sum,cut_sum,all_salary,end_salary,stop_sal,events,rec_stut) VALUES (2,1,'1002','زينب','حسن','كاظم','العبيدي','زينب حسن كاظم العبيدي','IQ27TRIQ003000000067890','TRIQIQBA003',0,2,0,0,'1992-11-03',1,1,0,1,53,1,0,3,5,6,1,0,'2023-03-01','2024-03-01',0,0,362000,0,271500,-36200,633500,597300,0,'',0);
-INSERT INTO count_dtalis (id_sal,emp_no,usr_id,cod_id,mc_money,orgn_mony,tab_no,stop_cod,descrp,rec_stut) VALUES (1,1,1,1,-30800,-30800,1,0,NULL,0);
-INSERT INTO count_dtalis (id_sal,emp_no,usr_id,cod_id,mc_money,orgn_mony,tab_no,stop_cod,descrp,rec_stut) VALUES (2,1,1,7,138600,138600,1,0,NULL,0);
-INSERT INTO count_dtalis (id_sal,emp_no,usr_id,cod_id,mc_money,orgn_mony,tab_no,stop_cod,descrp,rec_stut) VALUES (3,1,1,26,20000,20000,1,0,NULL,0);
-INSERT INTO count_dtalis (id_sal,emp_no,usr_id,cod_id,mc_money,orgn_mony,tab_no,stop_cod,descrp,rec_stut) VALUES (4,2,1,1,-36200,-36200,1,0,NULL,0);
-INSERT INTO count_dtalis (id_sal,emp_no,usr_id,cod_id,mc_money,orgn_mony,tab_no,stop_cod,descrp,rec_stut) VALUES (5,2,1,5,271500,271500,1,0,NULL,0);
 
 -- Converter mappings
 CREATE TABLE conv_tab (tab_nam TEXT, fld_key TEXT, cond TEXT);

@@ -156,15 +156,16 @@ namespace gensalary2019.Tests
             Assert.Contains(message, shown);
         }
 
-        // A SQL Server database (the stand-in's hr) read through its catalogs: two tables joined
+        // A SQL Server database (the stand-in's afrad) read through its catalogs: two tables joined
         // by the employee's number, the sex and the job title mapped code by code, two pay
         // columns made items of the payroll's codes (the pension a deduction). The IBAN gives the
-        // swift code, and the totals are made from the items.
+        // swift code, and the totals are made from the items. From afrad, the personnel
+        // database, the salary strip is made beside the month's reports.
         [Fact]
         public void employees_come_from_a_sql_server_database()
         {
             Start.server();
-            Start.server_exec("hr", "drop table if exists employees; drop table if exists pay;" +
+            Start.server_exec("afrad", "drop table if exists employees; drop table if exists pay;" +
                 " create table employees (emp_id INTEGER, first TEXT, father TEXT, sex TEXT, job TEXT, iban TEXT, salary INTEGER);" +
                 " create table pay (emp_id INTEGER, net INTEGER, transport INTEGER, pension INTEGER);" +
                 " insert into employees values (7, 'سعد', 'جاسم', 'M', 'eng', 'IQ98RAFB001000000099999', 300000), (8, 'هدى', 'سالم', 'F', 'acc', 'IQ27TRIQ003000000067890', 200000);" +
@@ -179,7 +180,7 @@ namespace gensalary2019.Tests
                 find<TextBox>(c, "textBox3").Text = "secret";
                 ComboBox databases = find<ComboBox>(c, "comboBox2");
                 databases.Focus();
-                databases.SelectedItem = "hr";
+                databases.SelectedItem = "afrad";
                 page(c, "tabPage3");
                 DataGridView tables = find<DataGridView>(c, "grd_main_tab");
                 foreach (string table in new[] { "employees", "pay" })
@@ -233,6 +234,12 @@ namespace gensalary2019.Tests
             Assert.Equal("7 سعد جاسم  1 2 RAFBIQB1001 300000 25000 -30000 325000 295000|8 هدى سالم  0 3 TRIQIQBA003 200000 0 -20000 200000 180000",
                 Start.local("select group_concat(emp_no||' '||emp_nam||' '||sex_no||' '||job_id||' '||swft_cod||' '||cast(salary as int)||' '||cast(mot_sum as int)||' '||cast(cut_sum as int)||' '||cast(all_salary as int)||' '||cast(end_salary as int), '|') from (select * from main_info order by emp_no)"));
             Assert.Equal("7:1:-30000 7:17:25000 8:1:-20000", Start.local("select group_concat(emp_no||':'||cod_id||':'||cast(mc_money as int), ' ') from (select * from count_dtalis order by emp_no, cod_id)"));
+            FileInfo strip = new FileInfo(Path.Combine(Directory.GetCurrentDirectory(), "reports", "شهر_1_2024", "excl_rep", "شريط الراتب.xlsx"));
+            using (ExcelPackage x = new ExcelPackage(strip))
+            {
+                ExcelWorksheet w = x.Workbook.Worksheets[1];
+                Assert.Equal("مخصصات الشهادة احمد محمد علي الجبوري 138600", w.Cells[1, 8].Value + " " + w.Cells[2, 2].Value + " " + w.Cells[2, 8].Value);
+            }
         }
     }
 }

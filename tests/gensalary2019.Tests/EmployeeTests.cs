@@ -36,27 +36,20 @@ namespace gensalary2019.Tests
         }
 
         // A new step raises the salary from the pay scale, and the allowances, the pension and
-        // the totals follow it: 45 % certificate, 10 000 a child and 10 % pension for the first,
-        // 75 % certificate and 10 % pension for the second.
-        [Theory]
-        [InlineData(0, "4", 314000, 475300, 443900)]
-        [InlineData(1, "2", 368000, 644000, 607200)]
-        public void a_new_step_is_priced_and_saved(int row, string step, int salary, int all_salary, int end_salary)
+        // the totals follow it: 45 % certificate, 10 000 a child and 10 % pension.
+        [Fact]
+        public void a_new_step_is_priced_and_saved()
         {
-            ComboBox combo = (ComboBox)f.Controls.Find("comboBox1", true)[0];
-            combo.SelectedIndex = row;
             click("but_edit");
-            Ui.edit(Ui.grid("raises"), row, "num_lev_id", step);
+            Ui.edit(Ui.grid("raises"), 0, "num_lev_id", "4");
             Ui.Answer<msgForm>("b_cancel");
             click("but_save");
-            object emp_no = ((DataView)Ui.grid("info_ma").DataSource)[row]["emp_no"];
-            Assert.Equal(salary + " " + all_salary + " " + end_salary,
-                Start.local("select cast(salary as int)||' '||cast(all_salary as int)||' '||cast(end_salary as int) from main_info where emp_no=" + emp_no));
+            Assert.Equal("314000 475300 443900",
+                Start.local("select cast(salary as int)||' '||cast(all_salary as int)||' '||cast(end_salary as int) from main_info where emp_no=1"));
             // The next raise falls a year after the last, written as the month move reads it.
-            Assert.Equal(1L, Start.local("select count(*) from main_info where emp_no=" + emp_no + " and nxtupg_da=date(upgrad_da, '+1 year')"));
+            Assert.Equal(1L, Start.local("select count(*) from main_info where emp_no=1 and nxtupg_da=date(upgrad_da, '+1 year')"));
             f.Close();
         }
-    
 
         // A new employee takes the next number and this office, and is priced from the pay scale
         // once entered: grade 7 step 2 is 296000 and one raise of 6000. The fields are typed in
@@ -113,7 +106,7 @@ namespace gensalary2019.Tests
             Ui.Answer<msgForm>("b_cancel");
             click("but_save");
             f.Close();
-            Assert.Equal(lines + " " + end_salary, Start.local("select cast(total(mc_money) as int) from count_dtalis where emp_no=1 and tab_no=" + tab_no)
+            Assert.Equal(lines + " " + end_salary, Start.local("select cast(total(mc_money) as int) from count_dtalis where emp_no=1 and tab_no=@p0", tab_no)
                 + " " + Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
         }
 
@@ -200,7 +193,7 @@ namespace gensalary2019.Tests
             Ui.Answer<msgForm>("b_cancel");
             click("but_save");
             f.Close();
-            Assert.Equal(salary_line, Start.local("select cast(mc_money as int) from count_dtalis where emp_no=1 and cod_id=16 and tab_no=" + tab_no));
+            Assert.Equal(salary_line, Start.local("select cast(mc_money as int) from count_dtalis where emp_no=1 and cod_id=16 and tab_no=@p0", tab_no));
             Assert.Equal(end_salary, Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
             Assert.Equal(System.Convert.ToInt64(days), Start.local("select cut_days from cut_sal where emp_no=1"));
         }

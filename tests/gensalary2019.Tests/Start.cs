@@ -33,12 +33,13 @@ namespace gensalary2019.Tests
             project_functions.rul_id = 3;
         }
 
-        /// <summary>The database as the program makes it, with the user admin/admin stored.</summary>
+        /// <summary>The database as the program makes it, with the user admin/admin and two employees stored.</summary>
         public static void fresh()
         {
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "salarydb.sqlite"));
             Program.work_folder();
             local_exec("update contr_var set var_val='admin' where var_id in (1,3)");
+            local_exec(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "employees.sql")));
         }
 
         /// <summary>The SQL Server stand-in, started once a test run with a new data folder.</summary>
@@ -81,11 +82,20 @@ namespace gensalary2019.Tests
             return text;
         }
 
+        /// <summary>A command on the connection, with the values bound to @p0, @p1, …</summary>
+        static SQLiteCommand command(string sql, SQLiteConnection con, object[] values)
+        {
+            SQLiteCommand cmd = new SQLiteCommand(sql, con);
+            for (int i = 0; i < values.Length; i++)
+                cmd.Parameters.AddWithValue("@p" + i, values[i]);
+            return cmd;
+        }
+
         /// <summary>A value that a database of the stand-in holds.</summary>
-        public static object server_value(string db, string sql)
+        public static object server_value(string db, string sql, params object[] values)
         {
             using (SQLiteConnection con = sqlserver.Server.open(db))
-                return new SQLiteCommand(sql, con).ExecuteScalar();
+                return command(sql, con, values).ExecuteScalar();
         }
 
         /// <summary>Runs sql on a database of the stand-in.</summary>
@@ -96,22 +106,22 @@ namespace gensalary2019.Tests
         }
 
         /// <summary>Runs sql on the program's database.</summary>
-        public static void local_exec(string sql)
+        public static void local_exec(string sql, params object[] values)
         {
             using (SQLiteConnection con = project_functions.local_con())
             {
                 con.Open();
-                new SQLiteCommand(sql, con).ExecuteNonQuery();
+                command(sql, con, values).ExecuteNonQuery();
             }
         }
 
         /// <summary>A value that the program's database holds.</summary>
-        public static object local(string sql)
+        public static object local(string sql, params object[] values)
         {
             using (SQLiteConnection con = project_functions.local_con())
             {
                 con.Open();
-                return new SQLiteCommand(sql, con).ExecuteScalar();
+                return command(sql, con, values).ExecuteScalar();
             }
         }
 
