@@ -13,9 +13,9 @@ namespace DevComponents.AdvTree
 
 namespace DevComponents.DotNetBar
 {
-    public enum eCornerType { Default, Square, Rounded, Diagonal }
+    public enum eCornerType { Square }
 
-    public enum eShortcut { None, F2 = Keys.F2 }
+    public enum eShortcut { F2 = Keys.F2 }
 
     public class ElementStyle
     {
@@ -50,9 +50,9 @@ namespace DevComponents.DotNetBar.SuperGrid.Style
 
 namespace DevComponents.Editors
 {
-    public enum eHorizontalAlignment { Left, Center, Right }
+    public enum eHorizontalAlignment { Center }
 
-    public enum eDateTimePickerFormat { Long, Short, Time, Custom }
+    public enum eDateTimePickerFormat { Custom }
 
     /// <summary>An integer box: a NumericUpDown without decimals.</summary>
     public class IntegerInput : NumericUpDown
@@ -117,16 +117,6 @@ namespace DevComponents.DotNetBar.Controls
         public string CustomFormat { get; set; } = "yyyy/MM/dd";
         public eDateTimePickerFormat Format { get; set; }
         public bool ShowCheckBox { get; set; }
-
-        public override object Clone()
-        {
-            var c = (DataGridViewDateTimeInputColumn)base.Clone();
-            c.CustomFormat = CustomFormat;
-            c.Format = Format;
-            c.ShowCheckBox = ShowCheckBox;
-            c.ButtonDropDown.Visible = ButtonDropDown.Visible;
-            return c;
-        }
     }
 
     public class DataGridViewDateTimeInputCell : DataGridViewTextBoxCell

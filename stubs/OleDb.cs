@@ -9,7 +9,7 @@ using ExcelDataReader;
 
 namespace System.Data.OleDb
 {
-    public class OleDbConnection : IDisposable
+    public class OleDbConnection
     {
         DataSet book;
 
@@ -18,7 +18,7 @@ namespace System.Data.OleDb
             ConnectionString = connectionString;
         }
 
-        public string ConnectionString { get; set; }
+        public string ConnectionString { get; }
 
         public void Open()
         {
@@ -59,11 +59,6 @@ namespace System.Data.OleDb
         public void Close()
         {
             book = null;
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
 
         /// <summary>"Tables": one row a sheet (TABLE_NAME "Sheet1$"); "Columns": its COLUMN_NAMEs.</summary>

@@ -437,7 +437,8 @@ namespace sqlserver
         }
     }
 
-    /// <summary>TDS values: the parameters read from requests, the columns written in results.</summary>
+    /// <summary>TDS values: the parameters read from requests (the types the program sends: int, bigint,
+    /// datetime2, varchar and nvarchar), the columns written in results.</summary>
     static class Values
     {
         static readonly DateTime y1900 = new DateTime(1900, 1, 1);
@@ -504,50 +505,8 @@ namespace sqlserver
                     r.ReadByte();
                     len = r.ReadByte();
                     if (len == 0) return null;
-                    if (len == 1) return (int)r.ReadByte();
-                    if (len == 2) return (int)r.ReadInt16();
                     if (len == 4) return r.ReadInt32();
                     return r.ReadInt64();
-                case 0x68: // BITN
-                    r.ReadByte();
-                    len = r.ReadByte();
-                    return len == 0 ? null : (object)(r.ReadByte() != 0);
-                case 0x6D: // FLTN
-                    r.ReadByte();
-                    len = r.ReadByte();
-                    if (len == 0) return null;
-                    return len == 4 ? r.ReadSingle() : r.ReadDouble();
-                case 0x6E: // MONEYN
-                    r.ReadByte();
-                    len = r.ReadByte();
-                    if (len == 0) return null;
-                    if (len == 4) return r.ReadInt32() / 10000m;
-                    long hi = r.ReadInt32();
-                    uint lo = r.ReadUInt32();
-                    return ((hi << 32) | lo) / 10000m;
-                case 0x6F: // DATETIMN
-                    r.ReadByte();
-                    len = r.ReadByte();
-                    if (len == 0) return null;
-                    if (len == 4) return y1900.AddDays(r.ReadUInt16()).AddMinutes(r.ReadUInt16());
-                    return y1900.AddDays(r.ReadInt32()).AddMilliseconds(r.ReadUInt32() / 0.3);
-                case 0x6A: // DECIMALN
-                case 0x6C: // NUMERICN
-                    {
-                        r.ReadByte(); r.ReadByte();
-                        byte scale = r.ReadByte();
-                        len = r.ReadByte();
-                        if (len == 0) return null;
-                        bool positive = r.ReadByte() == 1;
-                        byte[] mag = r.ReadBytes(len - 1);
-                        decimal d = 0, f = 1;
-                        foreach (byte x in mag) { d += x * f; f *= 256; }
-                        for (int i = 0; i < scale; i++) d /= 10;
-                        return positive ? d : -d;
-                    }
-                case 0x28: // DATEN
-                    len = r.ReadByte();
-                    return len == 0 ? null : (object)date3(r);
                 case 0x2A: // DATETIME2N
                     {
                         byte scale = r.ReadByte();
@@ -560,7 +519,6 @@ namespace sqlserver
                         return date3(r).AddTicks(ticks);
                     }
                 case 0xA7: // BIGVARCHAR
-                case 0xAF: // BIGCHAR
                     {
                         int max = r.ReadUInt16();
                         byte[] coll = r.ReadBytes(5);
@@ -569,18 +527,11 @@ namespace sqlserver
                         return b == null ? null : Encoding.GetEncoding(new System.Globalization.CultureInfo(lcid).TextInfo.ANSICodePage).GetString(b);
                     }
                 case 0xE7: // NVARCHAR
-                case 0xEF: // NCHAR
                     {
                         int max = r.ReadUInt16();
                         r.ReadBytes(5);
                         byte[] b = max == 0xFFFF ? plp(r) : short_bytes(r);
                         return b == null ? null : Encoding.Unicode.GetString(b);
-                    }
-                case 0xA5: // BIGVARBINARY
-                case 0xAD: // BIGBINARY
-                    {
-                        int max = r.ReadUInt16();
-                        return max == 0xFFFF ? plp(r) : short_bytes(r);
                     }
                 default:
                     throw new NotSupportedException("parameter type 0x" + type.ToString("X2"));
