@@ -129,7 +129,7 @@ namespace gensalary2019
                
                dv1.RowFilter = filters(dv1, dvparent[child_curw], fil_no); ;
                dv1.Sort = "";
-               if (dv1.Table.TableName == "count_dtalis" && dgv.Visible)
+               if (dv1.Table.TableName == "count_dtalis")
                {
                    // Marks each coding row with add_cod=1 if this employee already has that
                    // cod_id, and 0 if not.

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -65,6 +66,22 @@ namespace gensalary2019.Tests
             f.Close();
             Assert.Equal(30000L, Start.local("select cast(mc_money as int) from count_dtalis where cod_id=44 and emp_no=1"));
             Assert.Equal(end_salary + 30000, Convert.ToInt64(Start.local("select end_salary from main_info where emp_no=1")));
+        }
+
+        // An employee chosen while the codes tab is shown gets his own ticks: the codes he has lines of.
+        [Fact]
+        public void the_ticks_follow_the_employee_chosen()
+        {
+            Ui.menu(f, "mnu_emp_cod");
+            DataGridView coding = Ui.grid("coding");
+            ((TabControl)coding.Parent.Parent).SelectedTab = (TabPage)coding.Parent;
+            ((ComboBox)f.Controls.Find("comboBox1", true)[0]).SelectedIndex = 1;
+            DataView v = (DataView)coding.DataSource;
+            v.Sort = "cod_id";
+            string ticked = string.Join(",", Enumerable.Range(0, v.Count).Where(i => Convert.ToBoolean(v[i]["add_cod"])).Select(i => v[i]["cod_id"]));
+            f.Close();
+            Assert.Equal(Start.local("select group_concat(cod_id) from (select distinct c.cod_id from count_dtalis c join coding d on c.cod_id=d.cod_id where emp_no=(select emp_no from main_info order by emp_nam limit 1 offset 1)"
+                + " and c.rec_stut<>3 and stop_cod<>1 and hide<>1 and ctr_cod<>1 and amount<>-1 order by 1)"), ticked);
         }
 
         // Income tax, from the first employee's 308000 a month, married: a year less 10 % is
