@@ -167,18 +167,18 @@ namespace gensalary2019
                 // At level 6 above the certificate's top degree, the degree drops by one and the
                 // level resets to 1 with typ_id 1. This case skips anyone with any upgrd_emp row,
                 // whatever its rec_stut.
-                dv = creatDataView("  SELECT emp_no,usr_id, deg_id-1 as deg_id,1 as lev_id,0 as levl_c,1 as typ_id,nxtupg_da,0 as apply " +
+                dv = creatDataView("  SELECT emp_no,a.usr_id, deg_id-1 as deg_id,1 as lev_id,0 as levl_c,1 as typ_id,nxtupg_da,0 as apply " +
                     "FROM main_info a  INNER JOIN cert_cod b ON  a.cert_no= b.cer_id" +
-                    " WHERE lev_id=6 and levl_c=0 and a.deg_id>b.max_deg and emp_no ||usr_id not in (select emp_no || usr_id  from upgrd_emp) and ((CAST(substr(nxtupg_da,1,4) as int)=" + yy + " and CAST(substr(nxtupg_da,6,2) as int)<=" + mm + ")or(CAST(substr(nxtupg_da,1,4) as int)<" + yy + "))");
+                    " WHERE lev_id=6 and levl_c=0 and a.deg_id>b.max_deg and emp_no ||a.usr_id not in (select emp_no || usr_id  from upgrd_emp) and ((CAST(substr(nxtupg_da,1,4) as int)=" + yy + " and CAST(substr(nxtupg_da,6,2) as int)<=" + mm + ")or(CAST(substr(nxtupg_da,1,4) as int)<" + yy + "))");
                 for (int i = 0; i < dv.Count; i++)
                 {
                     s += "insert into upgrd_emp (upg_id,usr_id,emp_no, deg_id,lev_id,levl_c,typ_id,dsrv_da,apply,rec_stut) values(" + Convert.ToString(upg_id = upg_id + 1) + "," + Convert.ToString(dv[i]["usr_id"]) + "," + Convert.ToString(dv[i]["emp_no"]) + "," + Convert.ToString(dv[i]["deg_id"]) + "," + Convert.ToString(dv[i]["lev_id"]) + "," + Convert.ToString(dv[i]["levl_c"]) + "," + Convert.ToString(dv[i]["typ_id"]) + ",'" + Convert.ToString(dv[i]["nxtupg_da"]) + "',0,0);";
                 }
 
                 // Below level 6 and above the top degree, only the level goes up.
-                dv = creatDataView("  SELECT emp_no,usr_id,  deg_id, lev_id+1 as lev_id,0 as levl_c,0 as typ_id,nxtupg_da,0 as apply "+
+                dv = creatDataView("  SELECT emp_no,a.usr_id,  deg_id, lev_id+1 as lev_id,0 as levl_c,0 as typ_id,nxtupg_da,0 as apply "+
                     "FROM main_info a  INNER JOIN cert_cod b ON  a.cert_no= b.cer_id" +
-                    " WHERE lev_id<6 and levl_c=0 and a.deg_id>b.max_deg and emp_no ||usr_id not in (select emp_no || usr_id  from upgrd_emp where rec_stut<>3 ) and ((CAST(substr(nxtupg_da,1,4) as int)="+yy+" and CAST(substr(nxtupg_da,6,2) as int)<=" +mm+")or(CAST(substr(nxtupg_da,1,4) as int)<"+yy+"))");
+                    " WHERE lev_id<6 and levl_c=0 and a.deg_id>b.max_deg and emp_no ||a.usr_id not in (select emp_no || usr_id  from upgrd_emp where rec_stut<>3 ) and ((CAST(substr(nxtupg_da,1,4) as int)="+yy+" and CAST(substr(nxtupg_da,6,2) as int)<=" +mm+")or(CAST(substr(nxtupg_da,1,4) as int)<"+yy+"))");
                 for (int i = 0; i < dv.Count; i++)
                 {
                     s += "insert into upgrd_emp (upg_id,usr_id,emp_no, deg_id,lev_id,levl_c,typ_id,dsrv_da,apply,rec_stut) values(" + Convert.ToString(upg_id = upg_id + 1) + "," + Convert.ToString(dv[i]["usr_id"]) + "," + Convert.ToString(dv[i]["emp_no"]) + "," + Convert.ToString(dv[i]["deg_id"]) + "," + Convert.ToString(dv[i]["lev_id"]) +"," + Convert.ToString(dv[i]["levl_c"]) +"," + Convert.ToString(dv[i]["typ_id"]) +",'" + Convert.ToString(dv[i]["nxtupg_da"]) + "',0,0);";
@@ -187,9 +187,9 @@ namespace gensalary2019
                  Application.DoEvents(); pb.PerformStep();
 
                 // At the top degree, the level is raised while it is under 11.
-                dv = creatDataView("  SELECT emp_no,usr_id,deg_id,lev_id+1 as lev_id ,0 as levl_c,0 as typ_id,nxtupg_da,0 as apply "+
+                dv = creatDataView("  SELECT emp_no,a.usr_id,deg_id,lev_id+1 as lev_id ,0 as levl_c,0 as typ_id,nxtupg_da,0 as apply "+
                     "FROM main_info a  INNER JOIN cert_cod b ON  a.cert_no= b.cer_id" +
-                    " WHERE lev_id=6 and levl_c=0 and a.deg_id=b.max_deg and  emp_no || usr_id not in (select emp_no || usr_id  from upgrd_emp  where rec_stut<>3 ) and ((CAST(substr(nxtupg_da,1,4) as int)=" + yy + " and CAST(substr(nxtupg_da,6,2) as int)<=" + mm + ")or(CAST(substr(nxtupg_da,1,4) as int)<" + yy + "))");
+                    " WHERE lev_id=6 and levl_c=0 and a.deg_id=b.max_deg and  emp_no || a.usr_id not in (select emp_no || usr_id  from upgrd_emp  where rec_stut<>3 ) and ((CAST(substr(nxtupg_da,1,4) as int)=" + yy + " and CAST(substr(nxtupg_da,6,2) as int)<=" + mm + ")or(CAST(substr(nxtupg_da,1,4) as int)<" + yy + "))");
                 for (int i = 0; i < dv.Count; i++)
                 {
                     s += "insert into upgrd_emp (upg_id,usr_id,emp_no, deg_id,lev_id,levl_c,typ_id,dsrv_da,apply,rec_stut) values(" + Convert.ToString(upg_id = upg_id + 1) + "," + Convert.ToString(dv[i]["usr_id"]) + "," + Convert.ToString(dv[i]["emp_no"]) + "," + Convert.ToString(dv[i]["deg_id"]) + "," + Convert.ToString(dv[i]["lev_id"]) + "," + Convert.ToString(dv[i]["levl_c"]) + "," + Convert.ToString(dv[i]["typ_id"]) + ",'" + Convert.ToString(dv[i]["nxtupg_da"]) + "',0,0);";
@@ -198,9 +198,9 @@ namespace gensalary2019
 
                 Application.DoEvents(); pb.PerformStep();
 
-                dv = creatDataView("  SELECT emp_no,usr_id,deg_id,lev_id+1  as lev_id,0 as levl_c,0 as typ_id,nxtupg_da,0 as apply " +
+                dv = creatDataView("  SELECT emp_no,a.usr_id,deg_id,lev_id+1  as lev_id,0 as levl_c,0 as typ_id,nxtupg_da,0 as apply " +
                     " FROM main_info a  INNER JOIN cert_cod b ON  a.cert_no= b.cer_id" +
-                    " WHERE  levl_c=0 and a.deg_id=b.max_deg and lev_id<11 and  emp_no || usr_id not in (select emp_no || usr_id from upgrd_emp where rec_stut<>3  ) and ((CAST(substr(nxtupg_da,1,4) as int)="+yy+" and CAST(substr(nxtupg_da,6,2) as int)<="+mm+")or(CAST(substr(nxtupg_da,1,4) as int)<"+yy+"))");
+                    " WHERE  levl_c=0 and a.deg_id=b.max_deg and lev_id<11 and  emp_no || a.usr_id not in (select emp_no || usr_id from upgrd_emp where rec_stut<>3  ) and ((CAST(substr(nxtupg_da,1,4) as int)="+yy+" and CAST(substr(nxtupg_da,6,2) as int)<="+mm+")or(CAST(substr(nxtupg_da,1,4) as int)<"+yy+"))");
 
                 for (int i = 0; i < dv.Count; i++)
                 {
@@ -213,10 +213,10 @@ namespace gensalary2019
                 
 
                 // At level 11 on the top degree, the level resets to 1 and levl_c becomes 1.
-                dv = creatDataView(" SELECT emp_no,usr_id, deg_id,1 as lev_id,1 as levl_c,0 as typ_id,nxtupg_da,0 as apply " +
+                dv = creatDataView(" SELECT emp_no,a.usr_id, deg_id,1 as lev_id,1 as levl_c,0 as typ_id,nxtupg_da,0 as apply " +
                     "FROM main_info a  INNER JOIN " +
                     " cert_cod b ON  a.cert_no= b.cer_id " +
-                    " WHERE  levl_c=0 and a.deg_id=b.max_deg and lev_id=11 and  emp_no || usr_id not in (select emp_no || usr_id from  upgrd_emp where rec_stut<>3  ) and ((CAST(substr(nxtupg_da,1,4) as int)=" + yy + " and CAST(substr(nxtupg_da,6,2) as int)<=" + mm + ")or(CAST(substr(nxtupg_da,1,4) as int)<" + yy + "))");
+                    " WHERE  levl_c=0 and a.deg_id=b.max_deg and lev_id=11 and  emp_no || a.usr_id not in (select emp_no || usr_id from  upgrd_emp where rec_stut<>3  ) and ((CAST(substr(nxtupg_da,1,4) as int)=" + yy + " and CAST(substr(nxtupg_da,6,2) as int)<=" + mm + ")or(CAST(substr(nxtupg_da,1,4) as int)<" + yy + "))");
 
                 for (int i = 0; i < dv.Count; i++)
                 {
@@ -226,9 +226,9 @@ namespace gensalary2019
                  Application.DoEvents(); pb.PerformStep();
 
                 // Once levl_c is 1, the level keeps rising with no upper bound in this query.
-                dv = creatDataView("SELECT emp_no,usr_id, deg_id,lev_id+1 as lev_id,1 as levl_c,0 as typ_id,nxtupg_da,0  as apply " +
+                dv = creatDataView("SELECT emp_no,a.usr_id, deg_id,lev_id+1 as lev_id,1 as levl_c,0 as typ_id,nxtupg_da,0  as apply " +
                     " FROM main_info a INNER JOIN cert_cod b ON  a.cert_no= b.cer_id " +
-                    "WHERE  levl_c=1  and emp_no || usr_id not in (select emp_no || usr_id from upgrd_emp where rec_stut<>3) and  ((CAST(substr(nxtupg_da,1,4) as int)=" + yy + " and CAST(substr(nxtupg_da,6,2) as int)<=" + mm + ")or(CAST(substr(nxtupg_da,1,4) as int)<" + yy + "))");
+                    "WHERE  levl_c=1  and emp_no || a.usr_id not in (select emp_no || usr_id from upgrd_emp where rec_stut<>3) and  ((CAST(substr(nxtupg_da,1,4) as int)=" + yy + " and CAST(substr(nxtupg_da,6,2) as int)<=" + mm + ")or(CAST(substr(nxtupg_da,1,4) as int)<" + yy + "))");
 
                 for (int i = 0; i < dv.Count; i++)
                 {

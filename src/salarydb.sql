@@ -296,6 +296,7 @@ INSERT INTO field_stur (fid,id,field_name,cap,sela_com,rang_from,rang_to,size,co
 INSERT INTO field_stur (fid,id,field_name,cap,sela_com,rang_from,rang_to,size,cond_no,order_f) VALUES (4401,44,'cer_id','الرمز',NULL,NULL,NULL,0,0,1);
 INSERT INTO field_stur (fid,id,field_name,cap,sela_com,rang_from,rang_to,size,cond_no,order_f) VALUES (4402,44,'cer_nam','الشهادة',NULL,NULL,NULL,200,0,2);
 INSERT INTO field_stur (fid,id,field_name,cap,sela_com,rang_from,rang_to,size,cond_no,order_f) VALUES (4403,44,'max_deg','اعلى درجة','select deg_id,deg_nam from degree order by deg_id',NULL,NULL,120,0,3);
+INSERT INTO field_stur (fid,id,field_name,cap,sela_com,rang_from,rang_to,size,cond_no,order_f) VALUES (4404,44,'usr_id','usr_id',NULL,NULL,NULL,0,0,4);
 INSERT INTO rul_fild (fid,rul_id,sec_id,type) VALUES (101,0,0,'key');
 INSERT INTO rul_fild (fid,rul_id,sec_id,type) VALUES (102,0,0,'key');
 INSERT INTO rul_fild (fid,rul_id,sec_id,type) VALUES (103,0,0,'rlytxt');
@@ -491,6 +492,7 @@ INSERT INTO rul_fild (fid,rul_id,sec_id,type) VALUES (4304,0,0,'hnum');
 INSERT INTO rul_fild (fid,rul_id,sec_id,type) VALUES (4401,0,0,'key');
 INSERT INTO rul_fild (fid,rul_id,sec_id,type) VALUES (4402,0,0,'arbtxt');
 INSERT INTO rul_fild (fid,rul_id,sec_id,type) VALUES (4403,0,0,'combobox');
+INSERT INTO rul_fild (fid,rul_id,sec_id,type) VALUES (4404,0,0,'hnum');
 
 -- Upload metadata
 CREATE TABLE uplod_tab (id INTEGER PRIMARY KEY, tab_name TEXT NOT NULL, rul_id INTEGER NOT NULL DEFAULT 0);
@@ -566,18 +568,18 @@ INSERT INTO report_field (rep_no,f_caption,newp,fwidth,forder) VALUES (4,'الا
 INSERT INTO report_field (rep_no,f_caption,newp,fwidth,forder) VALUES (4,'الراتب الصافي',0,120,2);
 
 -- Codes, scales and lookups
-CREATE TABLE coding (cod_id INTEGER PRIMARY KEY, cod_nam TEXT NOT NULL, codtyp INTEGER DEFAULT 1, co_meth_no INTEGER DEFAULT 1, amount NUMERIC DEFAULT 0, fixed INTEGER DEFAULT 0, hide INTEGER DEFAULT 0, ctr_cod INTEGER DEFAULT 0, c_order INTEGER DEFAULT 0, class_id INTEGER DEFAULT 0, m01 INTEGER DEFAULT 1, m02 INTEGER DEFAULT 1, m03 INTEGER DEFAULT 1, m04 INTEGER DEFAULT 1, m05 INTEGER DEFAULT 1, m06 INTEGER DEFAULT 1, m07 INTEGER DEFAULT 1, m08 INTEGER DEFAULT 1, m09 INTEGER DEFAULT 1, m10 INTEGER DEFAULT 1, m11 INTEGER DEFAULT 1, m12 INTEGER DEFAULT 1, add_cod BOOLEAN DEFAULT 0, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
+CREATE TABLE coding (cod_id INTEGER PRIMARY KEY, cod_nam TEXT, codtyp INTEGER DEFAULT 1, co_meth_no INTEGER DEFAULT 1, amount NUMERIC DEFAULT 0, fixed INTEGER DEFAULT 0, hide INTEGER DEFAULT 0, ctr_cod INTEGER DEFAULT 0, c_order INTEGER DEFAULT 0, class_id INTEGER DEFAULT 0, m01 INTEGER DEFAULT 1, m02 INTEGER DEFAULT 1, m03 INTEGER DEFAULT 1, m04 INTEGER DEFAULT 1, m05 INTEGER DEFAULT 1, m06 INTEGER DEFAULT 1, m07 INTEGER DEFAULT 1, m08 INTEGER DEFAULT 1, m09 INTEGER DEFAULT 1, m10 INTEGER DEFAULT 1, m11 INTEGER DEFAULT 1, m12 INTEGER DEFAULT 1, add_cod BOOLEAN DEFAULT 0, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
 CREATE TABLE job_coding (jcod_id INTEGER PRIMARY KEY, cod_id INTEGER NOT NULL, job_id INTEGER NOT NULL DEFAULT 0, job_id1 INTEGER, add_cod BOOLEAN DEFAULT 0, emp_typ INTEGER DEFAULT 0, tab_no INTEGER DEFAULT 1, not_jop INTEGER DEFAULT 0, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
-CREATE TABLE jobtitle (job_id INTEGER PRIMARY KEY, job_nam TEXT NOT NULL, deg_id INTEGER, job_c_id INTEGER DEFAULT 0, hide INTEGER DEFAULT 0, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
+CREATE TABLE jobtitle (job_id INTEGER PRIMARY KEY, job_nam TEXT, deg_id INTEGER, job_c_id INTEGER DEFAULT 0, hide INTEGER DEFAULT 0, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
 CREATE TABLE degree (deg_id INTEGER PRIMARY KEY, deg_nam TEXT NOT NULL);
 CREATE TABLE salary_cod (deg_id INTEGER PRIMARY KEY, salary NUMERIC NOT NULL, bonus_amount NUMERIC NOT NULL);
 CREATE TABLE levl (lev_id INTEGER PRIMARY KEY, lev_nam TEXT NOT NULL);
-CREATE TABLE cert_cod (cer_id INTEGER PRIMARY KEY, cer_nam TEXT NOT NULL, max_deg INTEGER NOT NULL);
+CREATE TABLE cert_cod (cer_id INTEGER PRIMARY KEY, cer_nam TEXT, max_deg INTEGER NOT NULL, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
 CREATE TABLE mar_status (id_mar INTEGER PRIMARY KEY, mar_stat TEXT NOT NULL);
 CREATE TABLE vac_cods (rec_id INTEGER PRIMARY KEY, vac_cod INTEGER NOT NULL, cod_id INTEGER NOT NULL DEFAULT 0, job_c_id INTEGER NOT NULL DEFAULT 0, amount NUMERIC NOT NULL DEFAULT 0, st_mon INTEGER NOT NULL DEFAULT 1, end_mon INTEGER NOT NULL DEFAULT 0, add_mov INTEGER NOT NULL DEFAULT 0);
-CREATE TABLE events (evnt INTEGER PRIMARY KEY, evnt_nam TEXT NOT NULL, typ INTEGER DEFAULT 5, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
-CREATE TABLE thanks_cod (thnk_cod INTEGER PRIMARY KEY, thnk_nam TEXT NOT NULL, mon_nxt INTEGER DEFAULT 0, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
-CREATE TABLE penalty_cod (pnlty_cod INTEGER PRIMARY KEY, pnlty_nam TEXT NOT NULL, mon_bak INTEGER DEFAULT 0, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
+CREATE TABLE events (evnt INTEGER PRIMARY KEY, evnt_nam TEXT, typ INTEGER DEFAULT 5, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
+CREATE TABLE thanks_cod (thnk_cod INTEGER PRIMARY KEY, thnk_nam TEXT, mon_nxt INTEGER DEFAULT 0, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
+CREATE TABLE penalty_cod (pnlty_cod INTEGER PRIMARY KEY, pnlty_nam TEXT, mon_bak INTEGER DEFAULT 0, usr_id INTEGER, rec_stut INTEGER NOT NULL DEFAULT 1);
 CREATE TABLE swft (swft_id INTEGER PRIMARY KEY, swft_cod TEXT NOT NULL, swft_nam TEXT, rec_stut INTEGER NOT NULL DEFAULT 1);
 CREATE TABLE Currency_tbl (id_cu INTEGER PRIMARY KEY, nam_cu TEXT NOT NULL);
 CREATE TABLE office_info (ofc_nam TEXT, ofc_cont_nam TEXT);
@@ -651,14 +653,14 @@ INSERT INTO jobtitle (job_id,job_nam,deg_id,job_c_id,hide,usr_id,rec_stut) VALUE
 INSERT INTO jobtitle (job_id,job_nam,deg_id,job_c_id,hide,usr_id,rec_stut) VALUES (2,'مهندس',7,2,0,1,0);
 INSERT INTO jobtitle (job_id,job_nam,deg_id,job_c_id,hide,usr_id,rec_stut) VALUES (3,'محاسب',7,2,0,1,0);
 INSERT INTO jobtitle (job_id,job_nam,deg_id,job_c_id,hide,usr_id,rec_stut) VALUES (4,'موظف خدمة',10,3,0,1,0);
-INSERT INTO cert_cod (cer_id,cer_nam,max_deg) VALUES (4,'دكتوراه',1);
-INSERT INTO cert_cod (cer_id,cer_nam,max_deg) VALUES (5,'ماجستير',1);
-INSERT INTO cert_cod (cer_id,cer_nam,max_deg) VALUES (6,'دبلوم عالي',2);
-INSERT INTO cert_cod (cer_id,cer_nam,max_deg) VALUES (7,'بكالوريوس',2);
-INSERT INTO cert_cod (cer_id,cer_nam,max_deg) VALUES (8,'دبلوم',3);
-INSERT INTO cert_cod (cer_id,cer_nam,max_deg) VALUES (9,'اعدادية',5);
-INSERT INTO cert_cod (cer_id,cer_nam,max_deg) VALUES (10,'متوسطة',6);
-INSERT INTO cert_cod (cer_id,cer_nam,max_deg) VALUES (11,'ابتدائية',7);
+INSERT INTO cert_cod (cer_id,cer_nam,max_deg,usr_id,rec_stut) VALUES (4,'دكتوراه',1,1,0);
+INSERT INTO cert_cod (cer_id,cer_nam,max_deg,usr_id,rec_stut) VALUES (5,'ماجستير',1,1,0);
+INSERT INTO cert_cod (cer_id,cer_nam,max_deg,usr_id,rec_stut) VALUES (6,'دبلوم عالي',2,1,0);
+INSERT INTO cert_cod (cer_id,cer_nam,max_deg,usr_id,rec_stut) VALUES (7,'بكالوريوس',2,1,0);
+INSERT INTO cert_cod (cer_id,cer_nam,max_deg,usr_id,rec_stut) VALUES (8,'دبلوم',3,1,0);
+INSERT INTO cert_cod (cer_id,cer_nam,max_deg,usr_id,rec_stut) VALUES (9,'اعدادية',5,1,0);
+INSERT INTO cert_cod (cer_id,cer_nam,max_deg,usr_id,rec_stut) VALUES (10,'متوسطة',6,1,0);
+INSERT INTO cert_cod (cer_id,cer_nam,max_deg,usr_id,rec_stut) VALUES (11,'ابتدائية',7,1,0);
 INSERT INTO mar_status (id_mar,mar_stat) VALUES (0,'غير محدد');
 INSERT INTO mar_status (id_mar,mar_stat) VALUES (1,'متزوج');
 INSERT INTO mar_status (id_mar,mar_stat) VALUES (2,'اعزب');

@@ -107,21 +107,26 @@ namespace gensalary2019.Tests
             Assert.Equal(tax, Start.local("select cast(round(mc_money) as int) from count_dtalis where cod_id=15 and emp_no=1"));
         }
 
+        // A job title may be saved without a name, and named later; a certificate is renamed.
         [Fact]
-        public void a_job_title_is_added_then_renamed()
+        public void a_job_title_is_added_then_named_and_a_certificate_renamed()
         {
             Ui.menu(f, "mnu_lookup");
             DataGridView jobs = Ui.grid("jobtitle");
             jobs.Focus();
             click("but_add");
             int row = ((DataView)jobs.DataSource).Count - 1;
+            Ui.edit(jobs, row, "num_job_c_id", "2");
+            save("but_savall");
+            Assert.Equal(1L, Start.local("select count(*) from jobtitle where job_id=5 and usr_id=1 and job_nam is null"));
             Ui.edit(jobs, row, "arb_job_nam", "مبرمج");
             save("but_savall");
-            Assert.Equal("مبرمج", Start.local("select job_nam from jobtitle where job_id=5 and usr_id=1"));
-            Ui.edit(jobs, row, "arb_job_nam", "مبرمج اول");
+            DataGridView certs = Ui.grid("cert_cod");
+            ((TabControl)certs.Parent.Parent).SelectedTab = (TabPage)certs.Parent;
+            Ui.edit(certs, row_of(certs, "cer_id", 8), "arb_cer_nam", "دبلوم فني");
             save("but_savall");
             f.Close();
-            Assert.Equal("مبرمج اول", Start.local("select job_nam from jobtitle where job_id=5"));
+            Assert.Equal("مبرمج دبلوم فني", Start.local("select job_nam from jobtitle where job_id=5") + " " + Start.local("select cer_nam from cert_cod where cer_id=8"));
         }
     }
 }
