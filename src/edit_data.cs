@@ -206,13 +206,13 @@ namespace gensalary2019
                 object im = new ImageConverter().ConvertTo(Properties.Resources.application_form_edit, typeof(byte[]));
                 // Cell 0 holds the image that marks the row as edited.
                 dgf1.Cells[0].Value= im;
-                this.Close();
+                DialogResult = DialogResult.OK;
             }
         }
 
         private void button2_Click(object sender, EventArgs e)
         {
-
+            Close();
         }
 
         protected override void Dispose(bool disposing)

@@ -840,7 +840,9 @@ namespace gensalary2019
             for (int c = 0; c < 7; c++) df.Columns.Add();
             for (int c = 1; c < datagrd.Columns.Count; c++)
                 df.Rows.Add("", datagrd.Columns[c].HeaderText, datagrd.Columns[c].ReadOnly ? "Readonly" : "TextBox", "", "", "", datagrd.Columns[c].Width);
-            new edit_data(df, datagrd.Name, datagrd.Rows[e.RowIndex]).ShowDialog();
+            // Its edits are taken as a cell edit is (datagrd_CellValidated): the row marked changed and priced.
+            if (new edit_data(df, datagrd.Name, datagrd.Rows[e.RowIndex]).ShowDialog() == DialogResult.OK && datagrd.ReadOnly == false)
+                ch_ocur(datagrd, e.RowIndex, 1);
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace gensalary2019
             // Only the columns built here appear when data is bound; each binds through its
             // DataPropertyName.
             grd1.AutoGenerateColumns = false;
-            grd1.RowHeadersVisible = false;
+            grd1.RowHeadersVisible = true;
             grd1.DefaultCellStyle.SelectionBackColor = Color.Yellow;
             grd1.DefaultCellStyle.SelectionForeColor = Color.Black;
             grd1.AllowUserToAddRows = false;

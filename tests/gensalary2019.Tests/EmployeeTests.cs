@@ -241,18 +241,32 @@ namespace gensalary2019.Tests
             f.Close();
         }
 
+        // The row editor opens from a row's header. الغاء closes it; what it takes is priced and
+        // saved as a cell edit: a third child is 10000 more.
         [Fact]
         public void the_row_editor_writes_the_row_back()
         {
             click("but_edit");
+            DataGridView g = Ui.grid("info_prs");
+            bool closed = false;
             Ui.When<edit_data>(d =>
             {
-                Ui.type(d, "a1", "سعيد");
+                Ui.press(d, "button2");
+                closed = !d.Visible;
+                d.Close();
+            });
+            Ui.click_row_header(g, 0);
+            Ui.When<edit_data>(d =>
+            {
+                Ui.type(d, "a" + (g.Columns["num_child_no"].Index - 1), "3");
                 Ui.click(d, "button1");
             });
-            Ui.click_row_header(Ui.grid("info_ma"), 0);
-            Assert.Equal("سعيد", ((DataView)Ui.grid("info_ma").DataSource)[0]["nam1"]);
+            Ui.click_row_header(g, 0);
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
             f.Close();
+            Assert.Equal("True True 3 30000 445800", g.RowHeadersVisible + " " + closed + " " + Start.local("select child_no from main_info where emp_no=1")
+                + " " + Start.local("select cast(mc_money as int) from count_dtalis where emp_no=1 and cod_id=26") + " " + Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
         }
 
         // Leaving a section with changes asks what to do with them: save them all and go, go
