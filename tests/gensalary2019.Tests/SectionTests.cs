@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -70,6 +71,22 @@ namespace gensalary2019.Tests
             Assert.Equal(end_salary + 30000, Convert.ToInt64(Start.local("select end_salary from main_info where emp_no=1")));
         }
 
+        // An employee chosen while the codes tab is shown gets his own ticks: the codes he has lines of.
+        [Fact]
+        public void the_ticks_follow_the_employee_chosen()
+        {
+            Ui.menu(f, "mnu_emp_cod");
+            DataGridView coding = Ui.grid("coding");
+            ((TabControl)coding.Parent.Parent).SelectedTab = (TabPage)coding.Parent;
+            ((ComboBox)f.Controls.Find("comboBox1", true)[0]).SelectedIndex = 1;
+            DataView v = (DataView)coding.DataSource;
+            v.Sort = "cod_id";
+            string ticked = string.Join(",", Enumerable.Range(0, v.Count).Where(i => Convert.ToBoolean(v[i]["add_cod"])).Select(i => v[i]["cod_id"]));
+            f.Close();
+            Assert.Equal(Start.local("select group_concat(cod_id) from (select distinct c.cod_id from count_dtalis c join coding d on c.cod_id=d.cod_id where emp_no=(select emp_no from main_info order by emp_nam limit 1 offset 1)"
+                + " and c.rec_stut<>3 and stop_cod<>1 and hide<>1 and ctr_cod<>1 and amount<>-1 order by 1)"), ticked);
+        }
+
         // Income tax, from the first employee's 308000 a month, married: a year less 10 % is
         // 3326400; less 2500000 and 200000 a child it is taxed 3 % up to 250000, then 5 %.
         [Theory]
@@ -93,21 +110,26 @@ namespace gensalary2019.Tests
             Assert.Equal(tax, Start.local("select cast(round(mc_money) as int) from count_dtalis where cod_id=15 and emp_no=1"));
         }
 
+        // A job title may be saved without a name, and named later; a certificate is renamed.
         [Fact]
-        public void a_job_title_is_added_then_renamed()
+        public void a_job_title_is_added_then_named_and_a_certificate_renamed()
         {
             Ui.menu(f, "mnu_lookup");
             DataGridView jobs = Ui.grid("jobtitle");
             jobs.Focus();
             click("but_add");
             int row = ((DataView)jobs.DataSource).Count - 1;
+            Ui.edit(jobs, row, "num_job_c_id", "2");
+            save("but_savall");
+            Assert.Equal(1L, Start.local("select count(*) from jobtitle where job_id=5 and usr_id=1 and job_nam is null"));
             Ui.edit(jobs, row, "arb_job_nam", "مبرمج");
             save("but_savall");
-            Assert.Equal("مبرمج", Start.local("select job_nam from jobtitle where job_id=5 and usr_id=1"));
-            Ui.edit(jobs, row, "arb_job_nam", "مبرمج اول");
+            DataGridView certs = Ui.grid("cert_cod");
+            ((TabControl)certs.Parent.Parent).SelectedTab = (TabPage)certs.Parent;
+            Ui.edit(certs, row_of(certs, "cer_id", 8), "arb_cer_nam", "دبلوم فني");
             save("but_savall");
             f.Close();
-            Assert.Equal("مبرمج اول", Start.local("select job_nam from jobtitle where job_id=5"));
+            Assert.Equal("مبرمج دبلوم فني", Start.local("select job_nam from jobtitle where job_id=5") + " " + Start.local("select cer_nam from cert_cod where cer_id=8"));
         }
     }
 }
