@@ -14,6 +14,7 @@ namespace gensalary2019.Tests
         public SectionTests()
         {
             Start.behind_gate();
+            Start.fresh();
             Start.signed_in();
             f = new main_form();
             f.Show();
@@ -94,19 +95,14 @@ namespace gensalary2019.Tests
         [InlineData(3, -566)]
         public void the_tax_line_follows_the_brackets(int children, long tax)
         {
-            f.Close();
-            Start.fresh();
-            Start.local_exec("update main_info set child_no=" + children + " where emp_no=1");
-            main_form w = new main_form();
-            w.Show();
-            Ui.menu(w, "mnu_emp_cod");
-            Ui.press(w, "but_edit");
+            Start.local_exec("update main_info set child_no=@p0 where emp_no=1", children);
+            Ui.menu(f, "mnu_emp_cod");
+            click("but_edit");
             DataGridView coding = Ui.grid("coding");
             ((TabControl)coding.Parent.Parent).SelectedTab = (TabPage)coding.Parent;
             Ui.click_cell(coding, row_of(coding, "cod_id", 15), "add_cod");
-            Ui.Answer<msgForm>("b_cancel");
-            Ui.press(w, "but_save");
-            w.Close();
+            save("but_save");
+            f.Close();
             Assert.Equal(tax, Start.local("select cast(round(mc_money) as int) from count_dtalis where cod_id=15 and emp_no=1"));
         }
 
