@@ -35,6 +35,26 @@ namespace gensalary2019.Tests
             return g;
         }
 
+        /// <summary>Enters the days of a new cut row for the first employee and saves.</summary>
+        DataGridView cut_saved(string days)
+        {
+            DataGridView cuts = new_row_in("cut_sal");
+            Ui.edit(cuts, 0, "num_cut_days", days);
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            return cuts;
+        }
+
+        /// <summary>Marks a row of the grid for deletion (delete mode, a click on its image) and saves.</summary>
+        void delete_saved(DataGridView g, int row)
+        {
+            g.Focus();
+            click("but_del");
+            Ui.click_cell(g, row, g.Columns[0].Name);
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+        }
+
         // A new step raises the salary from the pay scale, and the allowances, the pension and
         // the totals follow it: 45 % certificate, 10 000 a child and 10 % pension.
         [Fact]
@@ -188,10 +208,7 @@ namespace gensalary2019.Tests
         [InlineData("-3", 7, -30800, 392220)]
         public void cut_days_are_priced_on_the_salary_and_the_items(string days, long tab_no, long salary_line, long end_salary)
         {
-            DataGridView cuts = new_row_in("cut_sal");
-            Ui.edit(cuts, 0, "num_cut_days", days);
-            Ui.Answer<msgForm>("b_cancel");
-            click("but_save");
+            cut_saved(days);
             f.Close();
             Assert.Equal(salary_line, Start.local("select cast(mc_money as int) from count_dtalis where emp_no=1 and cod_id=16 and tab_no=@p0", tab_no));
             Assert.Equal(end_salary, Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
@@ -201,16 +218,9 @@ namespace gensalary2019.Tests
         [Fact]
         public void a_row_marked_for_deletion_is_deleted_on_saving()
         {
-            DataGridView cuts = new_row_in("cut_sal");
-            Ui.edit(cuts, 0, "num_cut_days", "3");
-            Ui.Answer<msgForm>("b_cancel");
-            click("but_save");
+            DataGridView cuts = cut_saved("3");
             Assert.Equal(1L, Start.local("select count(*) from cut_sal where emp_no=1"));
-            cuts.Focus();
-            click("but_del");
-            Ui.click_cell(cuts, 0, cuts.Columns[0].Name);
-            Ui.Answer<msgForm>("b_cancel");
-            click("but_save");
+            delete_saved(cuts, 0);
             f.Close();
             Assert.Equal(0L, Start.local("select count(*) from cut_sal where emp_no=1 and rec_stut<>3"));
             Assert.Equal(435800L, Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
@@ -220,12 +230,7 @@ namespace gensalary2019.Tests
         public void an_employee_marked_for_deletion_is_deleted_on_saving()
         {
             click("but_edit");
-            DataGridView employees = Ui.grid("info_ma");
-            employees.Focus();
-            click("but_del");
-            Ui.click_cell(employees, 1, employees.Columns[0].Name);
-            Ui.Answer<msgForm>("b_cancel");
-            click("but_save");
+            delete_saved(Ui.grid("info_ma"), 1);
             f.Close();
             Assert.Equal(3L, Start.local("select rec_stut from main_info where emp_no=2"));
         }
@@ -235,10 +240,7 @@ namespace gensalary2019.Tests
         [Fact]
         public void an_item_beside_a_cut_edited_again_is_repriced()
         {
-            DataGridView cuts = new_row_in("cut_sal");
-            Ui.edit(cuts, 0, "num_cut_days", "3");
-            Ui.Answer<msgForm>("b_cancel");
-            click("but_save");
+            DataGridView cuts = cut_saved("3");
             Ui.edit(cuts, 0, "num_cut_days", "5");
             Ui.edit(Ui.grid("info_prs"), 0, "num_child_no", "3");
             Ui.Answer<msgForm>("b_cancel");
