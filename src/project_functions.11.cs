@@ -101,7 +101,10 @@ namespace gensalary2019
                s += "delete from count_dtalis where emp_no || usr_id in( select diff_emp.emp_no  || diff_emp.usr_id from diff_emp where count_dtalis.emp_no=diff_emp.emp_no and   count_dtalis.usr_id=diff_emp.usr_id and count_dtalis.tab_no=8 and diff_emp.diff_rest=0 ); ";
                  s += " delete  FROM diff_emp  where diff_rest=0; ";
                     Application.DoEvents(); pb.PerformStep();
-               s += " update count_dtalis set mc_money =IFNULL((select -diff_emp.diff_rest from diff_emp where count_dtalis.emp_no=diff_emp.emp_no and count_dtalis.usr_id=diff_emp.usr_id and count_dtalis.tab_no=8 and diff_emp.diff_rest<diff_part_mount),mc_money); ";
+               // The last instalment's lines are what is left, each with its own sign: the
+               // difference's code the rest, code 1 beside code 16 a tenth of it, as count_differ
+               // prices them.
+               s += " update count_dtalis set mc_money =IFNULL((select (case when count_dtalis.mc_money<0 then -1 else 1 end)*(case when count_dtalis.cod_id=diff_emp.cod_id then diff_emp.diff_rest else cast(diff_emp.diff_rest/10 as int) end) from diff_emp where count_dtalis.emp_no=diff_emp.emp_no and count_dtalis.usr_id=diff_emp.usr_id and count_dtalis.tab_no=8 and diff_emp.diff_rest<diff_part_mount),mc_money); ";
               s += " update diff_emp set diff_rest=0 where diff_rest<=diff_part_mount; ";
               s += " update diff_emp set diff_rest=diff_rest-diff_part_mount where diff_rest>diff_part_mount; ";
 
@@ -109,8 +112,10 @@ namespace gensalary2019
                     Application.DoEvents(); pb.PerformStep();
 
                   // Runs at once instead of being queued in s, so it is outside the transaction
-                  // below, and the leave query that follows already sees the advanced cur_mon.
-                  exeut_qu(" update vacations set cur_mon=cur_mon+1 where cur_mon<mon_num; update vacations set vac_end='True' where cur_mon>=mon_num ");
+                  // below, and the leave query that follows already sees the advanced cur_mon. A
+                  // leave that had already reached its last month is removed first, unpriced; one
+                  // that reaches it now is priced once more and removed after the month's lines.
+                  exeut_qu(" delete from vacations where cur_mon>=mon_num; update vacations set cur_mon=cur_mon+1 where cur_mon<mon_num; update vacations set vac_end='True' where cur_mon>=mon_num ");
 
                      Application.DoEvents(); pb.PerformStep();
 

@@ -415,7 +415,9 @@ namespace gensalary2019
                     }
                 }
             }
-            // A grid with no current row stored (-1: never entered) keeps its current cell.
+            // A grid with no current row stored (-1: never entered) keeps its current cell. When
+            // the last row was deleted, the row before it is current.
+            rcu = Math.Min(rcu, grids1.Count - 1);
             if (rcu >= 0)
                 grids[gno].CurrentCell = grids[gno][0, rcu];
             g_prop.Rows[gno]["currow"] = rcu;
@@ -635,6 +637,16 @@ namespace gensalary2019
                 }
                 // Updates and deletes for the master and its children run as one batch.
                 exeut_qu(qrty);
+                // A deleted master's grids are refilled on the row now current, as a pick in the
+                // combo does, and the combo shows that row (Mono's grid moves it one row on).
+                if (sefct != "" && mord2 == 3)
+                {
+                    main_cont(grids[gno], 2);
+                    stop_evnt = true;
+                    ComboBox mcbx1 = (ComboBox)mainp.Controls["comboBox1"];
+                    if (mcbx1.Visible && grads.Table.TableName == "main_info" && grads.Count > 0)
+                        mcbx1.SelectedIndex = Convert.ToInt32(g_prop.Rows[gno]["currow"]);
+                }
             }
 
         }

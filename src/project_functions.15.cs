@@ -106,8 +106,8 @@ namespace gensalary2019
                         count_pal = Convert.ToDecimal(dv[i]["diff_part_mount"]);
                     }
                     // With an amount of 1000 and a part of 300, the instalment is 300 and the rest
-                    // is 700.
-                    dv[i]["diff_rest"] = Convert.ToDecimal(dv[i]["diff_rest"]) - Convert.ToDecimal(dv[i]["diff_part_mount"]);
+                    // is 700; with a part of 1500, the instalment is 1000 and the rest 0.
+                    dv[i]["diff_rest"] = Convert.ToDecimal(dv[i]["diff_rest"]) - count_pal;
                     dv[i].EndEdit();
                     if (Convert.ToInt32(dv[i]["diff_typ"]) == 6) count_pal = -count_pal;
 
@@ -168,7 +168,7 @@ namespace gensalary2019
                     {
                         count_pal = Convert.ToDecimal(dv[i]["d_part_mount"]);
                     }
-                    dv[i]["d_rest"] = Convert.ToDecimal(dv[i]["d_rest"]) - Convert.ToDecimal(dv[i]["d_part_mount"]);
+                    dv[i]["d_rest"] = Convert.ToDecimal(dv[i]["d_rest"]) - count_pal;
                     dv[i].EndEdit();
                     // d_typ 7 reverses the sign in the same way diff_typ 6 does for differences.
                     if (Convert.ToInt32(dv[i]["d_typ"]) == 7) count_pal = -count_pal;

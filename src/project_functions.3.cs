@@ -18,6 +18,9 @@ namespace gensalary2019
             DataGridViewCellStyle hzcp2 = new DataGridViewCellStyle();
             DataGridView grd1 = new DataGridView();
             grd1.Enter += new EventHandler(datagrd_Enter);
+            // Mono raises no Enter when the focus comes back to a grid that its hosting form
+            // still holds as its active control: the focus makes it the active grid as Enter does.
+            grd1.GotFocus += new EventHandler(datagrd_Enter);
             grd1.KeyPress += new KeyPressEventHandler(datagrd_KeyPress);
             grd1.KeyDown += new KeyEventHandler(datagrd_KeyDown);
             grd1.RowEnter += new DataGridViewCellEventHandler(datagrd_RowEnter);

@@ -566,8 +566,6 @@ namespace gensalary2019
 
                 DataRow row_d = dataSet.Tables["degree"].Rows[i];
 
-
-
                 // Quotes are doubled for the DataTable filter syntax. Employees with a null
                 // deg_nam never match any grade and are not printed.
                 DataRow[] main_dts = dataSet.Tables["main_info"].Select("deg_nam='" + Convert.ToString(row_d["deg_nam"]).Replace("'", "''") + "'");

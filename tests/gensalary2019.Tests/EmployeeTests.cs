@@ -235,6 +235,49 @@ namespace gensalary2019.Tests
             Assert.Equal(3L, Start.local("select rec_stut from main_info where emp_no=2"));
         }
 
+        // Deleting the first employee leaves the grids on the next one, which the combo shows:
+        // her new step is priced with her lines (step 2 is 368000, her 75 % item 276000 and the
+        // pension -36800). The last employee deleted with خزن الجدول is saved and said so, and
+        // the grids follow the one shown before it.
+        [Fact]
+        public void deleting_an_employee_leaves_the_grids_on_the_one_shown()
+        {
+            Start.local_exec("insert into main_info (emp_no,usr_id,emp_nam,job_id,cert_no,deg_id,lev_id,rec_stut) values (3,1,'سعاد كريم',3,5,6,1,0)");
+            Ui.menu(f, "mnu_emp");
+            click("but_edit");
+            delete_saved(Ui.grid("info_ma"), 0);
+            ComboBox combo = (ComboBox)f.Controls.Find("comboBox1", true)[0];
+            string shown = combo.Text + " " + ((DataView)Ui.grid("count_dtalis").DataSource).Count;
+            Ui.edit(Ui.grid("raises"), 0, "num_lev_id", "2");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            Assert.Equal("زينب حسن كاظم العبيدي 2 368000 644000 607200", shown + " " + Start.local("select cast(salary as int)||' '||cast(all_salary as int)||' '||cast(end_salary as int) from main_info where emp_no=2"));
+            string said = "";
+            Ui.When<msgForm>(m => { said = m.Controls.Find("textBox1", true)[0].Text.Trim(); Ui.click(m, "b_cancel"); });
+            Ui.grid("info_ma").Focus();
+            click("but_del");
+            Ui.click_cell(Ui.grid("info_ma"), 1, Ui.grid("info_ma").Columns[0].Name);
+            click("but_savall");
+            Assert.Equal("تم الخزن 3 False زينب حسن كاظم العبيدي 2", said + " " + Start.local("select rec_stut from main_info where emp_no=3") + " " + project_functions.stop_evnt
+                + " " + combo.Text + " " + ((DataView)Ui.grid("count_dtalis").DataSource).Count);
+            f.Close();
+        }
+
+        // A click on a lower grid, then on a strip's cell, makes the strip the grid edited: the
+        // step typed there prices the employee.
+        [Fact]
+        public void a_strip_clicked_after_a_lower_grid_is_edited()
+        {
+            click("but_edit");
+            Ui.click_cell(Ui.grid("count_dtalis"), 0, Ui.grid("count_dtalis").Columns[1].Name);
+            Ui.click_cell(Ui.grid("raises"), 0, "num_lev_id");
+            Ui.edit(Ui.grid("raises"), 0, "num_lev_id", "4");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            f.Close();
+            Assert.Equal(314000L, Start.local("select cast(salary as int) from main_info where emp_no=1"));
+        }
+
         // A saved cut row edited again (3 days, then 5) is priced anew, and an item is repriced
         // on its own line beside the cut line of its code: 3 children are 30000, less 5000.
         [Fact]

@@ -3,7 +3,10 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Reflection;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using OfficeOpenXml;
 using Xunit;
 
@@ -37,22 +40,50 @@ namespace gensalary2019.Tests
         // Only "نعم" moves the payroll month on and runs the month's batch: a debt of 90000 by
         // 30000 has one instalment taken off what is left (60000 to 30000), the children's
         // allowance, off in February (m02), leaves employee 1's totals, and a 2-month half-pay
-        // leave in its second month takes its deduction and ends. "كلا" leaves all, and the
-        // connection closed.
+        // leave in its second month takes its deduction and ends, while employee 1's one-month
+        // study leave, charged in January, just ends. Employee 2's salary difference of 70000
+        // by 30000 (lines 30000 and -3000) pays the 10000 left, 10000 and -1000. "كلا" leaves
+        // all, and the connection closed.
         [Theory]
-        [InlineData("b_yes", "2024-02-01 30000 415800 416300 0")]
-        [InlineData("b_cancel", "2024-01-01 60000 435800 597300 1")]
+        [InlineData("b_yes", "2024-02-01 30000 415800 425300 0 10000 -1000 0")]
+        [InlineData("b_cancel", "2024-01-01 60000 435800 597300 2 30000 -3000 10000")]
         public void the_month_moves_on_only_when_confirmed(string answer, string after)
         {
             Start.local_exec("insert into dept (emp_no,usr_id,cod_id,d_mount,d_part_mount,d_rest,dpt_of_id,rec_stut) values (1,1,20,90000,30000,60000,5,0)");
             Start.local_exec("update coding set m02=0 where cod_id=26");
             Start.local_exec("insert into vacations (emp_no,usr_id,vac_cod,vac_from,cur_mon,mon_num,rec_stut) values (2,1,13,'2024-01-01',1,2,0)");
+            Start.local_exec("insert into vacations (emp_no,usr_id,vac_cod,vac_from,rec_stut) values (1,1,12,'2024-01-01',0)");
+            Start.local_exec("insert into diff_emp (emp_no,usr_id,cod_id,diff_mount,diff_part_mount,diff_rest,rec_stut) values (2,1,16,70000,30000,10000,0)");
+            Start.local_exec("insert into count_dtalis (id_sal,emp_no,usr_id,cod_id,mc_money,tab_no,rec_stut) values (6,2,1,16,30000,8,0), (7,2,1,1,-3000,8,0)");
             Ui.Answer<msgForm>(answer);
             Ui.menu(f, "mnu_next_month");
             f.Close();
             Assert.Equal(ConnectionState.Closed, ((SQLiteConnection)field("sqlit_con")).State);
             Assert.Equal(after, Start.local("select var_val from contr_var where var_id=13") + " " + Start.local("select cast(d_rest as int) from dept") + " "
-                + Start.local("select group_concat(cast(end_salary as int), ' ') from main_info") + " " + Start.local("select count(*) from vacations"));
+                + Start.local("select group_concat(cast(end_salary as int), ' ') from main_info") + " " + Start.local("select count(*) from vacations") + " "
+                + Start.local("select group_concat(cast(mc_money as int), ' ') from count_dtalis where tab_no=8") + " " + Start.local("select cast(diff_rest as int) from diff_emp"));
+        }
+
+        // A debt below its instalment (20000 by 50000, entered on the employee file) is taken
+        // whole in the month and leaves nothing, so the month move removes it and its line.
+        [Fact]
+        public void a_debt_below_its_instalment_is_paid_off_in_the_month()
+        {
+            Ui.menu(f, "mnu_emp");
+            Ui.press(f, "but_edit");
+            DataGridView debts = Ui.grid("dept");
+            ((TabControl)debts.Parent.Parent).SelectedTab = (TabPage)debts.Parent;
+            debts.Focus();
+            Ui.press(f, "but_add");
+            Ui.edit(debts, 0, "mon_d_mount", "20000");
+            Ui.edit(debts, 0, "mon_d_part_mount", "50000");
+            Ui.Answer<msgForm>("b_cancel");
+            Ui.press(f, "but_save");
+            string month = Start.local("select cast(d_rest as int) from dept") + " " + Start.local("select cast(end_salary as int) from main_info where emp_no=1");
+            Ui.Answer<msgForm>("b_yes");
+            Ui.menu(f, "mnu_next_month");
+            f.Close();
+            Assert.Equal("0 415800 0 435800", month + " " + Start.local("select count(*) from dept") + " " + Start.local("select cast(end_salary as int) from main_info where emp_no=1"));
         }
 
         // The reports land in the payroll month's folder: the detailed PDF (numbered "page /
@@ -60,20 +91,24 @@ namespace gensalary2019.Tests
         [Fact]
         public void the_reports_of_the_month_are_made_in_its_folder()
         {
-            Ui.menu(f, "mnu_make_reports");
+            DateTime before = DateTime.Now;
+            using (new Ui.Messages())
+                Ui.menu(f, "mnu_make_reports");
+            DateTime after = DateTime.Now;
             f.Close();
             string month = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "reports", "شهر_1_2024");
             string detail = Start.pdf_text(Path.Combine(month, "pdf_rep", "رواتب_الموظفين_تفصيلي.pdf"));
             Assert.Contains("435,800", detail);
-            Assert.Contains("2/2", detail);
-            Assert.DoesNotContain("/3", detail);
-            // Each grade's page is headed with its own grade; the print stamp is the time of printing
-            // (the culture comparison passes over the direction marks pdftotext writes).
+            // The pages are numbered "page / pages", each number on a line of its own.
+            Assert.Equal(new[] { "1/2", "2/2" }, detail.Split('\n').Select(l => l.Trim('\u202a', '\u202b', '\u202c')).Where(l => Regex.IsMatch(l, @"^\d+/\d+$")));
+            // Each grade's page is headed with its own grade; the print stamp is the time of printing,
+            // the day before or after the reports were made (the culture comparison passes over the
+            // direction marks pdftotext writes).
             string[] pages = detail.Normalize(NormalizationForm.FormKC).Split('\f');
             Assert.Contains("زينب", pages[0]);
             Assert.Contains("الدرجة السادسة", pages[0]);
             Assert.Contains("الدرجة السابعة", pages[1]);
-            Assert.Contains("طبع " + DateTime.Now.Year + "/" + DateTime.Now.Month + "/" + DateTime.Now.Day, pages[1]);
+            Assert.Contains(new[] { before, after }, t => pages[1].IndexOf("طبع " + t.Year + "/" + t.Month + "/" + t.Day, StringComparison.CurrentCulture) >= 0);
             using (ExcelPackage x = new ExcelPackage(new FileInfo(Path.Combine(month, "excl_rep", "الرواتب الكلية.xlsx"))))
                 Assert.Equal("احمد محمد علي الجبوري 466600 1100100", x.Workbook.Worksheets[1].Cells["B3"].Text + " " + x.Workbook.Worksheets[1].Cells["C3"].Text + " " + x.Workbook.Worksheets[1].Cells["C5"].Text);
             string[] transfer = File.ReadAllLines(Directory.GetFiles(Path.Combine(month, "excl_rep"), "مصرف الرافدين_*.csv")[0]);

@@ -90,9 +90,12 @@ namespace gensalary2019.Tests
         {
             main_form f = new main_form();
             f.Show();
+            // The month's reports say, past 2026, that the use has expired: the server report's
+            // own messages are those that count.
+            using (new Ui.Messages())
+                Ui.menu(f, "mnu_make_reports");
             using (Ui.Messages shown = new Ui.Messages())
             {
-                Ui.menu(f, "mnu_make_reports");
                 Ui.menu(f, "mnu_serv_rep");
                 f.Close();
                 Assert.Equal(new[] { "تأكد من وجود الاتصال بالانترنيت ثم اضغط ok ", "تأكد من وجود اتصال بالانترنيت وحاول مرة اخرى " }, shown.texts);
