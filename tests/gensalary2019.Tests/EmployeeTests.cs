@@ -24,15 +24,9 @@ namespace gensalary2019.Tests
             Ui.press(f, button);
         }
 
-        /// <summary>Edits the employee file and adds a row to the detail grid of that name, shown.</summary>
         DataGridView new_row_in(string grid)
         {
-            click("but_edit");
-            DataGridView g = Ui.grid(grid);
-            ((TabControl)g.Parent.Parent).SelectedTab = (TabPage)g.Parent;
-            g.Focus();
-            click("but_add");
-            return g;
+            return Ui.new_row_in(f, grid);
         }
 
         /// <summary>Enters the days of a new cut row for the first employee and saves.</summary>

@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
-using System.Reflection;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -70,11 +70,7 @@ namespace gensalary2019.Tests
         public void a_debt_below_its_instalment_is_paid_off_in_the_month()
         {
             Ui.menu(f, "mnu_emp");
-            Ui.press(f, "but_edit");
-            DataGridView debts = Ui.grid("dept");
-            ((TabControl)debts.Parent.Parent).SelectedTab = (TabPage)debts.Parent;
-            debts.Focus();
-            Ui.press(f, "but_add");
+            DataGridView debts = Ui.new_row_in(f, "dept");
             Ui.edit(debts, 0, "mon_d_mount", "20000");
             Ui.edit(debts, 0, "mon_d_part_mount", "50000");
             Ui.Answer<msgForm>("b_cancel");

@@ -84,6 +84,17 @@ namespace gensalary2019.Tests
             ((Button)f.Controls.Find(button, true)[0]).PerformClick();
         }
 
+        /// <summary>Edits the open section and adds a row to the detail grid of that name, shown.</summary>
+        public static DataGridView new_row_in(Form f, string grid)
+        {
+            press(f, "but_edit");
+            DataGridView g = Ui.grid(grid);
+            ((TabControl)g.Parent.Parent).SelectedTab = (TabPage)g.Parent;
+            g.Focus();
+            press(f, "but_add");
+            return g;
+        }
+
         /// <summary>The grid of the open section that has that name.</summary>
         public static DataGridView grid(string name)
         {
