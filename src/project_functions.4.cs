@@ -499,14 +499,14 @@ namespace gensalary2019
                sqlcmd.CommandType = CommandType.StoredProcedure;
                 sqlcmd.CommandText = "get_user_server";
                 // The user's server id comes from contr_var[0][1], and the name returned is stored
-                // in slot 1.
+                // in slot 28, where server_con takes it.
                 sqlcmd.Parameters.Add("@user_server_id", SqlDbType.Int).Value = Convert.ToInt32(contr_var[0][1]);
-                SqlParameter funret = new SqlParameter("@servernam", SqlDbType.VarChar);
+                SqlParameter funret = new SqlParameter("@servernam", SqlDbType.VarChar, 100);
                 funret.Direction = ParameterDirection.Output;
                 sqlcmd.Parameters.Add(funret);
                 sqlcmd.Connection.Open();
                 sqlcmd.ExecuteNonQuery();
-                sav_contr_var((string)sqlcmd.Parameters["@servernam"].Value, 1);
+                sav_contr_var((string)sqlcmd.Parameters["@servernam"].Value, 28);
             }
             catch (SqlException)
             {

@@ -161,6 +161,8 @@ namespace gensalary2019
                         break;
                 }
             }
+            sqldr.Close();
+            closconn(sqlcom);
             // own_usr is added after the field parameters and set once, because it is the same for
             // every row of the upload.
             insertsqlcmd.Parameters.Add("@own_usr", SqlDbType.Int);
@@ -173,7 +175,7 @@ namespace gensalary2019
             insertsqlcmd.CommandText = "insert into " + tabnam1 + "(" + cmntxt.Substring(0, cmntxt.Length - 1)
                     + ",own_usr"
                     + ") values(";
-            updatsqlcmd.CommandText = cmntxt_upd + ",own_usr=@own_usr  "
+            updatsqlcmd.CommandText = "update " + tabnam1 + " set " + cmntxt_upd + "own_usr=@own_usr  "
                                          +   "where " + cmntxtkey_where;
 
 
@@ -290,7 +292,7 @@ namespace gensalary2019
                 return;
             // SQLite has no N'' Unicode literal prefix, so the prefix is removed before the batch
             // runs locally.
-            instr = instr.Replace("N'", "'");
+            instr = System.Text.RegularExpressions.Regex.Replace(instr, @"(\bN)?('(?:[^']|'')*')", "$2");
             // The whole batch is wrapped in one transaction, so it commits in a single step.
             instr = "BEGIN TRANSACTION;" + instr + "COMMIT;";
             sqlit_con.Open();

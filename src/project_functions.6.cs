@@ -275,8 +275,8 @@ namespace gensalary2019
             catch
             {
             }
-            fsrc.Close();
-            brd.Close();
+            if (fsrc != null) fsrc.Close();
+            if (brd != null) brd.Close();
             return chnk;
         }
         static private bool getexefromserver()
@@ -358,6 +358,7 @@ namespace gensalary2019
                  {
                         
                          byte[] chnk = getexechnk(r);
+                         if (chnk == null) { bwrt.Close(); File.Delete(path + "/d1xw2er.exe"); pb.Visible = false; title.Text = tmp_title; MessageBox.Show("لم يكتمل التحديث تاكد من وجود الانترنيت واضغط التحديث مرة اخى"); return false; }
                          bwrt.Write(chnk, 0, chnk.Length);
                          pb.PerformStep();
                          Application.DoEvents();

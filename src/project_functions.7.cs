@@ -131,10 +131,11 @@ namespace gensalary2019
                     }
 
                     File.Copy(thieapp + "/d1xw2er.exe", thieapp + "/" + Convert.ToString(contr_var[24][1]));
-                    Application.Exit();
-                    System.Diagnostics.Process.Start(thieapp + "/" + Convert.ToString(contr_var[24][1]));
-
+                    string exe_nam = Convert.ToString(contr_var[24][1]);
                     sav_contr_var("d1xw2er", 24);
+                    Application.Exit();
+                    System.Diagnostics.Process.Start(thieapp + "/" + exe_nam);
+
                 return;
                 }
 

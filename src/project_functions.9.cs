@@ -417,6 +417,8 @@ namespace gensalary2019
             if (!myreader2.HasRows)
             {
                 myreader2.Close();
+                command.Connection.Close();
+                excel.Dispose();
                 // With no employees the method returns before saving, so no file is written.
                 return;
             }

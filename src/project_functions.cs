@@ -74,8 +74,8 @@ namespace gensalary2019
             string s = "" ;
             
             DateTime da = DateTime.Now;
-            contr_var[13][1] = da;
-            sav_contr_var(Convert.ToString(contr_var[13][1]) , 13);
+            if (Convert.ToString(contr_var[13][1]).Trim() == "")
+                sav_contr_var(da.ToString("yyyy-MM-dd") , 13);
             da = Convert.ToDateTime(contr_var[13][1]);
             s = "الاحتساب لشهر " + Convert.ToString(da.Month) + " \\ "+ Convert.ToString(da.Year); 
             return s; 
@@ -361,7 +361,7 @@ namespace gensalary2019
             smcm1.CommandText = "SELECT [sel_rep] ,[rep_no],rep_nam,ptyp,landscp,numgrp,hsum,csum  FROM [report_tab] where rep_typ=3 order by torder";
             if (smcm1.Connection.State == ConnectionState.Closed) smcm1.Connection.Open(); 
             dr = smcm1.ExecuteReader();
-            dr.Read();
+            if (!dr.Read()) { dr.Close(); smcm1.Connection.Close(); return; }
             string seque = Convert.ToString(dr.GetValue(0));
             SqlCommand selqu = new SqlCommand();
             try

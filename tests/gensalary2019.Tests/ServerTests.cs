@@ -107,11 +107,13 @@ namespace gensalary2019.Tests
         [Fact]
         public void a_download_after_a_version_stop_runs_the_servers_new_statements_once()
         {
-            Start.server_exec("IQFIN", "insert into changes(usr_id, instr) values(1, 'insert into count_dtalis(emp_no, usr_id, cod_id, mc_money) values(1, 1, 17, 25000); update main_info set rec_stut=-1 where emp_no=1;')");
+            Start.server_exec("IQFIN", "insert into changes(usr_id, instr) values(1, 'insert into count_dtalis(emp_no, usr_id, cod_id, mc_money, descrp) values(1, 1, 17, 25000, N''BONUS PLAN''); update main_info set rec_stut=-1 where emp_no=1;')");
             object lines = Start.local("select count(*) from count_dtalis"), end = Start.local("select end_salary from main_info where emp_no=1");
             string totals = "select mot_sum || ' ' || cut_sum || ' ' || all_salary || ' ' || end_salary from main_info where emp_no=2";
             object other = Start.local(totals);
             Start.contr_var(20, "5");
+            // An update's last part, its first two not saved here: the update stops unfinished.
+            Start.server_exec("<DATABASE>", "create table if not exists exe_chunks(rec_id integer primary key, chunk blob, seq integer, modf_da text default (datetime('now', 'localtime'))); insert into exe_chunks(chunk, seq) values(x'00', 3)");
             main_form f = new main_form();
             f.Show();
             for (int i = 0; i < 2; i++)
@@ -119,6 +121,8 @@ namespace gensalary2019.Tests
                     Ui.menu(f, "mnu_download");
             f.Close();
             Assert.Equal((long)lines + 1, Start.local("select count(*) from count_dtalis"));
+            // A value that ends in N keeps it: only the N of a literal's prefix goes.
+            Assert.Equal("BONUS PLAN", Start.local("select descrp from count_dtalis where cod_id=17 and mc_money=25000"));
             Assert.Equal(System.Convert.ToInt64(end) + 25000, System.Convert.ToInt64(Start.local("select end_salary from main_info where emp_no=1")));
             Assert.Equal(other, Start.local(totals));
             Assert.Equal("", Start.local("select var_val from contr_var where var_id=24"));
