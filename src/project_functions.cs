@@ -75,7 +75,7 @@ namespace gensalary2019
             
             DateTime da = DateTime.Now;
             if (Convert.ToString(contr_var[13][1]).Trim() == "")
-                sav_contr_var(da.ToString("yyyy-MM-dd") , 13);
+                sav_contr_var(da.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) , 13);
             da = Convert.ToDateTime(contr_var[13][1]);
             s = "الاحتساب لشهر " + Convert.ToString(da.Month) + " \\ "+ Convert.ToString(da.Year); 
             return s; 
