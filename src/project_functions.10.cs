@@ -262,6 +262,7 @@ namespace gensalary2019
 
 
             }
+            tr.Close(); cmdname.Connection.Close();
                
                      
      
@@ -285,6 +286,7 @@ namespace gensalary2019
                 creat_pdf(Convert.ToString(tr.GetValue(0)), null, Convert.ToString(tr.GetValue(1)), Convert.ToString(tr.GetValue(2)), Convert.ToString(tr.GetValue(3)), Convert.ToInt16(tr.GetValue(4)), Convert.ToInt32(tr.GetValue(5)), Convert.ToInt32(tr.GetValue(6)), Convert.ToInt32(tr.GetValue(7)), pda);
 
             }
+            tr.Close(); cmdname.Connection.Close();
 
         }
 

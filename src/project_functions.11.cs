@@ -203,9 +203,10 @@ namespace gensalary2019
 
                 Application.DoEvents(); pb.PerformStep();
 
+                // Levels under 11 but 6, which the query above takes.
                 dv = creatDataView("  SELECT emp_no,a.usr_id,deg_id,lev_id+1  as lev_id,0 as levl_c,0 as typ_id,nxtupg_da,0 as apply " +
                     " FROM main_info a  INNER JOIN cert_cod b ON  a.cert_no= b.cer_id" +
-                    " WHERE  levl_c=0 and a.deg_id=b.max_deg and lev_id<11 and  emp_no || a.usr_id not in (select emp_no || usr_id from upgrd_emp where rec_stut<>3  ) and ((CAST(substr(nxtupg_da,1,4) as int)="+yy+" and CAST(substr(nxtupg_da,6,2) as int)<="+mm+")or(CAST(substr(nxtupg_da,1,4) as int)<"+yy+"))");
+                    " WHERE  levl_c=0 and a.deg_id=b.max_deg and lev_id<11 and lev_id<>6 and  emp_no || a.usr_id not in (select emp_no || usr_id from upgrd_emp where rec_stut<>3  ) and ((CAST(substr(nxtupg_da,1,4) as int)="+yy+" and CAST(substr(nxtupg_da,6,2) as int)<="+mm+")or(CAST(substr(nxtupg_da,1,4) as int)<"+yy+"))");
 
                 for (int i = 0; i < dv.Count; i++)
                 {

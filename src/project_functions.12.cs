@@ -256,6 +256,7 @@ namespace gensalary2019
             {
                 Application.DoEvents();//this is for progress bar
                 pb.PerformStep();
+                string row_qu = the_qu;
                 try
                 {
 
@@ -471,6 +472,7 @@ namespace gensalary2019
                 }
                 catch
                 {
+                    the_qu = row_qu;//the row's statements are dropped with it
                     emp_error += Convert.ToString(i) + ",";
                     continue;//skip colums with errors
                 }
@@ -495,6 +497,7 @@ namespace gensalary2019
             else//undo any change
             {
                 string appPath = Directory.GetCurrentDirectory();
+                sqlit_con.Close();//its open file would keep the delete failing
                 var done = true;
                 while (done == true) //db is locked
                     try

@@ -249,9 +249,9 @@ namespace gensalary2019
 
              
                 // Formatting drops the fraction and groups thousands: 1234567.6 becomes
-                // "1,234,568". Zero formats to an empty string.
+                // "1,234,568". An amount that rounds to zero, such as 0.4, formats to "0".
                 if (Decimal.TryParse(value, out num))
-                    value = num.ToString("###,###,###");
+                    value = num.ToString("###,###,##0");
                 Decimal t = Convert.ToDecimal(value);
                 // A negative amount is rewritten with a trailing minus, e.g. -1500 becomes
                 // "1,500-". It is still parsed back below to choose the yellow background.

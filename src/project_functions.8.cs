@@ -31,7 +31,7 @@ namespace gensalary2019
             if (pay_typ == "dirct_pay")
                 cmdsqli.CommandText = "select main_info.emp_no || usr_id,ofc_nam,ofc_cont_nam,emp_fees.money_amount,nam_cu, main_info.swft_cod,emp_nam,iban,CASE WHEN" +
                  "  emp_fees.notes is null or trim(emp_fees.notes)='' THEN " +
-                 "  'لا يوجد' END from main_info " +
+                 "  'لا يوجد' ELSE emp_fees.notes END from main_info " +
                  " inner join emp_fees on emp_fees.emp_no=main_info.emp_no " +
                  " and   length(iban)=23 and emp_fees.money_amount<>0" +
                  " inner join  Currency_tbl on main_info.Currency=Currency_tbl.id_cu cross join office_info " + cond;
@@ -68,7 +68,7 @@ namespace gensalary2019
 
             cmdsqli.Connection.Open();
             sqlireader = cmdsqli.ExecuteReader();
-            if (!sqlireader.HasRows) return;
+            if (!sqlireader.HasRows) { sqlireader.Close(); cmdsqli.Connection.Close(); return; }
             // datestr is yyyyMMdd with month and day padded to two digits. It serves as the value
             // date and as part of the reference and file name.
             string datestr = Convert.ToString(nowdt.Year);
@@ -92,6 +92,7 @@ namespace gensalary2019
                 if (sqlireader.HasRows)
                     txtrep = txtrep + System.Environment.NewLine;
             }
+            sqlireader.Close(); cmdsqli.Connection.Close();
             if (pay_typ == "dirct_pay")
                 fnam += "_دفع مباشر";
             // The UTF-8 round trip leaves the text unchanged. File.WriteAllText writes UTF-8
@@ -174,6 +175,7 @@ namespace gensalary2019
             {
                 creat_excl(Convert.ToString(sqlrdr.GetValue(0)), Convert.ToString(sqlrdr.GetValue(1)) ,Convert.ToString(sqlrdr.GetValue(2)));
             }
+            sqlrdr.Close(); sqlcommand.Connection.Close();
         }
 
         private static DataTable footer_stting()
@@ -339,7 +341,7 @@ namespace gensalary2019
                     // Levels whose fval is "all" are never compared, so they never print a
                     // subtotal; they only accumulate.
                     if (numgrp1 > 0 && Convert.ToString(checknewp.Rows[I]["fval"]) != "all")
-                        if (Convert.ToString(checknewp.Rows[I]["fval"]) != Convert.ToString(ckrdr[I - 1]))
+                        if (Convert.ToString(checknewp.Rows[I]["fval"]) != Convert.ToString(ckrdr[I + numgrp1 - checknewp.Rows.Count]))
                         {
                             // An empty fval means no group was open yet, as on the first row, so
                             // the new value is only recorded and no subtotal row is printed.
@@ -371,8 +373,10 @@ namespace gensalary2019
                                     }
                                      print_tab_txt(Convert.ToString(rmcount), 'l', iTextSharp.text.BaseColor.Red, 14f);
                                 }
+                                // Without column sums the subtotal row is shorter than a data row.
+                                table.CompleteRow();
                             }
-                            checknewp.Rows[I]["fval"] = Convert.ToString(ckrdr[hconts - 1]);
+                            checknewp.Rows[I]["fval"] = Convert.ToString(ckrdr[I + numgrp1 - checknewp.Rows.Count]);
                             hconts--;
                         }
                     for (int k = 3; k < checknewp.Columns.Count; k++)
@@ -397,7 +401,7 @@ namespace gensalary2019
                         j4 = 1;
                     for (int ii = j4; ii < (checknewp.Rows.Count); ii++)
                     {
-                        objTextEvents.h_txt_tab.Rows[ii / 3 + 1][ii % 3 + (ii - 1)] = Convert.ToString(ckrdr[k3]);
+                        objTextEvents.h_txt_tab.Rows[k3 / 3 + 1][k3 % 3 * 2 + 1] = Convert.ToString(ckrdr[k3]);
                         k3++;
                     }
                 }

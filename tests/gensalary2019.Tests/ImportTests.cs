@@ -29,6 +29,8 @@ namespace gensalary2019.Tests
                 employee(s, 3, "2001", "سعد", "جاسم", "IQ98RAFB001000000099999", "الدرجة السابعة", 302000);
                 employee(s, 4, "2002", "هدى", "سالم", "IQ98", "الدرجة العاشرة", 170000);
                 employee(s, 5, "2003", "كاظم", "ناصر", "", "الدرجة العشرون", 100000);
+                employee(s, 6, "2004", "منى", "كريم", "", "الدرجة العاشرة", 170000);
+                s.Cells[6, 15].Value = "خمسون";
                 x.SaveAs(new FileInfo(book));
             }
         }
@@ -50,7 +52,7 @@ namespace gensalary2019.Tests
 
         // Each good row becomes an employee with its items, pension and totals, the swift code
         // taken from a valid IBAN (a bank already there is not added again); a row with an
-        // unknown grade is reported by its number. Employee 1, already there, keeps its totals
+        // unknown grade, or with an item that is no number, is reported by its number and left out. Employee 1, already there, keeps its totals
         // with a salary difference (salary1) and a stopped line.
         [Fact]
         public void employees_and_their_items_are_imported()
@@ -61,7 +63,7 @@ namespace gensalary2019.Tests
             using (Ui.Messages shown = new Ui.Messages())
             {
                 Ui.menu(f, "mnu_import");
-                Assert.Contains("3,", string.Join(" ", shown.texts));
+                Assert.Contains("3,4,", string.Join(" ", shown.texts));
             }
             f.Close();
             Assert.Equal("3 سعد جاسم علي الحسني RAFBIQB1001 7 302000 321800|4 هدى سالم علي الحسني  10 170000 203000",

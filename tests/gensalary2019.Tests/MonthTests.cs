@@ -42,18 +42,20 @@ namespace gensalary2019.Tests
         // allowance, off in February (m02), leaves employee 1's totals, and a 2-month half-pay
         // leave in its second month takes its deduction and ends, while employee 1's one-month
         // study leave, charged in January, just ends. Employee 2's salary difference of 70000
-        // by 30000 (lines 30000 and -3000) pays the 10000 left, 10000 and -1000. "كلا" leaves
-        // all, and the connection closed.
+        // by 30000 (lines 30000 and -3000) pays the 10000 left, 10000 and -1000; employee 1's,
+        // 40000 left, keeps 10000. Employee 1, due at level 6 of the top degree, gets one
+        // promotion, employee 2 one. "كلا" leaves all, and the connection closed.
         [Theory]
-        [InlineData("b_yes", "2024-02-01 30000 415800 425300 0 10000 -1000 0")]
-        [InlineData("b_cancel", "2024-01-01 60000 435800 597300 2 30000 -3000 10000")]
+        [InlineData("b_yes", "2024-02-01 30000 415800 425300 0 10000 -1000 0 10000 2")]
+        [InlineData("b_cancel", "2024-01-01 60000 435800 597300 2 30000 -3000 10000 40000 0")]
         public void the_month_moves_on_only_when_confirmed(string answer, string after)
         {
             Start.local_exec("insert into dept (emp_no,usr_id,cod_id,d_mount,d_part_mount,d_rest,dpt_of_id,rec_stut) values (1,1,20,90000,30000,60000,5,0)");
             Start.local_exec("update coding set m02=0 where cod_id=26");
             Start.local_exec("insert into vacations (emp_no,usr_id,vac_cod,vac_from,cur_mon,mon_num,rec_stut) values (2,1,13,'2024-01-01',1,2,0)");
             Start.local_exec("insert into vacations (emp_no,usr_id,vac_cod,vac_from,rec_stut) values (1,1,12,'2024-01-01',0)");
-            Start.local_exec("insert into diff_emp (emp_no,usr_id,cod_id,diff_mount,diff_part_mount,diff_rest,rec_stut) values (2,1,16,70000,30000,10000,0)");
+            Start.local_exec("insert into diff_emp (emp_no,usr_id,cod_id,diff_mount,diff_part_mount,diff_rest,rec_stut) values (2,1,16,70000,30000,10000,0), (1,1,16,70000,30000,40000,0)");
+            Start.local_exec("update main_info set deg_id=2, lev_id=6, nxtupg_da='2024-02-01' where emp_no=1");
             Start.local_exec("insert into count_dtalis (id_sal,emp_no,usr_id,cod_id,mc_money,tab_no,rec_stut) values (6,2,1,16,30000,8,0), (7,2,1,1,-3000,8,0)");
             Ui.Answer<msgForm>(answer);
             Ui.menu(f, "mnu_next_month");
@@ -61,7 +63,8 @@ namespace gensalary2019.Tests
             Assert.Equal(ConnectionState.Closed, ((SQLiteConnection)field("sqlit_con")).State);
             Assert.Equal(after, Start.local("select var_val from contr_var where var_id=13") + " " + Start.local("select cast(d_rest as int) from dept") + " "
                 + Start.local("select group_concat(cast(end_salary as int), ' ') from main_info") + " " + Start.local("select count(*) from vacations") + " "
-                + Start.local("select group_concat(cast(mc_money as int), ' ') from count_dtalis where tab_no=8") + " " + Start.local("select cast(diff_rest as int) from diff_emp"));
+                + Start.local("select group_concat(cast(mc_money as int), ' ') from count_dtalis where tab_no=8") + " " + Start.local("select group_concat(cast(diff_rest as int), ' ') from diff_emp")
+                + " " + Start.local("select count(*) from upgrd_emp"));
         }
 
         // A debt below its instalment (20000 by 50000, entered on the employee file) is taken
@@ -83,10 +86,19 @@ namespace gensalary2019.Tests
         }
 
         // The reports land in the payroll month's folder: the detailed PDF (numbered "page /
-        // pages"), the Excel list of rep_typ 1 with its total, and a bank's transfer file.
+        // pages", an item of 0.4 among the amounts), the Excel list of rep_typ 1 with its total,
+        // a bank's transfer file and the direct payments' with their notes. A report grouped on
+        // three fields, with column sums or without, starts a page where the outer group changes
+        // and the inner ones stay, heads it with the new group, and keeps the rows after its
+        // subtotal whole.
         [Fact]
         public void the_reports_of_the_month_are_made_in_its_folder()
         {
+            Start.local_exec("insert into count_dtalis (id_sal,emp_no,usr_id,cod_id,mc_money,tab_no,rec_stut) values (8,1,1,5,0.4,1,0)");
+            Start.local_exec("insert into emp_fees (emp_no,money_amount,notes) values (2,5000,'مكافأة')");
+            string rows = "select * from (values ('X1','Y','Z','n1',10),('X2','Y','Z','n2',20),('X2','Y','Z','n3',30))";
+            Start.local_exec("insert into report_tab (rep_no,rep_nam,sel_rep,numgrp,csum,rep_typ) values (20,'groups1',@p0,3,1,0), (21,'groups0',@p0,3,0,0)", rows);
+            Start.local_exec("insert into report_field (rep_no,f_caption,fwidth,forder) select r.column1, f.column1, 100, f.column2 from (values (20),(21)) r join (values ('g1',1),('g2',2),('g3',3),('n',4),('s',5)) f");
             DateTime before = DateTime.Now;
             using (new Ui.Messages())
                 Ui.menu(f, "mnu_make_reports");
@@ -109,6 +121,14 @@ namespace gensalary2019.Tests
                 Assert.Equal("احمد محمد علي الجبوري 466600 1100100", x.Workbook.Worksheets[1].Cells["B3"].Text + " " + x.Workbook.Worksheets[1].Cells["C3"].Text + " " + x.Workbook.Worksheets[1].Cells["C5"].Text);
             string[] transfer = File.ReadAllLines(Directory.GetFiles(Path.Combine(month, "excl_rep"), "مصرف الرافدين_*.csv")[0]);
             Assert.Equal("435800 RAFBIQB1001 IQ98RAFB001000000012345", string.Join(" ", transfer[1].Split('|')[4], transfer[1].Split('|')[6], transfer[1].Split('|')[8]));
+            Assert.Equal("5000 مكافأة", string.Join(" ", File.ReadAllLines(Directory.GetFiles(Path.Combine(month, "excl_rep"), "المبالغ المباشرة_دفع مباشر_*.csv")[0])[1].Split('|').Where((v, i) => i == 4 || i == 9)));
+            foreach (string grouped in new[] { "groups1", "groups0" })
+            {
+                string[] gpages = Start.pdf_text(Path.Combine(month, "pdf_rep", grouped + ".pdf")).Split('\f');
+                Assert.Equal(3, gpages.Length);
+                Assert.Contains("X2", gpages[1]);
+                Assert.Contains("n3 3", gpages[1]);
+            }
         }
 
         // Opening the month's reports looks in the payroll month's folder, and says when there
