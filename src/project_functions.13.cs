@@ -27,7 +27,10 @@ namespace gensalary2019
                 Convert.ToInt16(g_prop.Rows[Convert.ToInt32(activg.Tag)]["g_stut"]) == 1 ||
                 Convert.ToInt16(g_prop.Rows[Convert.ToInt32(activg.Tag)]["g_stut"]) == 2 ||
                 Convert.ToInt16(g_prop.Rows[Convert.ToInt32(activg.Tag)]["g_stut"]) == 3)
+            {
+                stop_evnt = false;
                 return;
+            }
 
             int back_f = get_g_id(Convert.ToString(g_prop.Rows[Convert.ToInt32(activg.Tag)]["parent"]));
             if (back_f != -1)
@@ -168,9 +171,9 @@ namespace gensalary2019
                 int r1 = v_coding.Find((Convert.ToInt32(dr_job["cod_id"])));
                 DataView dview1;
                 int nid;
-                // New ids continue from the current maximum. Each insert pre-increments, so with a
-                // maximum of 120 the first new line gets 121 and the next gets 122.
-                nid = Convert.ToInt32(creatDataView("SELECT max(id_sal) from count_dtalis")[0][0]);
+                // New ids continue from the current maximum (0 while the table is empty). Each insert
+                // pre-increments, so with a maximum of 120 the first new line gets 121 and the next gets 122.
+                nid = Convert.ToInt32(creatDataView("SELECT ifnull(max(id_sal),0) from count_dtalis")[0][0]);
                 int code_cod1 = Convert.ToInt32(v_coding[r1]["co_meth_no"]);
                 decimal mmo1;
                 string qr2;
@@ -336,8 +339,9 @@ namespace gensalary2019
             sqlit_con.Open();
             SQLiteTransaction trans = sqlit_con.BeginTransaction();
             // Only the master's current row is saved here; savcurrec saves its detail rows with
-            // it.
-            savcurrec(curgrid, Convert.ToInt32(g_prop.Rows[Convert.ToInt32(curgrid)]["currow"]));
+            // it. A failure is rolled back and frees the connection and the grids before it is shown.
+            try { savcurrec(curgrid, Convert.ToInt32(g_prop.Rows[Convert.ToInt32(curgrid)]["currow"])); }
+            catch { trans.Rollback(); sqlit_con.Close(); stop_evnt = false; throw; }
 
             trans.Commit();
             sqlit_con.Close();
@@ -392,8 +396,14 @@ namespace gensalary2019
             for (int j = 0; j < grids1.Count; j++)
             {
                 // Rows with stut 0 are unchanged and are skipped.
+                // A deleted row leaves the view, and the next row takes its index.
                 if (Convert.ToInt32(grids1[j]["stut"]) != 0)
-                    savcurrec(gno, j);
+                {
+                    int cnt = grids1.Count;
+                    try { savcurrec(gno, j); }
+                    catch { trans.Rollback(); sqlit_con.Close(); stop_evnt = false; throw; }
+                    j -= cnt - grids1.Count;
+                }
 
             }
             trans.Commit();

@@ -110,9 +110,10 @@ namespace gensalary2019
                 else
                 {
                     // A refused code has its tick cleared and committed, so the grid shows it
-                    // unticked.
+                    // unticked, and gets no vacation, cut or promotion rows either.
                     cod_view[rya]["add_cod"] = 0;
                     cod_view[rya].EndEdit();
+                    hh = hh2 = hh3 = -1;
 
                 }
                 // Vacation, cut and promotion rows for a code come directly after its main row.
@@ -124,7 +125,7 @@ namespace gensalary2019
 
                     // When the code had no row before this call, a new companion row is always
                     // added.
-                    if (coun_row == -1 || Convert.ToInt32(coun_view[vcoun_fr]["cod_id"]) != Convert.ToInt32(cod_view[rya]["cod_id"]))
+                    if (coun_row == -1 || vcoun_fr == coun_view.Count || Convert.ToInt32(coun_view[vcoun_fr]["cod_id"]) != Convert.ToInt32(cod_view[rya]["cod_id"]))
                     {
 
                         coun_view.AddNew();
@@ -158,7 +159,7 @@ namespace gensalary2019
                 {
                     vcoun_fr += 1;
 
-                    if (coun_row == -1 || Convert.ToInt32(coun_view[vcoun_fr]["cod_id"]) != Convert.ToInt32(cod_view[rya]["cod_id"]))
+                    if (coun_row == -1 || vcoun_fr == coun_view.Count || Convert.ToInt32(coun_view[vcoun_fr]["cod_id"]) != Convert.ToInt32(cod_view[rya]["cod_id"]))
                     {
 
                         coun_view.AddNew();
@@ -202,7 +203,7 @@ namespace gensalary2019
                 {
                     vcoun_fr += 1;
 
-                    if (coun_row == -1 || Convert.ToInt32(coun_view[vcoun_fr]["cod_id"]) != Convert.ToInt32(cod_view[rya]["cod_id"]))
+                    if (coun_row == -1 || vcoun_fr == coun_view.Count || Convert.ToInt32(coun_view[vcoun_fr]["cod_id"]) != Convert.ToInt32(cod_view[rya]["cod_id"]))
                     {
                        
                             coun_view.AddNew();
@@ -388,7 +389,7 @@ namespace gensalary2019
         static void datagrd_CellValidated(object sender, DataGridViewCellEventArgs e)
         {
             if (stop_evnt || activg == null||allowchang== false || stop_sys__msg() )
-                stop_evnt = true;
+                return;
             DataGridView datagrd = (DataGridView)sender;
             DataView i = (DataView)datagrd.DataSource;
             // Mono raises CellValidated before it takes the edited value into the cell: take it here.
@@ -578,8 +579,8 @@ namespace gensalary2019
                         else if (i == 45)   //-
                         {
                             if (Convert.ToString(dd.Text) != "")
-                                if (Convert.ToDecimal(decnum) > 0)
-                                    dd.Text = Convert.ToString(-Convert.ToDecimal(decnum));
+                                if (Convert.ToDecimal(dd.Text) > 0)
+                                    dd.Text = decnum = Convert.ToString(-Convert.ToDecimal(dd.Text));
                             e.Handled = true;
 
                         }
@@ -644,7 +645,7 @@ namespace gensalary2019
                 DataGridView datagrd = (DataGridView)sender;
                 DataView dt1 = (DataView)datagrd.DataSource;
                 // The allowed g_stut values are exactly the values below 8 that have bit 0 set.
-                if (e.ColumnIndex == 0 && (Convert.ToInt16(g_prop.Rows[Convert.ToInt32(datagrd.Tag)]["g_stut"]) == 1 ||
+                if (e.ColumnIndex == 0 && e.RowIndex > -1 && (Convert.ToInt16(g_prop.Rows[Convert.ToInt32(datagrd.Tag)]["g_stut"]) == 1 ||
                     Convert.ToInt16(g_prop.Rows[Convert.ToInt32(datagrd.Tag)]["g_stut"]) == 3 ||
                     Convert.ToInt16(g_prop.Rows[Convert.ToInt32(datagrd.Tag)]["g_stut"]) == 5 ||
                     Convert.ToInt16(g_prop.Rows[Convert.ToInt32(datagrd.Tag)]["g_stut"]) == 7))

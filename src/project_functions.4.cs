@@ -49,7 +49,7 @@ namespace gensalary2019
                   if(child_curw>=0) sel_emp = Convert.ToString(dvparent[child_curw]["emp_no"]);
                   
 
-                  if (sel_emp == "") return;
+                  if (sel_emp == "") { stop_evnt = false; return; }
                 
                
                 // Every grid bound to the parent's DataView gets the same current row, so they
@@ -83,8 +83,8 @@ namespace gensalary2019
             dv1.Sort = dv1.Table.Columns[4].ColumnName;
         
             // -1 means this employee's rows are not yet in the table, so they are read from the
-            // local database.
-            int g_no = dv1.Find(Convert.ToInt32(sel_emp));
+            // local database. A grid with no parent holds the whole table, read while it is empty.
+            int g_no = sel_emp == "" ? dv1.Count - 1 : dv1.Find(Convert.ToInt32(sel_emp));
            
                if (g_no == -1)
                {
@@ -111,7 +111,7 @@ namespace gensalary2019
                    // Fill appends to the table behind the view, so rows for each employee opened
                    // stay loaded. Only RowFilter limits what the grid shows.
                    da1.Fill(dv1.Table);
-                   if (dv1.Count > 0)
+                   if (dv1.Count > 0 && dvparent != null)
                        dv1.RowFilter = filters(dv1, dvparent[child_curw], 1);
                     // Rows just read from the database start with stut and orgstut at 0.
                     for (int s1 = 0; s1 < dv1.Count; s1++)
@@ -127,7 +127,7 @@ namespace gensalary2019
                
                }
                
-               dv1.RowFilter = filters(dv1, dvparent[child_curw], fil_no); ;
+               if (dvparent != null) dv1.RowFilter = filters(dv1, dvparent[child_curw], fil_no); ;
                dv1.Sort = "";
                if (dv1.Table.TableName == "count_dtalis")
                {
@@ -469,8 +469,8 @@ namespace gensalary2019
                     // in the same order as the view.
                     int curr = thecombo.SelectedIndex;
                     DataView dv1= (DataView)grids[part_g_no].DataSource;
-                    // With no rows there is nothing to select or scroll to.
-                    if (dv1.Count == 0) return;
+                    // With no rows, or no employee picked, there is nothing to select or scroll to.
+                    if (dv1.Count == 0 || curr == -1) return;
                     for (int k = 0; k < grids.Count; k++)
                     {
                         if (grids[k].DataSource == dv1)

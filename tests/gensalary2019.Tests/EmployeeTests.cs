@@ -257,6 +257,42 @@ namespace gensalary2019.Tests
             f.Close();
         }
 
+        // خزن الجدول saves the employee after one deleted as well.
+        [Fact]
+        public void the_employee_after_one_deleted_is_saved_with_the_table()
+        {
+            click("but_edit");
+            Ui.grid("info_ma").Focus();
+            click("but_del");
+            Ui.click_cell(Ui.grid("info_ma"), 0, Ui.grid("info_ma").Columns[0].Name);
+            click("but_del");
+            Ui.edit(Ui.grid("raises"), 1, "num_lev_id", "4");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_savall");
+            Assert.Equal("3 4", Start.local("select rec_stut from main_info where emp_no=1") + " " + Start.local("select lev_id from main_info where emp_no=2"));
+            f.Close();
+        }
+
+        // On the items grid a minus after digits typed over an amount (the certificate's 138600)
+        // makes them negative; an add there, which takes no rows, is cancelled, and the file
+        // works on: a new step is priced and saved.
+        [Fact]
+        public void an_amount_typed_negative_then_an_add_cancelled_on_the_items_grid()
+        {
+            click("but_edit");
+            DataGridView items = Ui.grid("count_dtalis");
+            ((TabControl)items.Parent.Parent).SelectedTab = (TabPage)items.Parent;
+            Ui.keys(items, 1, "mon_mc_money", "5000-");
+            object typed = items.Rows[1].Cells["mon_mc_money"].Value;
+            click("but_add");
+            click("but_cancel");
+            Ui.edit(Ui.grid("raises"), 0, "num_lev_id", "4");
+            Ui.Answer<msgForm>("b_cancel");
+            click("but_save");
+            Assert.Equal("-5000 314000", typed + " " + Start.local("select cast(salary as int) from main_info where emp_no=1"));
+            f.Close();
+        }
+
         // A click on a lower grid, then on a strip's cell, makes the strip the grid edited: the
         // step typed there prices the employee.
         [Fact]

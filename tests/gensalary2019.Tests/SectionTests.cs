@@ -72,6 +72,36 @@ namespace gensalary2019.Tests
             Assert.Equal(end_salary + 30000, Convert.ToInt64(Start.local("select end_salary from main_info where emp_no=1")));
         }
 
+        // Beside a cut, the children's code refused to the second employee, who has none, gets
+        // no cut line; ticked again after it was unticked (the first employee's), it gets one.
+        [Fact]
+        public void a_code_ticked_beside_a_cut_gets_a_cut_line_only_when_taken()
+        {
+            Start.local_exec("insert into cut_sal (cut_id,emp_no,usr_id,cut_days,cut_typ,rec_stut) values (1,1,1,3,6,0),(2,2,1,3,6,0)");
+            Start.views();
+            Ui.menu(f, "mnu_emp_cod");
+            click("but_edit");
+            DataGridView coding = Ui.grid("coding");
+            ((TabControl)coding.Parent.Parent).SelectedTab = (TabPage)coding.Parent;
+            ComboBox combo = (ComboBox)f.Controls.Find("comboBox1", true)[0];
+            // The children's code alone is listed: Xvfb's window shows few rows.
+            ((DataView)coding.DataSource).RowFilter = "cod_id=26";
+            combo.SelectedIndex = 1;
+            Ui.click_cell(coding, 0, "add_cod");
+            save("but_save");
+            combo.SelectedIndex = 0;
+            // Mono shows the untick only once it is taken into the cell.
+            Ui.click_cell(coding, 0, "add_cod");
+            Ui.edit(coding, 0, "add_cod", "False");
+            Ui.click_cell(coding, 0, "add_cod");
+            save("but_save");
+            f.Close();
+            string lines = Start.local("select group_concat(emp_no||':'||tab_no) from count_dtalis where cod_id=26") + "";
+            Start.local_exec("delete from cut_sal");
+            Start.views();
+            Assert.Equal("1:1,1:6", lines);
+        }
+
         // An employee chosen while the codes tab is shown gets his own ticks: the codes he has lines of.
         [Fact]
         public void the_ticks_follow_the_employee_chosen()
@@ -104,6 +134,22 @@ namespace gensalary2019.Tests
             save("but_save");
             f.Close();
             Assert.Equal(tax, Start.local("select cast(round(mc_money) as int) from count_dtalis where cod_id=15 and emp_no=1"));
+        }
+
+        // A code applied to a job makes its lines while the payroll has none yet (after a
+        // conversion): engineering, 35 % of the engineer's 308000.
+        [Fact]
+        public void a_code_applied_to_a_job_makes_the_first_lines()
+        {
+            Start.local_exec("delete from count_dtalis");
+            Ui.menu(f, "mnu_coding");
+            click("but_edit");
+            DataGridView jobs = Ui.grid("job_coding");
+            ((TabControl)jobs.Parent.Parent).SelectedTab = (TabPage)jobs.Parent;
+            Ui.edit(jobs, row_of(jobs, "jcod_id", 4), "add_cod", "True");
+            save("but_save");
+            f.Close();
+            Assert.Equal("1 107800", Start.local("select group_concat(emp_no||' '||cast(mc_money as int)) from count_dtalis where cod_id=38"));
         }
 
         // A job title may be saved without a name, and named later; a certificate is renamed.

@@ -42,6 +42,12 @@ namespace gensalary2019.Tests
             local_exec(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "employees.sql")));
         }
 
+        /// <summary>Reads again the cuts, promotions and leaves that the program reads as it starts.</summary>
+        public static void views()
+        {
+            typeof(project_functions).GetMethod("v_chos_coding", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
         /// <summary>The SQL Server stand-in, started once a test run with a new data folder.</summary>
         public static void server()
         {

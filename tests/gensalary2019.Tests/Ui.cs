@@ -131,6 +131,18 @@ namespace gensalary2019.Tests
             g.EndEdit();
         }
 
+        /// <summary>Types into the cell of the grid, its editor opened with its text selected, key by key as a keyboard does.</summary>
+        public static void keys(DataGridView g, int row, string column, string text)
+        {
+            g.Focus();
+            g.CurrentCell = g.Rows[row].Cells[column];
+            g.BeginEdit(true);
+            foreach (char c in text)
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(g.EditingControl, new object[] { Message.Create(g.EditingControl.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+            g.EndEdit();
+        }
+
         /// <summary>Clicks the middle of a cell with the mouse, as a person would.</summary>
         public static void click_cell(DataGridView g, int row, string column)
         {
