@@ -203,7 +203,9 @@ namespace gensalary2019
                         break;
                 }
                 // The row image is stored as bytes, as the engine's own images are.
-                object im = new ImageConverter().ConvertTo(Properties.Resources.application_form_edit, typeof(byte[]));
+                object im;
+                using (Bitmap bm = Properties.Resources.application_form_edit)
+                    im = new ImageConverter().ConvertTo(bm, typeof(byte[]));
                 // Cell 0 holds the image that marks the row as edited.
                 dgf1.Cells[0].Value= im;
                 DialogResult = DialogResult.OK;

@@ -49,7 +49,7 @@ namespace gensalary2019
                         b_save.Text = " الغاء تحديث جدول " + msgtxt;
                         b_save_all.Text = "الغاء تحديث كل الجداول";
                         b_cancel.Text = "رجوع";
-                        b_cancel.Focus();
+                        ActiveControl = b_cancel;
                         break;
                     }
                 case 3:
@@ -62,7 +62,7 @@ namespace gensalary2019
                         // being turned on above.
                         b_save_all.Visible = false;
                         b_cancel.Text = "رجوع";
-                        b_cancel.Focus();
+                        ActiveControl = b_cancel;
                         break;
                     }
                 case 4:
@@ -73,7 +73,7 @@ namespace gensalary2019
                         textBox1.Visible = true;
                         textBox1.Text = msgtxt;
                         b_cancel.Text = "رجوع";
-                        b_cancel.Focus();
+                        ActiveControl = b_cancel;
                         break;
                     }
                 case 5:
@@ -85,7 +85,7 @@ namespace gensalary2019
                         b_save.Visible = false;
                         b_save_all.Visible = false;
                         b_cancel.Text = "كلا";
-                        b_cancel.Focus();
+                        ActiveControl = b_cancel;
                         break;
                     }
                 case 6:
@@ -110,7 +110,7 @@ namespace gensalary2019
                         // In this layout b_yes reports 3 while carrying the "don't save" caption.
                         // Callers must read 3 here as that choice.
                         b_yes.Text = "لا تخزن";
-                        b_save_all.Focus();
+                        ActiveControl = b_save_all;
                         break;
                     }
 
@@ -125,7 +125,7 @@ namespace gensalary2019
                         b_save.Visible = false;
                         b_save_all.Visible = false;
                         b_cancel.Text = "رجوع";
-                        b_cancel.Focus();
+                        ActiveControl = b_cancel;
                         break;
                     }
                 case 9:
@@ -133,12 +133,13 @@ namespace gensalary2019
                         b_cancel.Visible = true;
                         linkLabel1.Visible = true;
                         linkLabel1.Text = "اضغط هنا";
+                        textBox1.Visible = true;
                         textBox1.RightToLeft = System.Windows.Forms.RightToLeft.No;
                         textBox1.Text = msgtxt;
                         b_save.Visible = false;
                         b_save_all.Visible = false;
                         b_cancel.Text = "رجوع";
-                        b_cancel.Focus();
+                        ActiveControl = b_cancel;
                         break;
                     }
                      case 10:
@@ -147,12 +148,13 @@ namespace gensalary2019
                         linkLabel1.Visible = true;
                         b_cancel.Visible = true;
                         linkLabel1.Text = "اضغط هنا";
+                        textBox1.Visible = true;
                         textBox1.RightToLeft = System.Windows.Forms.RightToLeft.No;
                         textBox1.Text = msgtxt;
                         b_save.Visible = false;
                         b_save_all.Visible = false;
                         b_cancel.Text = "رجوع";
-                        b_cancel.Focus();
+                        ActiveControl = b_cancel;
                         break;
                     }
             }

@@ -49,6 +49,8 @@ namespace gensalary2019
                     tabControl1.TabPages[tabControl1.TabPages.Count - 1].Controls.Add(project_functions.grids[project_functions.grids.Count - 1]);
                 }
             }
+            dre.Close();
+            cmd.Connection.Close();
         }
 
         private void tabControl1_Click(object sender, EventArgs e)

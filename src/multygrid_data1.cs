@@ -45,6 +45,8 @@ namespace gensalary2019
                 panel1.Controls.Add(b);
                 first = false;
             }
+            dre.Close();
+            cmd.Connection.Close();
 
 
             project_functions.creat_cmmands(tnam);

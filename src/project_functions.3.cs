@@ -510,6 +510,7 @@ namespace gensalary2019
             grd1.BorderStyle = BorderStyle.Fixed3D;
             grd1.RowHeadersDefaultCellStyle = hzcp2;
             dt.Close();
+            closconn(scmd);
             grd1.Width = wid;
             // Example: sizes summing to 1000 give Left 200.
             grd1.Left = wid - 800;

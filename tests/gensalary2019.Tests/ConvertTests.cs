@@ -136,7 +136,7 @@ namespace gensalary2019.Tests
                 for (int i = 0; i < (provider == "MicroSoft Access" ? 2 : 1); i++)
                     Ui.When<msgForm>(m =>
                     {
-                        shown += find<TextBox>(m, "textBox1").Text + "|";
+                        shown += (find<TextBox>(m, "textBox1").Visible ? find<TextBox>(m, "textBox1").Text : "") + "|";
                         Ui.click(m, "b_cancel");
                     });
                 page(c, "tabPage4");
