@@ -52,6 +52,9 @@ namespace gensalary2019
                 // 1-based position is used instead.
                 if (Convert.ToInt32(dt_data.Rows[i][0]) == -1) cmd_sav_main_data_convrt.Parameters[0].Value = i + 1;
                 else cmd_sav_main_data_convrt.Parameters[0].Value = dt_data.Rows[i][0];
+                // The parameters that the third loop below sets by fdes_loc start each row empty,
+                // so a value that it finds no mapping for is not the previous row's.
+                for (int j = fcod_maininfo_no + fmaininfo_no; j < cmd_sav_main_data_convrt.Parameters.Count - 1; j++) cmd_sav_main_data_convrt.Parameters[j].Value = null;
 
                 for (int j = 1; j < fmaininfo_no + 1; j++)
                 {
@@ -118,7 +121,7 @@ namespace gensalary2019
             IExcelDataReader dt;
             int[] ayman = new int[fmaininfo_no];
             int iaymanndx = 0;
-            FileStream stream;
+            FileStream stream = null;
             try
             {
                 stream = File.Open(textBox1.Text, FileMode.Open, FileAccess.Read );
@@ -163,6 +166,11 @@ namespace gensalary2019
             }
             catch (Exception ex)
             {
+                // The file can't be read: nothing is inserted, and the database and the file are
+                // released for the steps that follow.
+                tr.Rollback();
+                sourc2.Close();
+                if (stream != null) stream.Close();
                 MessageBox.Show(ex.Message);
                 tabControl2.SelectedTab = tabControl2.TabPages[0];
                 return;
@@ -317,7 +325,8 @@ namespace gensalary2019
         /// Builds for start_convrt_data_not_excel the source query of the employees and their
         /// insert into main_info, a code table (dt_srch_tab) for each coded field, and the source
         /// query and insert of the movements. The employees' query gives the key of the first
-        /// table of grd_main_tab (joined to the others by their keys), the plain fields of
+        /// table of grd_main_tab (joined to the others by their keys, all but the table that
+        /// holds the movements one a row), the plain fields of
         /// grd_main_data, the coded fields of grd_cod_fld, and last the IBAN column under its own
         /// name; the insert takes them in that order, with swft_cod last. The consumer's first
         /// loop copies one column past the plain fields: the first coded one, which its second
@@ -365,6 +374,7 @@ namespace gensalary2019
             for (int i = 0; i < grd_main_tab.Rows.Count; i++)
             {
                 string tab = Convert.ToString(grd_main_tab.Rows[i].Cells["tab_nam"].Value);
+                if (radioButton4.Checked && grd_mov_cod.Rows.Count > 0 && tab == Convert.ToString(grd_mov_cod.Rows[0].Cells["mov_tab_sorc_nam"].Value)) continue;
                 if (i > 0) from = from + " left join " + sorc_nam(tab) + " on " + sorc_col(tab, Convert.ToString(grd_main_tab.Rows[i].Cells["fld_key"].Value)) + "=" + sel[0];
                 if (Convert.ToString(grd_main_tab.Rows[i].Cells["cond"].Value).Trim() != "") where = where + (where == "" ? " where (" : " and (") + Convert.ToString(grd_main_tab.Rows[i].Cells["cond"].Value) + ")";
             }
@@ -462,13 +472,13 @@ namespace gensalary2019
                     dstntion_qur("INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no,round(tmp.mc_money,0),round(tmp.mc_money,0), mov. cmov_des_cod_id_val,mov.cmov_des_tab_no_val,CASE WHEN (mov.day_no<>'0' and mov.day_no<>'') THEN mov.day_no||' '||'ايام ' WHEN mov. cmov_des_cod_id_val=20 THEN cmov_sorc_cod_id_dsply END  FROM tmp_count_dtalis tmp,conv_cod_data_moves mov where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val ");
                     break;
                 case "01110":
-                    dstntion_qur("INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, round(tmp.mc_money,0),round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, CASE WHEN (mov.day_no<>'0' and mov.day_no<>'') THEN mov.day_no||' '||'ايام ' WHEN mov. cmov_des_cod_id_val=20 THEN cmov_sorc_cod_id_dsply END  FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id= mov.cmov_sorc_cod_id_val and  mov.cmov_def_caption='الحركة'  and tmp.sorc_tab_no=mov_tab_no.cmov_sorc_cod_id_val and  mov_tab_no.cmov_def_caption='نوع الحركة'   ");
+                    dstntion_qur("INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, round(tmp.mc_money,0),round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, CASE WHEN (mov.day_no<>'0' and mov.day_no<>'') THEN mov.day_no||' '||'ايام ' WHEN mov. cmov_des_cod_id_val=20 THEN mov.cmov_sorc_cod_id_dsply END  FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id= mov.cmov_sorc_cod_id_val and  mov.cmov_def_caption='الحركة' and  mov.cmov_des_cod_id_val=coding.cod_id  and tmp.sorc_tab_no=mov_tab_no.cmov_sorc_cod_id_val and  mov_tab_no.cmov_def_caption='نوع الحركة'   ");
                     break;
                 case "10010":
-                    dstntion_qur( " INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no,round(tmp.mc_money,0),round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov.cmov_des_tab_no_val,tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة'");
+                    dstntion_qur( " INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no,round(tmp.mc_money,0),round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov.cmov_des_tab_no_val,tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة' and mov.cmov_des_cod_id_val=coding.cod_id");
                     break;
                 case "11110":
-                    dstntion_qur(" INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, round(tmp.mc_money,0) ,round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة'  and tmp.sorc_tab_no= mov_tab_no.cmov_sorc_cod_id_val and  mov_tab_no.cmov_def_caption='نوع الحركة' ");
+                    dstntion_qur(" INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, round(tmp.mc_money,0) ,round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة' and mov.cmov_des_cod_id_val=coding.cod_id  and tmp.sorc_tab_no= mov_tab_no.cmov_sorc_cod_id_val and  mov_tab_no.cmov_def_caption='نوع الحركة' ");
                     break;
                 case "00111":
                     // When the mapped value for mc_typ is 0, the amount is kept as is. Otherwise
@@ -477,15 +487,16 @@ namespace gensalary2019
                     dstntion_qur("INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no,CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0)  ELSE mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) END,CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0) WHEN coding.codtyp=mov_mc_typ.cmov_des_cod_id_val    THEN mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) ELSE mov_mc_typ.cmov_des_cod_id_val*-round(tmp.mc_money,0) END,mov. cmov_des_cod_id_val,mov.cmov_des_tab_no_val,CASE WHEN (mov.day_no<>'0' and mov.day_no<>'') THEN mov.day_no||' '||'ايام ' WHEN mov. cmov_des_cod_id_val=20 THEN mov.cmov_sorc_cod_id_dsply END  FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov ,conv_cod_data_moves mov_mc_typ where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and tmp.mc_typ=mov_mc_typ.cmov_sorc_cod_id_val and mov_mc_typ.cmov_def_caption='قطع او اضافة'   and mov.cmov_def_caption='الحركة' and  mov.cmov_des_cod_id_val=coding.cod_id ");
                     break;
                 case "01111":
-                    dstntion_qur("INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0)  ELSE mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) END,CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0) WHEN coding.codtyp=mov_mc_typ.cmov_des_cod_id_val    THEN mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) ELSE mov_mc_typ.cmov_des_cod_id_val*-round(tmp.mc_money,0) END,mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, CASE WHEN (mov.day_no<>'0' and mov.day_no<>'') THEN mov.day_no||' '||'ايام ' WHEN mov. cmov_des_cod_id_val=20 THEN cmov_sorc_cod_id_dsply END  FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,coding,conv_cod_data_moves mov_mc_typ,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id= mov.cmov_sorc_cod_id_val and  mov.cmov_def_caption='الحركة' and  mov.cmov_des_cod_id_val= coding.cod_id and tmp.mc_typ=mov_mc_typ.cmov_sorc_cod_id_val and mov_mc_typ.cmov_def_caption='قطع او اضافة' and  tmp.sorc_tab_no=mov_tab_no.cmov_sorc_cod_id_val and  mov.cmov_des_cod_id_val=coding.cod_id and   mov_tab_no.cmov_def_caption='نوع الحركة'");
+                    dstntion_qur("INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0)  ELSE mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) END,CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0) WHEN coding.codtyp=mov_mc_typ.cmov_des_cod_id_val    THEN mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) ELSE mov_mc_typ.cmov_des_cod_id_val*-round(tmp.mc_money,0) END,mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, CASE WHEN (mov.day_no<>'0' and mov.day_no<>'') THEN mov.day_no||' '||'ايام ' WHEN mov. cmov_des_cod_id_val=20 THEN mov.cmov_sorc_cod_id_dsply END  FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,conv_cod_data_moves mov_mc_typ,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id= mov.cmov_sorc_cod_id_val and  mov.cmov_def_caption='الحركة' and  mov.cmov_des_cod_id_val= coding.cod_id and tmp.mc_typ=mov_mc_typ.cmov_sorc_cod_id_val and mov_mc_typ.cmov_def_caption='قطع او اضافة' and  tmp.sorc_tab_no=mov_tab_no.cmov_sorc_cod_id_val and  mov.cmov_des_cod_id_val=coding.cod_id and   mov_tab_no.cmov_def_caption='نوع الحركة'");
                     break;
                 // This case key has six characters, so a code built by fill_mov_qur_cod never
                 // selects it.
                 case "100111":
-                    dstntion_qur( " INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no,round(tmp.mc_money,0),round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov.cmov_des_tab_no_val,tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة'");
+                    dstntion_qur( " INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no,round(tmp.mc_money,0),round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov.cmov_des_tab_no_val,tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة' and mov.cmov_des_cod_id_val=coding.cod_id");
                     break;
                 case "11111":
-                    dstntion_qur( " INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, round(tmp.mc_money,0) ,round(tmp.mc_money,0),mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة'  and tmp.sorc_tab_no= mov_tab_no.cmov_sorc_cod_id_val and  mov_tab_no.cmov_def_caption='نوع الحركة' ");
+                    // The amount takes the sign mapped for it, as in 01111.
+                    dstntion_qur( " INSERT INTO count_dtalis ( emp_no, mc_money, orgn_mony, cod_id, tab_no, descrp) SELECT tmp.emp_no, CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0)  ELSE mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) END,CASE WHEN  mov_mc_typ.cmov_des_cod_id_val=0  THEN round(tmp.mc_money,0) WHEN coding.codtyp=mov_mc_typ.cmov_des_cod_id_val    THEN mov_mc_typ.cmov_des_cod_id_val*round(tmp.mc_money,0) ELSE mov_mc_typ.cmov_des_cod_id_val*-round(tmp.mc_money,0) END,mov.cmov_des_cod_id_val,mov_tab_no.cmov_des_cod_id_val, tmp.descrp FROM tmp_count_dtalis tmp,coding,conv_cod_data_moves mov,conv_cod_data_moves mov_mc_typ,conv_cod_data_moves mov_tab_no where tmp.sorc_cod_id=mov.cmov_sorc_cod_id_val and mov.cmov_def_caption='الحركة' and mov.cmov_des_cod_id_val=coding.cod_id and tmp.mc_typ=mov_mc_typ.cmov_sorc_cod_id_val and mov_mc_typ.cmov_def_caption='قطع او اضافة' and tmp.sorc_tab_no= mov_tab_no.cmov_sorc_cod_id_val and  mov_tab_no.cmov_def_caption='نوع الحركة' ");
                     break;
 
             }

@@ -651,13 +651,24 @@ namespace gensalary2019
 
         private void but_del_Click(object sender, EventArgs e)
         {
+            // A row's list entries, and its count in grd_main_tab_err_co, go with it, so the rows
+            // after it keep their own lists. They are dropped once the row is gone, since
+            // removing it leaves it and so raises its RowLeave and RowValidated.
+            if (curgrd.CurrentCell == null)
+                return;
+            int row = curgrd.CurrentCell.RowIndex;
             if (curgrd.Name == grd_main_tab.Name)
             {
-                grd_main_tab.Rows.Remove(grd_main_tab.Rows[grd_main_tab.CurrentCell.RowIndex]);
+                DataGridViewRow r = grd_main_tab.Rows[grd_main_tab.CurrentCell.RowIndex];
+                grd_main_tab.Rows.Remove(r);
+                if (Convert.ToInt32(r.Tag) == 1) grd_main_tab_err_co--;
+                dt_main_fld.RemoveAt(row);
             }
             else if (curgrd.Name == grd_cod_fld.Name)
             {
                 grd_cod_fld.Rows.Remove(grd_cod_fld.Rows[grd_cod_fld.CurrentCell.RowIndex]);
+                dt_cod_fld.RemoveAt(row);
+                dt_cod_data.RemoveAt(row);
             }
         }
 

@@ -127,7 +127,7 @@ namespace gensalary2019
                                 // Works like grd_cod_fld column 1, one column to the right: a new
                                 // table reloads the field list, and an empty pick clears columns 3
                                 // and 4.
-                                dt_cod_fld[curgrd.CurrentCell.RowIndex] = load_cods_flds(listBox1.Text);
+                                dt_mov_cod[curgrd.CurrentCell.RowIndex] = load_cods_flds(listBox1.Text);
                                 if (listBox1.Text.Trim() == "")
                                 {
                                     curgrd.Rows[curgrd.CurrentCell.RowIndex].Cells[3].Value = "";
@@ -397,9 +397,9 @@ namespace gensalary2019
                                         // A field list exists only after a table has been picked
                                         // in column 2.
                                         if (System.Convert.ToString((curgrd.Rows[curgrd.CurrentCell.RowIndex]).Cells[2].Value) == "") return;
-                                        listBox1.DataSource = dt_cod_fld[curgrd.CurrentCell.RowIndex];
-                                        listBox1.DisplayMember = dt_cod_fld[curgrd.CurrentCell.RowIndex].Columns[0].ColumnName;
-                                        listBox1.Text = System.Convert.ToString(grd_cod_fld.CurrentCell.Value);
+                                        listBox1.DataSource = dt_mov_cod[curgrd.CurrentCell.RowIndex];
+                                        listBox1.DisplayMember = dt_mov_cod[curgrd.CurrentCell.RowIndex].Columns[0].ColumnName;
+                                        listBox1.Text = System.Convert.ToString(curgrd.CurrentCell.Value);
 
                                         panel5.Visible = true;
 

@@ -337,6 +337,7 @@ namespace gensalary2019
                                 MessageBox.Show(ex.Message);
                                 con_err = 1;
                             }
+                            cn.Close();
                             dt = null;
                         }
                         else
@@ -403,6 +404,7 @@ namespace gensalary2019
                                 MessageBox.Show(ex.Message);
                                 con_err = 1;
                             }
+                            cnO.Close();
                             dt = null;
                         }
                         else if (qur != "")
@@ -430,10 +432,11 @@ namespace gensalary2019
                         break;
                     case "MicroSoft Access":
                     case "Microsoft Visual FoxPro":
-                        // For Access and FoxPro, conn_string is built only once. The first call
-                        // only opens and tests the file and returns null, even if a query was
-                        // passed. Later calls reuse the stored string.
-                        if (conn_string == "")
+                        // For Access and FoxPro, conn_string is built anew by each connection
+                        // test (an empty query) and by the first call, which only opens and tests
+                        // the file and returns null, even if a query was passed. Later calls reuse
+                        // the stored string.
+                        if (conn_string == "" || qur == "")
                         {
                             if (comboBox1.Text == "MicroSoft Access")
                             {
@@ -489,6 +492,7 @@ namespace gensalary2019
                                     System.Data.OleDb.OleDbConnection cn1 = new System.Data.OleDb.OleDbConnection(conn_string);
                                     cn1.Open();
                                     dt = cn1.GetSchema("Tables");
+                                    cn1.Close();
                                     con_err = 0;
                                 }
                                 catch (Exception ex)

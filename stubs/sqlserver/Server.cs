@@ -1,7 +1,8 @@
 // Stand-in for the central Microsoft SQL Server of the payroll program, which can't run here.
 // A small server that speaks TDS 7.4 without encryption on 127.0.0.1:1433, accepts any login,
 // keeps each database (Initial Catalog) as a SQLite file in its data folder (made from <name>.sql
-// beside it when there is one), runs SQL batches on it (T-SQL's N'' read as '', isnull as ifnull),
+// beside it when there is one), runs SQL batches on it (T-SQL's N'' read as '', isnull as ifnull,
+// convert(nvarchar(n),x) as text),
 // answers the catalog views it reads (sys.databases, INFORMATION_SCHEMA) and the stored
 // procedures the program calls (Procedures.cs).
 using System;
@@ -92,10 +93,11 @@ namespace sqlserver
             }
         }
 
-        /// <summary>T-SQL that SQLite reads otherwise: N'..' and isnull(a,b).</summary>
+        /// <summary>T-SQL that SQLite reads otherwise: N'..', isnull(a,b) and convert(nvarchar(n),x).</summary>
         public static string to_sqlite(string sql)
         {
             sql = Regex.Replace(sql, @"(?<![\w'])N'", "'");
+            sql = Regex.Replace(sql, @"\bconvert\s*\(\s*nvarchar\s*\(\d+\)\s*,", "''||(", RegexOptions.IgnoreCase);
             return Regex.Replace(sql, @"\bisnull\s*\(", "ifnull(", RegexOptions.IgnoreCase);
         }
     }

@@ -43,6 +43,19 @@ namespace gensalary2019.Tests
             t.SelectedTab = t.TabPages[tab];
         }
 
+        /// <summary>Opens the form and runs the conversion by the saved mapping.</summary>
+        void convert_saved()
+        {
+            Ui.When<convert_data>(c =>
+            {
+                page(c, "tabPage6");
+                Ui.press(c, "button1");
+                c.Close();
+            });
+            using (new Ui.Messages())
+                Ui.menu(f, "mnu_convert");
+        }
+
         /// <summary>Clicks a cell of the form's grid, then picks the item of that text in the list it opens.</summary>
         static void pick(Form c, string grid, int row, string column, string item)
         {
@@ -98,14 +111,7 @@ namespace gensalary2019.Tests
             using (new Ui.Messages())
                 Ui.menu(f, "mnu_convert");
             Start.local_exec("delete from main_info");
-            Ui.When<convert_data>(c =>
-            {
-                page(c, "tabPage6");
-                Ui.press(c, "button1");
-                c.Close();
-            });
-            using (new Ui.Messages())
-                Ui.menu(f, "mnu_convert");
+            convert_saved();
             f.Close();
             Assert.Equal("1 3001 سعد جاسم علي الحسني IQ98RAFB001000000099999 RAFBIQB1001 302000 302000|2 3002 هدى سالم علي الحسني IQ98 - 170000 150000",
                 Start.local("select group_concat(emp_no||' '||main_no||' '||emp_nam||' '||iban||' '||case when length(swft_cod)=11 then swft_cod else '-' end||' '||cast(salary as int)||' '||cast(end_salary as int), '|') from (select * from main_info order by emp_no)"));
@@ -116,10 +122,10 @@ namespace gensalary2019.Tests
             Assert.Contains("472,000", Start.pdf_text(Path.Combine(month, "pdf_rep", "قائمة الرواتب.pdf")));
         }
 
-        // The connection page keeps the user while the source can't be reached, and says why:
-        // no provider (label13), no path (label9), or an OLE DB provider that this machine lacks,
-        // as a Windows machine without it does (Access offers its download, Oracle shows the
-        // error).
+        // The connection page keeps the user while the source can't be reached, at each try, and
+        // says why: no provider (label13), no path (label9), or an OLE DB provider that this
+        // machine lacks, as a Windows machine without it does (Access offers its download,
+        // Oracle shows the error).
         [Theory]
         [InlineData("", "", "label13", "")]
         [InlineData("MicroSoft Excel", "", "label9", "")]
@@ -133,13 +139,16 @@ namespace gensalary2019.Tests
                 if (provider != "")
                     find<ComboBox>(c, "comboBox1").SelectedItem = provider;
                 find<TextBox>(c, "textBox1").Text = path;
-                for (int i = 0; i < (provider == "MicroSoft Access" ? 2 : 1); i++)
-                    Ui.When<msgForm>(m =>
-                    {
-                        shown += find<TextBox>(m, "textBox1").Text + "|";
-                        Ui.click(m, "b_cancel");
-                    });
-                page(c, "tabPage4");
+                for (int tries = 0; tries < 2; tries++)
+                {
+                    for (int i = 0; i < (provider == "MicroSoft Access" ? 2 : 1); i++)
+                        Ui.When<msgForm>(m =>
+                        {
+                            shown += find<TextBox>(m, "textBox1").Text + "|";
+                            Ui.click(m, "b_cancel");
+                        });
+                    page(c, "tabPage4");
+                }
                 stays_on = find<TabControl>(c, "tabControl2").SelectedTab.Name;
                 if (label != "")
                     warning = find<Label>(c, label).Visible ? label : "";
@@ -155,6 +164,102 @@ namespace gensalary2019.Tests
             Assert.Equal(label, warning);
             Assert.Contains("تأكد من صحة معلومات الاتصال بقاعدة البيانات", shown);
             Assert.Contains(message, shown);
+        }
+
+        /// <summary>
+        /// The stand-in's database hr, its employees and their items, as the saved source;
+        /// movements "1" when they are columns of the employees' tables.
+        /// </summary>
+        static void hr(string movements)
+        {
+            Start.server();
+            Start.server_exec("hr", "drop table if exists employees; drop table if exists items; drop table if exists pay; drop table if exists codes;" +
+                " create table employees (emp_id INTEGER, first TEXT, iban TEXT, salary INTEGER, sex TEXT, job TEXT);" +
+                " insert into employees values (7, 'سعد', 'IQ98RAFB001000000099999', 300000, 'M', 'eng'), (8, 'هدى', 'IQ27TRIQ003000000067890', 200000, 'F', 'acc');" +
+                " create table items (emp_id INTEGER, code TEXT, kind TEXT, amount INTEGER, sign TEXT, note TEXT);" +
+                " insert into items values (7, 'T', 'F', 25000, '+', 'a'), (7, 'P', 'F', 30000, '-', 'b'), (8, 'T', 'F', 10000, '+', 'a');" +
+                " create table pay (emp_id INTEGER, net INTEGER); create table codes (id INTEGER, name TEXT);");
+            string[] vars = { "MicroSoft SQL SERVER", "localhost", "1", "sa", "secret", "hr", movements };
+            for (int i = 0; i < vars.Length; i++)
+                Start.local_exec("update conv_contr_var set var_val=@p0 where var_id=@p1", vars[i], i);
+        }
+
+        // A row deleted from the tables or the coded fields takes its lists with it (the rows
+        // after it list their own fields and values) and, its key empty, its count of empty
+        // fields; with no row left the delete does nothing. The code table of a movement field
+        // lists its own fields.
+        [Fact]
+        public void deleted_rows_take_their_lists_with_them()
+        {
+            hr("1");
+            Start.local_exec("insert into conv_tab values ('pay', '', ''), ('employees', 'emp_id', '');" +
+                " insert into conv_cod_fld values ('sex', '', '', '', 'employees', ''), ('job', '', '', '', 'employees', 'job_id');" +
+                " insert into conv_mov_cod values ('code', 'الحركة', 'codes', 'id', 'name', 'employees', 'sorc_cod_id')");
+            string picked = "", shown = "";
+            Ui.When<convert_data>(c =>
+            {
+                page(c, "tabPage3");
+                DataGridView coded = find<DataGridView>(c, "grd_cod_fld"), tables = find<DataGridView>(c, "grd_main_tab");
+                coded.Focus();
+                Ui.press(c, "but_del");
+                page(c, "tabPage4");
+                foreach (DataGridViewRow r in find<DataGridView>(c, "grd_cod_data").Rows)
+                    if (r.Cells["cod_des_dsply"].Value.Equals("مهندس"))
+                    {
+                        pick(c, "grd_cod_data", r.Index, "cod_sorc_dsply", "eng");
+                        picked = r.Cells["cod_sorc_dsply"].Value + " ";
+                    }
+                page(c, "tabPage3");
+                coded.Focus();
+                Ui.press(c, "but_del");
+                DataGridView movs = find<DataGridView>(c, "grd_mov_cod");
+                movs.CurrentCell = movs.Rows[0].Cells["f_mov_val_nam"];
+                pick(c, "grd_mov_cod", 0, "f_mov_val_nam", "name");
+                picked += movs.Rows[0].Cells["f_mov_val_nam"].Value + " ";
+                tables.Focus();
+                Ui.press(c, "but_del");
+                pick(c, "grd_main_tab", 0, "fld_key", "first");
+                picked += tables.Rows[0].Cells["fld_key"].Value;
+                tables.Focus();
+                Ui.press(c, "but_del");
+                Ui.press(c, "but_del");
+                Ui.Answer<msgForm>("b_cancel");
+                page(c, "tabPage6");
+                c.Close();
+            });
+            using (Ui.Messages boxes = new Ui.Messages())
+            {
+                Ui.menu(f, "mnu_convert");
+                shown = string.Join("|", boxes.texts);
+            }
+            f.Close();
+            Assert.Equal("eng name first", picked);
+            Assert.Equal("", shown);
+        }
+
+        // Items kept in a table of their own, one row an item, under a saved mapping: each item
+        // comes once into count_dtalis, with or without notes and a sign mapped; the kind gives
+        // the item's event and the sign, where mapped, the amount's.
+        [Theory]
+        [InlineData("نوع الحركة|مبلغ الحركة|الحركة", "7:1:30000:1: 7:17:25000:1: 8:17:10000:1:")]
+        [InlineData("نوع الحركة|مبلغ الحركة|الحركة|قطع او اضافة", "7:1:-30000:1: 7:17:25000:1: 8:17:10000:1:")]
+        [InlineData("الملاحضات|نوع الحركة|مبلغ الحركة|الحركة", "7:1:30000:1:b 7:17:25000:1:a 8:17:10000:1:a")]
+        [InlineData("الملاحضات|نوع الحركة|مبلغ الحركة|الحركة|قطع او اضافة", "7:1:-30000:1:b 7:17:25000:1:a 8:17:10000:1:a")]
+        public void items_come_from_a_table_of_items(string captions, string items)
+        {
+            hr("0");
+            Start.local_exec("insert into conv_tab values ('employees', 'emp_id', ''), ('items', 'emp_id', '');" +
+                " update conv_fld_main_info set mtab_sorc_nam='employees', fsorc_nam=case fdes_nam when 'nam1' then 'first' when 'iban' then 'iban' else 'salary' end where fdes_nam in ('nam1', 'iban', 'salary');" +
+                " insert into conv_cod_data_moves (cmov_sorc_cod_id_dsply, cmov_def_caption, cmov_des_cod_id_dsply, cmov_sorc_cod_id_val, cmov_des_cod_id_val, cmov_des_tab_no_val) values" +
+                " ('T', 'الحركة', 'النقل', 'T', '17', '1'), ('P', 'الحركة', 'التقاعد', 'P', '1', '1'), ('F', 'نوع الحركة', 'ثابتة', 'F', '1', ''), ('+', 'قطع او اضافة', 'اضافة', '+', '1', '')," +
+                " ('-', 'قطع او اضافة', 'قطع', '-', '-1', ''), ('a', 'الملاحضات', 'a', 'a', 'a', ''), ('b', 'الملاحضات', 'b', 'b', 'b', '')");
+            foreach (string caption in captions.Split('|'))
+                Start.local_exec("insert into conv_mov_cod (f_mov_sorc_nam, def_caption, tab_mov_cod_nam, mov_tab_sorc_nam, f_mov_des_nam) select @p0, def_caption, '', 'items', def_f_des_nam from conv_fld_deftion where def_caption=@p1",
+                    new[] { "code", "kind", "amount", "sign", "note" }[new[] { "الحركة", "نوع الحركة", "مبلغ الحركة", "قطع او اضافة", "الملاحضات" }.ToList().IndexOf(caption)], caption);
+            convert_saved();
+            f.Close();
+            Assert.Equal(items, Start.local("select group_concat(emp_no||':'||cod_id||':'||ifnull(cast(mc_money as int),'-')||':'||tab_no||':'||ifnull(descrp,''), ' ') from (select * from count_dtalis order by emp_no, cod_id)"));
+            Assert.Equal("7:325000 8:210000", Start.local("select group_concat(emp_no||':'||cast(all_salary as int), ' ') from (select * from main_info order by emp_no)"));
         }
 
         // A SQL Server database (the stand-in's afrad) read through its catalogs: two tables joined
