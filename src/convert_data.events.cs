@@ -162,12 +162,12 @@ namespace gensalary2019
         
         private void listBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Enter (13) applies the pick and Escape (27) closes the list without changing
+            // Enter applies the pick and Escape closes the list without changing
             // anything.
             switch((int)e.KeyChar )
             {
-                case 13: list_sel() ; break;
-                case 27: panel5.Visible = false; break;
+                case (int)Keys.Enter: list_sel() ; break;
+                case (int)Keys.Escape: panel5.Visible = false; break;
 
             }
 
@@ -662,7 +662,7 @@ namespace gensalary2019
             {
                 // Space opens the pick list for the current cell, which is the keyboard
                 // alternative to clicking.
-                case 32://space
+                case (int)Keys.Space:
                     contrl = 1;
                     actv_lst();
                     break;
@@ -673,7 +673,7 @@ namespace gensalary2019
         {
             switch ((int)e.KeyChar)
             {
-                case 32://space
+                case (int)Keys.Space:
                     contrl = 1;
                     actv_lst();
                     break;
@@ -684,7 +684,7 @@ namespace gensalary2019
         {
             switch ((int)e.KeyChar)
             {
-                case 32://space
+                case (int)Keys.Space:
                     contrl = 1;
                     actv_lst();
                     break;
@@ -695,7 +695,7 @@ namespace gensalary2019
         {
             switch ((int)e.KeyChar)
             {
-                case 32://space
+                case (int)Keys.Space:
                     contrl = 1;
                     actv_lst();
                     break;
@@ -762,7 +762,7 @@ namespace gensalary2019
         {
             switch ((int)e.KeyChar)
             {
-                case 32://space
+                case (int)Keys.Space:
                     contrl = 1;
                     actv_lst();
                     break;
@@ -804,7 +804,7 @@ namespace gensalary2019
         {
             switch ((int)e.KeyChar)
             {
-                case 32://space
+                case (int)Keys.Space:
                     contrl = 1;
                     actv_lst();
                     break;
@@ -995,7 +995,7 @@ namespace gensalary2019
         {
             switch ((int)e.KeyChar)
             {
-                case 32://space
+                case (int)Keys.Space:
                     contrl = 1;
                     actv_lst();
                     break;
