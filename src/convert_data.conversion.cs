@@ -273,12 +273,10 @@ namespace gensalary2019
             // both end_salary and mot_sum are 0.
             dstntion_qur("update main_info set all_salary=0,salary=0  where end_salary=0 and mot_sum=0 ");
 
-            DataTable dtb = dstntion_dt("select * from tmp_count_dtalis   ");int i22 = dtb.Rows.Count;
-            dtb = dstntion_dt("select * from conv_cod_data_moves   ");i22 = dtb.Rows.Count;
             int D1_index = 0;
             // Listed rows are numbered on from the rows already in the grid, after any Excel row
             // errors.
-            dtb = dstntion_dt ("select emp_nam,swft_cod from main_info where length(swft_cod)<>11  ");D1_index=dataGridView1.Rows.Count;
+            DataTable dtb = dstntion_dt ("select emp_nam,swft_cod from main_info where length(swft_cod)<>11  ");D1_index=dataGridView1.Rows.Count;
             for (int i = 0; i < dtb.Rows.Count; i++)
             {
                 dataGridView1.Rows.Add(Convert.ToString(D1_index + i + 1),Convert.ToString(dtb.Rows[i][0]), Convert.ToString(dtb.Rows[i][1]));
