@@ -318,7 +318,7 @@ namespace gensalary2019
                     if (Convert.ToString(grd_mov_data.Rows[ii].Cells[2].Value).Trim() == "")
                     {
                         grd_mov_data.Rows[ii].Cells[2].ErrorText = "لا يمكن ترك الحقل فارغا";
-                        grd_mov_data.Rows[ii].Tag = (Int32)1;
+                        grd_mov_data.Rows[ii].Tag = 1;
                         grd_mov_data_err_co++;
                     }
                 }//end_for
