@@ -693,7 +693,6 @@ namespace gensalary2019
             DataTable dtcscd = dstntion_dt("SELECT  tab_nam  FROM conv_tab");
             if (dtcscd.Rows.Count == 0)
                 return;
-            string cur_tab_nam = Convert.ToString(dtcscd.Rows[0][0]);
             bool is_exis=false;
             for (int i = 0; main_tab != null && i < main_tab.Rows.Count; i++)
             {

@@ -14,7 +14,7 @@ namespace gensalary2019
 
             String squr;
             DataRow dr;
-            DataTable dt_schema = new DataTable();
+            DataTable dt_schema;
             Int32 i;
             switch (Convert.ToString(comboBox1.Text))
             {
@@ -31,7 +31,6 @@ namespace gensalary2019
                 case "MicroSoft Access":
                 case "MicroSoft Excel":
                 case "Microsoft Visual FoxPro":
-                    dt_schema = new DataTable();
                     dt_schema = dt_sorce_qur("sch", false, "");
                     // A null schema leaves main_tab as it was.
                     if (dt_schema == null)
@@ -400,7 +399,6 @@ namespace gensalary2019
                 case "MicroSoft Access":
                 case "MicroSoft Excel":
                 case "Microsoft Visual FoxPro":
-                    dt_schema = new DataTable();
                     dt = new DataTable();
                     dt_schema = dt_sorce_qur("fld", false, tab_cod_nam);
                     if (dt_schema == null) { return null; }
@@ -501,8 +499,7 @@ namespace gensalary2019
 
                 case "MicroSoft Access":
                 case "Microsoft Visual FoxPro":
-                    DataTable dt_schema = new DataTable();
-                    dt_schema = dt_sorce_qur("fld", false, tab_nam);
+                    DataTable dt_schema = dt_sorce_qur("fld", false, tab_nam);
                     if (dt_schema == null) { return; }
                     string ltab_nam = "";
                     // tab_nam is known to be non-empty here, so Substring(0, 1) is valid. A quoted
