@@ -25,7 +25,6 @@ namespace gensalary2019
             string sq = "";
             while (dre.Read())
             {
-                sq = "";
 
 
                 sq = project_functions.creat_grid(Convert.ToInt32(dre.GetValue(0)), Convert.ToInt32(dre.GetValue(1)), Convert.ToString(dre.GetValue(2)), Convert.ToInt16(dre.GetValue(3)), Convert.ToString(dre.GetValue(5)), Convert.ToInt32(dre.GetValue(6)), Convert.ToString(dre.GetValue(4)), sec_id, Convert.ToString(dre.GetValue(4)), true);
