@@ -23,7 +23,7 @@ namespace gensalary2019
             System.Data.SQLite.SQLiteDataReader dre = cmd.ExecuteReader();
             string sq = "";
             int cnt=0;
-            string tb_anme ="";
+            string parnt ="";
             GroupBox b;
             bool first = true;
             while (dre.Read())
@@ -53,7 +53,7 @@ namespace gensalary2019
             // With no rows sq is empty, and Substring throws.
             sq = "select " + sq.Substring(0, sq.Length - 1) + " from " + tnam;
 
-            DataView dv1 = project_functions.cdt(sq, tnam, tb_anme);
+            DataView dv1 = project_functions.cdt(sq, tnam, parnt);
 
             // Takes the last cnt grids as this form's. This assumes creat_grid added exactly one
             // grid per row.
