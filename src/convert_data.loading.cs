@@ -542,7 +542,7 @@ namespace gensalary2019
         /// </summary>
         private String chk_iban(String iban)
         {
-            String IBAN = "";
+            String swft_cod = "";
 
             iban = iban.Trim();
             Int32 i = 0;
@@ -581,13 +581,13 @@ namespace gensalary2019
                         {
                             case "RAFB"://مصرف الرافدين
                             case "RDBA"://مصرف الرشيد
-                                IBAN = iban.Substring(4, 4) + "IQB1" + iban.Substring(8, 3);
+                                swft_cod = iban.Substring(4, 4) + "IQB1" + iban.Substring(8, 3);
                                 break;
                             default:
-                                IBAN = iban.Substring(4, 4) + "IQBA" + iban.Substring(8, 3);
+                                swft_cod = iban.Substring(4, 4) + "IQBA" + iban.Substring(8, 3);
                                 break;
                         }
-                        return IBAN;
+                        return swft_cod;
                     }
                 }
             }
