@@ -509,7 +509,7 @@ namespace gensalary2019
         {
             switch (e.KeyValue)
             {
-                case 13:
+                case (int)Keys.Enter:
                     DataGridView datagrd = activg ;
                     int c = datagrd.CurrentCell.ColumnIndex;
                     int r = datagrd.CurrentCell.RowIndex;
@@ -524,8 +524,8 @@ namespace gensalary2019
                     datagrd.CurrentCell = datagrd[c, r];
                     e.Handled = true;
                     break;
-                case 38:
-                case 40:
+                case (int)Keys.Up:
+                case (int)Keys.Down:
                     if(rowerr < 0)
                     {
                         e.Handled = true ;
@@ -534,7 +534,7 @@ namespace gensalary2019
                     e.Handled = false  ;
 
                     break;
-                case 39: break;
+                case (int)Keys.Right: break;
             }
         }
         private static void control_Leave(object sender, EventArgs e)
@@ -549,7 +549,7 @@ namespace gensalary2019
         {
             switch (e.KeyValue)
             {
-                case 13:
+                case (int)Keys.Enter:
                     DataGridView datagrd = activg;
                     int c = datagrd.CurrentCell.ColumnIndex;
                     int r = datagrd.CurrentCell.RowIndex;
@@ -564,8 +564,8 @@ namespace gensalary2019
                     datagrd.CurrentCell = datagrd[c, r];
                     e.Handled = true;
                     break;
-                case 38:
-                case 40:
+                case (int)Keys.Up:
+                case (int)Keys.Down:
                     if (rowerr < 0)
                     {
                         e.Handled = true;
@@ -574,7 +574,7 @@ namespace gensalary2019
                         e.Handled = false;
 
                     break;
-                case 39: break;
+                case (int)Keys.Right: break;
             }
         }
         private static void datagrd_KeyPress(object sender, KeyPressEventArgs e)

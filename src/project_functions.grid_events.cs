@@ -482,7 +482,7 @@ namespace gensalary2019
 
                        // & binds tighter than ||, so each range is tested as a pair. Only codes
                        // 1569–1610, backspace (8) and space (32) pass.
-                       if (i > 1568 & i < 1611 || i == 8||i==32)
+                       if (i > 1568 & i < 1611 || i == (int)Keys.Back || i == (int)Keys.Space)
                             e.Handled = false;
                         else
                             e.Handled = true;
@@ -494,7 +494,7 @@ namespace gensalary2019
 
                         // Allows ASCII digits, lowercase and uppercase letters, backspace and
                         // space.
-                        if (i > 47 & i < 58 || i > 96 & i < 123 || i > 64 & i < 91 || i == 8 || i == 32)
+                        if (i > 47 & i < 58 || i > 96 & i < 123 || i > 64 & i < 91 || i == (int)Keys.Back || i == (int)Keys.Space)
                             e.Handled = false;
                         else
                             e.Handled = true;
@@ -537,7 +537,7 @@ namespace gensalary2019
                             e.Handled = true;
 
                         }
-                        else if (i == 8)
+                        else if (i == (int)Keys.Back)
                             e.Handled = false;
                         else
                             e.Handled = true;
@@ -584,7 +584,7 @@ namespace gensalary2019
                             e.Handled = true;
 
                         }
-                        else if (i == 8)
+                        else if (i == (int)Keys.Back)
                             e.Handled = false;
                         else
                             e.Handled = true;
@@ -597,7 +597,7 @@ namespace gensalary2019
                     {
 
                         // Space opens the list; every other key reaches the combo box unfiltered.
-                        if (i == 32)
+                        if (i == (int)Keys.Space)
                         {
                             ComboBox dd = (ComboBox)sender;
                           
@@ -735,7 +735,7 @@ namespace gensalary2019
             {
                 // Enter moves to the next column. It wraps to column 1 on the same row, skipping
                 // column 0, which CellClick uses for the mark toggle.
-                case 13:
+                case (int)Keys.Enter:
                     string nm = activg.Name;
                     if (ii < activg.Columns.Count - 1)
                     {
@@ -747,12 +747,12 @@ namespace gensalary2019
                     }
                     activg.CurrentCell = activg[ii, rr];
                     break;
-                case 38:
-                case 40:
+                case (int)Keys.Up:
+                case (int)Keys.Down:
                     // Marking the arrows as input keys lets the open editor receive Up and Down.
                     e.IsInputKey = true;
                     break;
-                case 39:
+                case (int)Keys.Right:
                     break;
                 default:
 
