@@ -73,8 +73,8 @@ namespace gensalary2019
             int int_ma = get_g_id("info_ma");
             DataView dv = (DataView)grids[gt_id].DataSource;
             DataView dv_ma = (DataView)grids[int_ma].DataSource;
-            int emp_no = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(int_ma)]["currow"])]["emp_no"]);
-            int usr_id = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(int_ma)]["currow"])]["usr_id"]);
+            int emp_no = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[int_ma]["currow"])]["emp_no"]);
+            int usr_id = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[int_ma]["currow"])]["usr_id"]);
             // Runs before the loop so this month's tab 8 entries can be rebuilt from the
             // difference rows.
             del_cod_id(8, -1);
@@ -140,8 +140,8 @@ namespace gensalary2019
             int int_ma = get_g_id("info_ma");
             DataView dv = (DataView)grids[gt_id].DataSource;
             DataView dv_ma = (DataView)grids[int_ma].DataSource;
-            int emp_no = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(int_ma)]["currow"])]["emp_no"]);
-            int usr_id = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(int_ma)]["currow"])]["usr_id"]);
+            int emp_no = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[int_ma]["currow"])]["emp_no"]);
+            int usr_id = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[int_ma]["currow"])]["usr_id"]);
             del_cod_id(-1, 20);
             decimal ramin; int i = 0;
             while (i < dv.Count)
@@ -184,7 +184,7 @@ namespace gensalary2019
         {
             int gt_id = get_g_id("count_dtalis");
             DataView dv = (DataView)grids[gt_id].DataSource;
-            int curow = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(gt_id)]["currow"]);
+            int curow = Convert.ToInt32(g_prop.Rows[gt_id]["currow"]);
             decimal ramin =Convert.ToDecimal(dv[curow]["mc_money"]);
             dv[curow]["mc_money"]= (long)ramin;
             if (Convert.ToInt32(dv[curow]["tab_no"]) == 1)

@@ -700,10 +700,10 @@ namespace gensalary2019
                         g_prop.Rows[i]["currow"] = e.RowIndex;
                         // The listed g_stut values are exactly those below 8 that have bit 1 set.
                         // Any invalid row disables the controls.
-                        if (Convert.ToInt16(g_prop.Rows[Convert.ToInt32(i)]["g_stut"]) == 2 ||
-                        Convert.ToInt16(g_prop.Rows[Convert.ToInt32(i)]["g_stut"]) == 3 ||
-                        Convert.ToInt16(g_prop.Rows[Convert.ToInt32(i)]["g_stut"]) == 6 ||
-                        Convert.ToInt16(g_prop.Rows[Convert.ToInt32(i)]["g_stut"]) == 7)
+                        if (Convert.ToInt16(g_prop.Rows[i]["g_stut"]) == 2 ||
+                        Convert.ToInt16(g_prop.Rows[i]["g_stut"]) == 3 ||
+                        Convert.ToInt16(g_prop.Rows[i]["g_stut"]) == 6 ||
+                        Convert.ToInt16(g_prop.Rows[i]["g_stut"]) == 7)
                         {
                             if (ck_row_vld(grids[i], e.RowIndex) == false)
                                 ddee = true;

@@ -453,10 +453,10 @@ namespace gensalary2019
                 case 1:
                     // Grids whose g_stut is not 2, 3, 6 or 7 keep their current ReadOnly setting.
                     for (int k = 0; k < grids.Count; k++)
-                        if (allowchang && (Convert.ToInt16(g_prop.Rows[(int)(k)]["g_stut"]) == 2
-                            || Convert.ToInt16(g_prop.Rows[(int)(k)]["g_stut"]) == 3
-                            || Convert.ToInt16(g_prop.Rows[(int)(k)]["g_stut"]) == 6
-                            || Convert.ToInt16(g_prop.Rows[(int)(k)]["g_stut"]) == 7
+                        if (allowchang && (Convert.ToInt16(g_prop.Rows[k]["g_stut"]) == 2
+                            || Convert.ToInt16(g_prop.Rows[k]["g_stut"]) == 3
+                            || Convert.ToInt16(g_prop.Rows[k]["g_stut"]) == 6
+                            || Convert.ToInt16(g_prop.Rows[k]["g_stut"]) == 7
                             )
                             )
                             grids[k].ReadOnly = false;

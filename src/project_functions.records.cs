@@ -340,7 +340,7 @@ namespace gensalary2019
             SQLiteTransaction trans = sqlit_con.BeginTransaction();
             // Only the master's current row is saved here; savcurrec saves its detail rows with
             // it. A failure is rolled back and frees the connection and the grids before it is shown.
-            try { savcurrec(curgrid, Convert.ToInt32(g_prop.Rows[Convert.ToInt32(curgrid)]["currow"])); }
+            try { savcurrec(curgrid, Convert.ToInt32(g_prop.Rows[curgrid]["currow"])); }
             catch { trans.Rollback(); sqlit_con.Close(); stop_evnt = false; throw; }
 
             trans.Commit();

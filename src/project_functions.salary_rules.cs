@@ -15,7 +15,7 @@ namespace gensalary2019
             DataView inf = (DataView)grids[g_inf].DataSource;
             if (inf.Count == 0)
                 return;
-            int cur_row = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"]);
+            int cur_row = Convert.ToInt32(g_prop.Rows[g_inf]["currow"]);
             inf[cur_row]["stop_sal"] = 1;
 
 
@@ -31,12 +31,12 @@ namespace gensalary2019
             DataView emp = (DataView)grids[g_emp].DataSource;
             if (emp.Count == 0)
                 return;
-            int cur_row = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_emp)]["currow"]);
+            int cur_row = Convert.ToInt32(g_prop.Rows[g_emp]["currow"]);
 
 
             int g_inf = get_g_id("raises");
             DataView inf = (DataView)grids[g_inf].DataSource;
-            int cur_row1 = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"]);
+            int cur_row1 = Convert.ToInt32(g_prop.Rows[g_inf]["currow"]);
             int job_id = Convert.ToInt32(inf[cur_row1]["job_id"]);
             // Written as yyyy-MM-dd, as the grid's date cells read it back.
             emp[cur_row]["cut_da"] = Convert.ToDateTime(contr_var[13][1]).ToString("yyyy-MM-dd");
@@ -67,17 +67,17 @@ namespace gensalary2019
             DataView emp = (DataView)grids[g_emp].DataSource;
             if (emp.Count == 0)
                 return;
-            int cur_row = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_emp)]["currow"]);
+            int cur_row = Convert.ToInt32(g_prop.Rows[g_emp]["currow"]);
 
             int g_emp1 = get_g_id("count_dtalis");
 
 
 
             int g_inf = get_g_id("info_sal");
-            int cur_row2 = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"]);
+            int cur_row2 = Convert.ToInt32(g_prop.Rows[g_inf]["currow"]);
             DataView inf = (DataView)grids[g_inf].DataSource;
-            int emp_no = Convert.ToInt32(inf[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"])]["emp_no"]);
-            int usr_id = Convert.ToInt32(inf[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"])]["usr_id"]);
+            int emp_no = Convert.ToInt32(inf[Convert.ToInt32(g_prop.Rows[g_inf]["currow"])]["emp_no"]);
+            int usr_id = Convert.ToInt32(inf[Convert.ToInt32(g_prop.Rows[g_inf]["currow"])]["usr_id"]);
 
             DateTime today = Convert.ToDateTime(contr_var[13][1]);
             DateTime date = Convert.ToDateTime(emp[cur_row]["vac_from"]);
@@ -175,14 +175,14 @@ namespace gensalary2019
 
             int g_emp = get_g_id("upgrd_emp");
             DataView emp = (DataView)grids[g_emp].DataSource;
-            int cur_row = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_emp)]["currow"]);
+            int cur_row = Convert.ToInt32(g_prop.Rows[g_emp]["currow"]);
 
 
             decimal dif_sal;
 
             int g_inf = get_g_id("raises");
             DataView inf = (DataView)grids[g_inf].DataSource;
-            int cur_row1 = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"]);
+            int cur_row1 = Convert.ToInt32(g_prop.Rows[g_inf]["currow"]);
             // Applies or removes the proposed move according to the apply tick.
             if (Convert.ToInt32(emp[cur_row]["apply"]) == 1)
                 apply_upgrd();
@@ -199,10 +199,10 @@ namespace gensalary2019
             DataView emp = (DataView)grids[g_emp].DataSource;
             if (emp.Count == 0)
                 return;
-            int cur_row = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_emp)]["currow"]);
+            int cur_row = Convert.ToInt32(g_prop.Rows[g_emp]["currow"]);
             int g_inf = get_g_id("raises");
             DataView inf = (DataView)grids[g_inf].DataSource;
-            int cur_row1 = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"]);
+            int cur_row1 = Convert.ToInt32(g_prop.Rows[g_inf]["currow"]);
             int c1 = cer_cod.Find(Convert.ToInt32(inf[cur_row1]["cert_no"]));
 
             int deg_id = get_deg_id(Convert.ToInt32(emp[cur_row]["deg_id"]),
@@ -239,7 +239,7 @@ namespace gensalary2019
         {
             int g_emp = get_g_id("upgrd_emp");
             DataView emp = (DataView)grids[g_emp].DataSource;
-            int cur_row = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_emp)]["currow"]);
+            int cur_row = Convert.ToInt32(g_prop.Rows[g_emp]["currow"]);
 
             DateTime to = Convert.ToDateTime(contr_var[13][1]);
             to = Convert.ToDateTime(to.Year.ToString() + "-" + to.Month.ToString() + "-01");
@@ -255,7 +255,7 @@ namespace gensalary2019
 
             int g_inf = get_g_id("raises");
             DataView inf = (DataView)grids[g_inf].DataSource;
-            int cur_row1 = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"]);
+            int cur_row1 = Convert.ToInt32(g_prop.Rows[g_inf]["currow"]);
 
             decimal dif_sal = Convert.ToDecimal(inf[cur_row1]["salary"]);
             inf[cur_row1]["deg_id"] = Convert.ToInt32(emp[cur_row]["deg_id"]);
@@ -401,7 +401,7 @@ namespace gensalary2019
             stop_evnt = true;
             int g_inf = get_g_id("raises");
             DataView inf = (DataView)grids[g_inf].DataSource;
-            int cur_row1 = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"]);
+            int cur_row1 = Convert.ToInt32(g_prop.Rows[g_inf]["currow"]);
             int emp_no = Convert.ToInt32(inf[cur_row1]["emp_no"]);
 
             int g_emp = get_g_id("upgrd_emp");
@@ -533,7 +533,7 @@ namespace gensalary2019
             int g_thnk = get_g_id("thanks");
             DataView thnk = (DataView)grids[g_thnk].DataSource;
 
-            int cur_row = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_thnk)]["currow"]);
+            int cur_row = Convert.ToInt32(g_prop.Rows[g_thnk]["currow"]);
 
             // Uses the first matching commendation code; with no match the row keeps its value.
             // EndEdit commits it before cont_monupg sums the rows.
@@ -551,7 +551,7 @@ namespace gensalary2019
             int g_pnlty = get_g_id("penalty");
             DataView pnlt = (DataView)grids[g_pnlty].DataSource;
 
-            int cur_row = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_pnlty)]["currow"]);
+            int cur_row = Convert.ToInt32(g_prop.Rows[g_pnlty]["currow"]);
 
 
             // Uses the first matching penalty code; with no match the row keeps its value. EndEdit
@@ -616,7 +616,7 @@ namespace gensalary2019
             DataView inf = (DataView)grids[g_inf].DataSource;
             if (inf.Count == 0)
                 return;
-            int cur_row1 = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_emp1)]["currow"]);
+            int cur_row1 = Convert.ToInt32(g_prop.Rows[g_emp1]["currow"]);
             if (Convert.ToString(inf[cur_row3]["hsb_emp"]) == "")
                 inf[cur_row3]["hsb_emp"] = 0;
             if (Convert.ToString(inf[cur_row3]["child_no"]) == "")
@@ -710,8 +710,8 @@ namespace gensalary2019
             int yy = Convert.ToInt32(g_prop.Rows[g_inf]["currow"]);
             DataView inf = (DataView)grids[g_inf].DataSource;
             DataView emp = (DataView)grids[g_emp].DataSource;
-            int emp_no = Convert.ToInt32(inf[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"])]["emp_no"]);
-            int usr_id = Convert.ToInt32(inf[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(g_inf)]["currow"])]["usr_id"]);
+            int emp_no = Convert.ToInt32(inf[Convert.ToInt32(g_prop.Rows[g_inf]["currow"])]["emp_no"]);
+            int usr_id = Convert.ToInt32(inf[Convert.ToInt32(g_prop.Rows[g_inf]["currow"])]["usr_id"]);
             inf[yy]["all_salary"] = 0;
             DataView dv = (DataView)grids[g_emp].DataSource;
             var d2 = dv.ToTable("xx1", false, "cod_id", "tab_no");
