@@ -127,8 +127,6 @@ namespace gensalary2019
             DataView dv;
             int k = 0;
             int i = 0;
-            int teg = 0;
-            string s = "" ;
             bool re = false;
             stop_evnt = true;
             re = false;
@@ -499,7 +497,6 @@ namespace gensalary2019
             }
             activg.BackgroundColor = SystemColors.GradientActiveCaption;
             datagrd.GridColor = Color.Red;
-            int k = rowerr;
             stop_evnt = false;
 
         }

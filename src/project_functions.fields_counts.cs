@@ -379,7 +379,6 @@ namespace gensalary2019
             DataView dv = (DataView)grids[gt_id].DataSource;
             int rasies_gt = get_g_id("raises");
             DataView dvras = (DataView)grids[rasies_gt].DataSource;
-            int rasies_cur_row = Convert.ToInt32(g_prop.Rows[rasies_gt]["currow"]);
                 
             // With no raise rows, end_salary is set to -1 and nothing is summed.
             if (dvras.Count == 0)
@@ -408,7 +407,6 @@ namespace gensalary2019
                 DataView dvm = (DataView)grids[count_dt].DataSource;
                 if (dvm.Count > 0)
                 {
-                    string pal = Convert.ToString(dvm[0]["emp_no"]);
                     for (int i = 0; i < dvm.Count; i++)
                     {
                         // Negative codes and stut 3 rows are left out of the totals.
@@ -476,7 +474,6 @@ namespace gensalary2019
             stop_evnt = true;
             DataView dv; int x;
             string ls = "";
-            int cur_row = Convert.ToInt32(g_prop.Rows[gno]["currow"]);
             dv = (DataView)grids[gno].DataSource;
             ls = dv.RowFilter;
             // The filter is narrowed to changed rows and put back at the end.

@@ -505,7 +505,6 @@ namespace gensalary2019
 
                     {
                         DataGridViewTextBoxEditingControl dd = (DataGridViewTextBoxEditingControl)sender;
-                        string txxt = dd.SelectedText;
 
                         if (i > 47 & i < 58 || i == 46)
                         {
@@ -674,7 +673,6 @@ namespace gensalary2019
             // handler return at once until rowerr is changed elsewhere.
             if (rowerr == -1)
             {
-                int vcc = e.RowIndex;
                 activg.FirstDisplayedScrollingRowIndex = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(activg.Tag)]["currow"]);
 
                 rowerr = -2;
@@ -736,7 +734,6 @@ namespace gensalary2019
                 // Enter moves to the next column. It wraps to column 1 on the same row, skipping
                 // column 0, which CellClick uses for the mark toggle.
                 case (int)Keys.Enter:
-                    string nm = activg.Name;
                     if (ii < activg.Columns.Count - 1)
                     {
                         ii++;

@@ -83,7 +83,6 @@ namespace gensalary2019
                     Convert.ToInt16(g_prop.Rows[i]["g_stut"]) == 7)) 
                 {
                     g_prop.Rows[i]["currow"] = -1;
-                    string fv = data_v.RowFilter;
                     grids[i].FirstDisplayedScrollingRowIndex = data_v.Count-1;
                     set_ico_img(data_v, data_v.Count-1, 1);
                     g_prop.Rows[i]["auto"] = Convert.ToInt32(g_prop.Rows[i]["auto"])+1;

@@ -178,7 +178,6 @@ namespace gensalary2019
             int cur_row = Convert.ToInt32(g_prop.Rows[g_emp]["currow"]);
 
 
-            decimal dif_sal;
 
             int g_inf = get_g_id("raises");
             DataView inf = (DataView)grids[g_inf].DataSource;
@@ -610,13 +609,11 @@ namespace gensalary2019
         {
             if (rul_id == 2)
                 return;
-            int g_emp1 = 0;
             int g_inf = get_g_id("info_ma");
             int cur_row3 = Convert.ToInt32(g_prop.Rows[g_inf]["currow"]);
             DataView inf = (DataView)grids[g_inf].DataSource;
             if (inf.Count == 0)
                 return;
-            int cur_row1 = Convert.ToInt32(g_prop.Rows[g_emp1]["currow"]);
             if (Convert.ToString(inf[cur_row3]["hsb_emp"]) == "")
                 inf[cur_row3]["hsb_emp"] = 0;
             if (Convert.ToString(inf[cur_row3]["child_no"]) == "")
