@@ -127,8 +127,6 @@ namespace gensalary2019
             DataView dv;
             int k = 0;
             int i = 0;
-            int teg = 0;
-            string s = "" ;
             bool re = false;
             stop_evnt = true;
             re = false;
@@ -499,7 +497,6 @@ namespace gensalary2019
             }
             activg.BackgroundColor = SystemColors.GradientActiveCaption;
             datagrd.GridColor = Color.Red;
-            int k = rowerr;
             stop_evnt = false;
 
         }
@@ -509,7 +506,7 @@ namespace gensalary2019
         {
             switch (e.KeyValue)
             {
-                case 13:
+                case (int)Keys.Enter:
                     DataGridView datagrd = activg ;
                     int c = datagrd.CurrentCell.ColumnIndex;
                     int r = datagrd.CurrentCell.RowIndex;
@@ -524,8 +521,8 @@ namespace gensalary2019
                     datagrd.CurrentCell = datagrd[c, r];
                     e.Handled = true;
                     break;
-                case 38:
-                case 40:
+                case (int)Keys.Up:
+                case (int)Keys.Down:
                     if(rowerr < 0)
                     {
                         e.Handled = true ;
@@ -534,7 +531,7 @@ namespace gensalary2019
                     e.Handled = false  ;
 
                     break;
-                case 39: break;
+                case (int)Keys.Right: break;
             }
         }
         private static void control_Leave(object sender, EventArgs e)
@@ -549,7 +546,7 @@ namespace gensalary2019
         {
             switch (e.KeyValue)
             {
-                case 13:
+                case (int)Keys.Enter:
                     DataGridView datagrd = activg;
                     int c = datagrd.CurrentCell.ColumnIndex;
                     int r = datagrd.CurrentCell.RowIndex;
@@ -564,8 +561,8 @@ namespace gensalary2019
                     datagrd.CurrentCell = datagrd[c, r];
                     e.Handled = true;
                     break;
-                case 38:
-                case 40:
+                case (int)Keys.Up:
+                case (int)Keys.Down:
                     if (rowerr < 0)
                     {
                         e.Handled = true;
@@ -574,7 +571,7 @@ namespace gensalary2019
                         e.Handled = false;
 
                     break;
-                case 39: break;
+                case (int)Keys.Right: break;
             }
         }
         private static void datagrd_KeyPress(object sender, KeyPressEventArgs e)

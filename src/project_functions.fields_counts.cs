@@ -73,8 +73,8 @@ namespace gensalary2019
             int int_ma = get_g_id("info_ma");
             DataView dv = (DataView)grids[gt_id].DataSource;
             DataView dv_ma = (DataView)grids[int_ma].DataSource;
-            int emp_no = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(int_ma)]["currow"])]["emp_no"]);
-            int usr_id = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(int_ma)]["currow"])]["usr_id"]);
+            int emp_no = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[int_ma]["currow"])]["emp_no"]);
+            int usr_id = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[int_ma]["currow"])]["usr_id"]);
             // Runs before the loop so this month's tab 8 entries can be rebuilt from the
             // difference rows.
             del_cod_id(8, -1);
@@ -140,8 +140,8 @@ namespace gensalary2019
             int int_ma = get_g_id("info_ma");
             DataView dv = (DataView)grids[gt_id].DataSource;
             DataView dv_ma = (DataView)grids[int_ma].DataSource;
-            int emp_no = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(int_ma)]["currow"])]["emp_no"]);
-            int usr_id = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[Convert.ToInt32(int_ma)]["currow"])]["usr_id"]);
+            int emp_no = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[int_ma]["currow"])]["emp_no"]);
+            int usr_id = Convert.ToInt32(dv_ma[Convert.ToInt32(g_prop.Rows[int_ma]["currow"])]["usr_id"]);
             del_cod_id(-1, 20);
             decimal ramin; int i = 0;
             while (i < dv.Count)
@@ -184,7 +184,7 @@ namespace gensalary2019
         {
             int gt_id = get_g_id("count_dtalis");
             DataView dv = (DataView)grids[gt_id].DataSource;
-            int curow = Convert.ToInt32(g_prop.Rows[Convert.ToInt32(gt_id)]["currow"]);
+            int curow = Convert.ToInt32(g_prop.Rows[gt_id]["currow"]);
             decimal ramin =Convert.ToDecimal(dv[curow]["mc_money"]);
             dv[curow]["mc_money"]= (long)ramin;
             if (Convert.ToInt32(dv[curow]["tab_no"]) == 1)
@@ -379,7 +379,6 @@ namespace gensalary2019
             DataView dv = (DataView)grids[gt_id].DataSource;
             int rasies_gt = get_g_id("raises");
             DataView dvras = (DataView)grids[rasies_gt].DataSource;
-            int rasies_cur_row = Convert.ToInt32(g_prop.Rows[rasies_gt]["currow"]);
                 
             // With no raise rows, end_salary is set to -1 and nothing is summed.
             if (dvras.Count == 0)
@@ -408,7 +407,6 @@ namespace gensalary2019
                 DataView dvm = (DataView)grids[count_dt].DataSource;
                 if (dvm.Count > 0)
                 {
-                    string pal = Convert.ToString(dvm[0]["emp_no"]);
                     for (int i = 0; i < dvm.Count; i++)
                     {
                         // Negative codes and stut 3 rows are left out of the totals.
@@ -476,7 +474,6 @@ namespace gensalary2019
             stop_evnt = true;
             DataView dv; int x;
             string ls = "";
-            int cur_row = Convert.ToInt32(g_prop.Rows[gno]["currow"]);
             dv = (DataView)grids[gno].DataSource;
             ls = dv.RowFilter;
             // The filter is narrowed to changed rows and put back at the end.

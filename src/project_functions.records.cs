@@ -83,7 +83,6 @@ namespace gensalary2019
                     Convert.ToInt16(g_prop.Rows[i]["g_stut"]) == 7)) 
                 {
                     g_prop.Rows[i]["currow"] = -1;
-                    string fv = data_v.RowFilter;
                     grids[i].FirstDisplayedScrollingRowIndex = data_v.Count-1;
                     set_ico_img(data_v, data_v.Count-1, 1);
                     g_prop.Rows[i]["auto"] = Convert.ToInt32(g_prop.Rows[i]["auto"])+1;
@@ -340,7 +339,7 @@ namespace gensalary2019
             SQLiteTransaction trans = sqlit_con.BeginTransaction();
             // Only the master's current row is saved here; savcurrec saves its detail rows with
             // it. A failure is rolled back and frees the connection and the grids before it is shown.
-            try { savcurrec(curgrid, Convert.ToInt32(g_prop.Rows[Convert.ToInt32(curgrid)]["currow"])); }
+            try { savcurrec(curgrid, Convert.ToInt32(g_prop.Rows[curgrid]["currow"])); }
             catch { trans.Rollback(); sqlit_con.Close(); stop_evnt = false; throw; }
 
             trans.Commit();
