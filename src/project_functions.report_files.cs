@@ -114,15 +114,15 @@ namespace gensalary2019
         private static void const_excl2()
         {
             string cond = "";
-            DataView DataView_1 = creatDataView("select swft_cod,swft_nam from swft");
-            for (int i = 0; i < DataView_1.Count; i++)
+            DataView banks = creatDataView("select swft_cod,swft_nam from swft");
+            for (int i = 0; i < banks.Count; i++)
             {
                 // Banks are matched by swft_cod prefix. Quotes are doubled so that a code
                 // containing an apostrophe stays inside the literal.
                 cond = "select emp_nam,end_salary from main_info where end_salary>0 and pay_id=1 and " +
                 "emp_no || usr_id not in( select emp_no || usr_id from vacations where " +
-                " vac_cod=14  or  vac_cod=15) and swft_cod LIKE'" + Convert.ToString(DataView_1[i]["swft_cod"]).Replace("'", "''") + "%'";
-                creat_excl(cond, "12", Convert.ToString(DataView_1[i]["swft_nam"]));
+                " vac_cod=14  or  vac_cod=15) and swft_cod LIKE'" + Convert.ToString(banks[i]["swft_cod"]).Replace("'", "''") + "%'";
+                creat_excl(cond, "12", Convert.ToString(banks[i]["swft_nam"]));
             }
             cond = "select emp_nam,end_salary  from main_info cross join office_info "+
                     " where main_info.emp_no ||  main_info.usr_id not in " +
@@ -140,13 +140,13 @@ namespace gensalary2019
         {
 
             string cond = "";
-            DataView DataView_1 = creatDataView("select swft_cod,swft_nam from swft");
-            for (int i = 0; i < DataView_1.Count; i++)
+            DataView banks = creatDataView("select swft_cod,swft_nam from swft");
+            for (int i = 0; i < banks.Count; i++)
             {
                 // Here swft_cod must match exactly. In SQLite the bare emp_fees.money_amount
                 // condition holds only for a non-zero value.
-                cond ="select main_info.emp_nam,emp_fees.money_amount from emp_fees inner JOIN main_info ON emp_fees.emp_no = main_info.emp_no and   length(iban)=23 and emp_fees.money_amount and main_info.swft_cod='" + Convert.ToString(DataView_1[i]["swft_cod"]).Replace("'", "''") + "'";
-                creat_excl(cond, "12", Convert.ToString(DataView_1[i]["swft_nam"]) + "_دفع مباشر");
+                cond ="select main_info.emp_nam,emp_fees.money_amount from emp_fees inner JOIN main_info ON emp_fees.emp_no = main_info.emp_no and   length(iban)=23 and emp_fees.money_amount and main_info.swft_cod='" + Convert.ToString(banks[i]["swft_cod"]).Replace("'", "''") + "'";
+                creat_excl(cond, "12", Convert.ToString(banks[i]["swft_nam"]) + "_دفع مباشر");
             }
         }
 
