@@ -25,7 +25,6 @@ namespace gensalary2019
             title.Text = " جاري تنزيل البيانات من السيرفر...الرجاء الانتظار وعدم اطفاء الحاسبة";
             title.Refresh();
             pb.Visible = true;
-            string sql = "";
             SqlDataReader sqldat = null;
             bool conctsucc = false;
             DataTable info1 = new DataTable();
@@ -34,7 +33,6 @@ namespace gensalary2019
             SqlCommand conn = new SqlCommand();
             conn.Connection = server_con();
             int tmp1 = Convert.ToInt32(contr_var[29][1]);
-            bool rstut = false;
             try
             {
                 conn.CommandType = CommandType.StoredProcedure;
@@ -79,16 +77,12 @@ namespace gensalary2019
                     stop_sys = 0;
                 }
             }
-            catch (SqlException ex)
+            catch (SqlException)
             {
-                String msg;
-                msg = ex.Message;
                 MessageBox.Show("لا يوجد اتصال بالسيرفر سوف يكمل التحديث بعد الاتصال بالسيرفر");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                String msg;
-                msg = ex.Message;
                 conctsucc = false;
                 MessageBox.Show("لا يوجد اتصال بالانترنيت سوف يكمل التحديث بعد الاتصال بالانترنيت");
             }
@@ -269,7 +263,7 @@ namespace gensalary2019
                 fsrc = new FileStream((path + i.ToString().Trim()), FileMode.Open, FileAccess.Read);
                 brd = new BinaryReader(fsrc);
                 chnk = new byte[(int)fsrc.Length];
-                int n = brd.Read(chnk, 0, (int)fsrc.Length);
+                brd.Read(chnk, 0, (int)fsrc.Length);
                 File.Delete(path + i.ToString().Trim());
             }
             catch
@@ -326,12 +320,10 @@ namespace gensalary2019
                 
             }
 
-            catch (Exception ex)
+            catch (Exception)
             {
                
-                String msg;
                
-                msg = ex.Message;
                 conctsucc = false;
             }
             finally
