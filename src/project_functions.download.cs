@@ -32,7 +32,7 @@ namespace gensalary2019
             DateTime dat1 = DateTime.Now;
             SqlCommand conn = new SqlCommand();
             conn.Connection = server_con();
-            int tmp1 = Convert.ToInt32(contr_var[29][1]);
+            int saved_var29 = Convert.ToInt32(contr_var[29][1]);
             try
             {
                 conn.CommandType = CommandType.StoredProcedure;
@@ -153,7 +153,7 @@ namespace gensalary2019
 
                         Application.DoEvents();
                     }
-                    sav_contr_var(Convert.ToString(tmp1), 29);
+                    sav_contr_var(Convert.ToString(saved_var29), 29);
                     if (info1.Rows.Count > 0)
                     {
                         sav_contr_var(Convert.ToString(info1.Rows[info1.Rows.Count - 1][0]), 12);
