@@ -275,11 +275,9 @@ namespace gensalary2019
             if (Decimal.TryParse(value, out valc)) value = valc.ToString("###,###,###");
             phrase.Add(new iTextSharp.text.Chunk(value, GetFont(fsize, color, 16)));
             var cell = new iTextSharp.text.pdf.PdfPCell(phrase);
-            // 'l' maps to 0, 'c' to 1 and any other char to 2, iText's left, center and right
-            // alignment.
-            if (dirc == 'l') cell.HorizontalAlignment = 0;
-            else if (dirc == 'c') cell.HorizontalAlignment = 1;
-            else cell.HorizontalAlignment = 2;
+            if (dirc == 'l') cell.HorizontalAlignment = iTextSharp.text.Element.ALIGN_LEFT;
+            else if (dirc == 'c') cell.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
+            else cell.HorizontalAlignment = iTextSharp.text.Element.ALIGN_RIGHT;
             cell.UseAscender = true;
             cell.UseDescender = true;
             table.AddCell(cell);

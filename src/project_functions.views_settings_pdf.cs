@@ -305,7 +305,7 @@ namespace gensalary2019
                             else
                                 cell.BackgroundColor = BaseColor.White;
                    
-                    cell.HorizontalAlignment = 0;
+                    cell.HorizontalAlignment = Element.ALIGN_LEFT;
                     cell.UseAscender = true;
                     cell.UseDescender = true;
                     table.AddCell(cell);
@@ -390,7 +390,7 @@ namespace gensalary2019
                         cell.BorderColorLeft = BaseColor.Black;
                     }
 
-                cell.HorizontalAlignment = 0;
+                cell.HorizontalAlignment = Element.ALIGN_LEFT;
                 cell.UseAscender = true;
                 cell.UseDescender = true;
                 table.AddCell(cell);
