@@ -283,7 +283,7 @@ namespace gensalary2019
                     }
                     emp_grad_id = 0;
                     emp_deg_id = Convert.ToInt32(salary_cod[k2]["deg_id"]);
-                    degre = (Convert.ToDecimal(Convert.ToDecimal(t.Rows[i][10])) - Convert.ToDecimal(salary_cod[k2]["salary"])) / Convert.ToDecimal(salary_cod[k2]["bonus_amount"]);
+                    degre = (Convert.ToDecimal(t.Rows[i][10]) - Convert.ToDecimal(salary_cod[k2]["salary"])) / Convert.ToDecimal(salary_cod[k2]["bonus_amount"]);
                     if (degre > 10)
                     {
                         degre = Convert.ToInt32(degre - 11);
