@@ -83,9 +83,6 @@ namespace gensalary2019
         {
             #region  页脚
 
-            BaseColor _fontcolor = BaseColor.Black;
-            Font font1 = GetFont(_fontcolor, 0, 12);
-            Font font2 = GetFont(_fontcolor, 1, 12);
             // The page number ends at the page centre and the total from footerTemplate starts
             // there, so the two halves read as "X / total".
             string foot1 = writer.PageNumber + " / ";
@@ -104,7 +101,7 @@ namespace gensalary2019
             {
                 // Columns come in label/value pairs plus a trailing flag. With 7 columns the table
                 // is 3 cells wide, k takes 0, 2 and 4, and index 6 is the flag.
-                PdfPTable h_tableLayout = new PdfPTable(Convert.ToInt32(h_txt_tab.Columns.Count / 2));
+                PdfPTable h_tableLayout = new PdfPTable(h_txt_tab.Columns.Count / 2);
                 h_tableLayout.RunDirection = PdfWriter.RUN_DIRECTION_RTL;
                 h_tableLayout.TotalWidth = document.PageSize.Width - 80f;
                 h_tableLayout.WidthPercentage = 100f;
@@ -142,7 +139,7 @@ namespace gensalary2019
             //载入重复脚
             if (f_txt_tab != null && f_txt_tab.Columns.Count > 0)
             {
-                PdfPTable cc_tableLayout = new PdfPTable(Convert.ToInt32(f_txt_tab.Columns.Count / 2));
+                PdfPTable cc_tableLayout = new PdfPTable(f_txt_tab.Columns.Count / 2);
                 cc_tableLayout.RunDirection = PdfWriter.RUN_DIRECTION_RTL;
                 cc_tableLayout.TotalWidth = document.PageSize.Width - 80f;
                 cc_tableLayout.WidthPercentage = 100f;

@@ -187,8 +187,6 @@ namespace gensalary2019
 
             img_err = (byte[])converter.ConvertTo(gensalary2019.Properties.Resources.iconfinder_Error_381599__6_, typeof(byte[]));
 
-            System.Drawing.Image x = gensalary2019.Properties.Resources.page_edit_icon;            
-
             DateTime input = System.DateTime.Now;
 
             // stop_sys was reset to 0 above, so a version mismatch always leaves it at 5 when this
@@ -504,7 +502,7 @@ namespace gensalary2019
           string[] coments_col = { "", "الاسم", "الجنس", "الحالة الزوجية", "العنوان الوظيفي",
                "عدد الاطفال", "المرحلة", "","","الراتب الاسمي","الراتب الكلي"," الراتب النهائي","" };
 
-            string iT_DB = ((System.Data.Common.DbConnection)local_con()).ConnectionString;
+            string iT_DB = local_con().ConnectionString;
 
             #endregion
 
