@@ -203,22 +203,22 @@ namespace gensalary2019
 
             main_serv_con = new SqlConnection("Data Source=sqlserver.example,1433;Initial Catalog=BELNORIA;User ID=<db-user>;Password=<db-password>");
             DataView dvio;
-            SqlCommand sqlite_cmd = new SqlCommand();
-            sqlite_cmd.Connection = main_serv_con;
-            sqlite_cmd.CommandType = CommandType.StoredProcedure;
-            sqlite_cmd.CommandText = "user_tmp_reg";
+            SqlCommand server_cmd = new SqlCommand();
+            server_cmd.Connection = main_serv_con;
+            server_cmd.CommandType = CommandType.StoredProcedure;
+            server_cmd.CommandText = "user_tmp_reg";
             // The three registration values come from contr_var slots 30, 31 and 32.
-            sqlite_cmd.Parameters.Add("@mistry", SqlDbType.NVarChar, 50).Value = Convert.ToString(contr_var[30][1]);
-            sqlite_cmd.Parameters.Add("@ofice", SqlDbType.NVarChar, 50).Value = Convert.ToString(contr_var[31][1]);
-            sqlite_cmd.Parameters.Add("@sub_ofice", SqlDbType.NVarChar, 50).Value = Convert.ToString(contr_var[32][1]);
+            server_cmd.Parameters.Add("@mistry", SqlDbType.NVarChar, 50).Value = Convert.ToString(contr_var[30][1]);
+            server_cmd.Parameters.Add("@ofice", SqlDbType.NVarChar, 50).Value = Convert.ToString(contr_var[31][1]);
+            server_cmd.Parameters.Add("@sub_ofice", SqlDbType.NVarChar, 50).Value = Convert.ToString(contr_var[32][1]);
             SqlParameter get_id = new SqlParameter("@user_id", SqlDbType.Int);
             get_id.Direction = ParameterDirection.ReturnValue;
-            sqlite_cmd.Parameters.Add(get_id);
+            server_cmd.Parameters.Add(get_id);
             main_serv_con.Open();
-            sqlite_cmd.ExecuteNonQuery();
+            server_cmd.ExecuteNonQuery();
             // The stored procedure's RETURN value is the server-side id for this office, and every
             // later delete and own_usr value depends on it.
-            user_id = (int)sqlite_cmd.Parameters["@user_id"].Value;
+            user_id = (int)server_cmd.Parameters["@user_id"].Value;
             main_serv_con.Close();
 
             title.Text = "جاري رفع البيانات ...الرجاء الانتظار";
