@@ -328,11 +328,10 @@ namespace gensalary2019
             DateTime mdate = Convert.ToDateTime(contr_var[13][1]);
 
             rep_path = Directory.GetCurrentDirectory() + "\\reports\\";
-            DirectoryInfo di;
             bool rep_ok = false; ;
             if (!Directory.Exists(rep_path))
             {
-                di = Directory.CreateDirectory(rep_path);
+                Directory.CreateDirectory(rep_path);
             }
             rep_path = rep_path + "شهر_" + mdate.Month.ToString() + "_" + mdate.Year.ToString();
             if (Directory.Exists(rep_path))
@@ -346,9 +345,9 @@ namespace gensalary2019
                         // The month folder is deleted and rebuilt so each run starts with no
                         // reports left from an earlier run.
                         if ( !InvalidPathException)  Directory.Delete(rep_path, true);
-                        di = Directory.CreateDirectory(rep_path);
-                        di = Directory.CreateDirectory(rep_path + "\\excl_rep");
-                        di = Directory.CreateDirectory(rep_path + "\\pdf_rep");
+                        Directory.CreateDirectory(rep_path);
+                        Directory.CreateDirectory(rep_path + "\\excl_rep");
+                        Directory.CreateDirectory(rep_path + "\\pdf_rep");
                         rep_ok = true;
                         chik = false;
                     }
@@ -368,9 +367,9 @@ namespace gensalary2019
             }
             else
             {
-                di = Directory.CreateDirectory(rep_path);
-                di = Directory.CreateDirectory(rep_path + "\\excl_rep");
-                di = Directory.CreateDirectory(rep_path + "\\pdf_rep");
+                Directory.CreateDirectory(rep_path);
+                Directory.CreateDirectory(rep_path + "\\excl_rep");
+                Directory.CreateDirectory(rep_path + "\\pdf_rep");
                 rep_ok = true;
             }
             //==========
