@@ -466,8 +466,6 @@ namespace gensalary2019
                     pension = pension - (pension % 10);
                     the_qu += "insert into count_dtalis(id_sal,emp_no,usr_id,cod_id,mc_money,orgn_mony,tab_no,rec_stut) values( " + Convert.ToString(his_count_index) + "," + Convert.ToString(emp_no)
 + "," + Convert.ToString(contr_var[0][1]) + "," + Convert.ToString(1) + "," + Convert.ToString(pension) + "," + Convert.ToString(pension) + ",1,1);";
-                    ///////////////////////////////////////
-                    //////////////////////////////////////////////////////
 
                 }
                 catch

@@ -128,11 +128,9 @@ namespace gensalary2019
             // Widths go in reverse field order, with the last slot kept for the serial-number
             // column. For example, field widths [a,b,c] give [c,b,a,serial].
             for (int i = 0; i < wid; i++) widtable[i] = widths[wid - 1 - i];
-            //----------------
             table.HeaderRows = 1;
             table.DefaultCell.UseAscender = true;
             table.DefaultCell.UseDescender = true;
-            //-------------------
             table.RunDirection = PdfWriter.RUN_DIRECTION_RTL;
             table.WidthPercentage = 100;
             closconn(cmdrnhead);
@@ -172,7 +170,6 @@ namespace gensalary2019
             if (rr.Rows.Count > 0)
                 doc.Open();
 
-            //-----------------------------------------------------------------------------
             for (int i = 0; i < rr.Rows.Count; i++)
             {
                 // Called before the row's own cells so that group handling comes ahead of the row
@@ -372,7 +369,6 @@ namespace gensalary2019
                 Directory.CreateDirectory(rep_path + "\\pdf_rep");
                 rep_ok = true;
             }
-            //==========
             if (rep_ok)
             {
                 // Reports are written in this order into the freshly created excl_rep and pdf_rep

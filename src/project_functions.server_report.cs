@@ -37,7 +37,6 @@ namespace gensalary2019
 
             SQLiteCommand mycomm = new SQLiteCommand();
 
-            //----------
 
             mycomm.Connection = local_con();
 
@@ -181,7 +180,6 @@ namespace gensalary2019
 
             SQLiteCommand mycomm = new SQLiteCommand();
 
-            //----------
 
             mycomm.Connection = local_con();
             mycomm.CommandText = "select  var_val from conv_contr_var  where var_id=5";
