@@ -216,7 +216,6 @@ namespace gensalary2019
             dt.Columns.Add("h6");
             dt.Columns.Add("repate");
             DataRow dw = dt.NewRow();
-            dw = dt.NewRow();
             DateTime mdate = Convert.ToDateTime(contr_var[13][1]);
             // h4 is month/year of contr_var[13][1], which must convert to a date. The print date
             // is d/M/yyyy without padding, followed by a padded hh:mm:ss.
@@ -417,8 +416,6 @@ namespace gensalary2019
             SQLiteCommand sqlcommand = new SQLiteCommand();
             sqlcommand.Connection = local_con();
 
-            SQLiteCommand sqlcon = new SQLiteCommand();
-            sqlcon.Connection = local_con();
             sqlcommand.CommandText = "SELECT [f_caption],fwidth  FROM [report_field] where [rep_no]=@rep_no  order by [forder]";
             sqlcommand.Parameters.AddWithValue("@rep_no", rep_no1);
             ExcelPackage pck = new ExcelPackage(excel);
