@@ -12,10 +12,6 @@ namespace gensalary2019
     public class ITextEvents : PdfPageEventHelper
     {
 
-        private DataTable _h_txt_tab = null;
-        private DataTable _f_txt_tab = null;
-
-
         /// <summary>
         /// 文件打开时创建模板
         /// </summary>
@@ -194,7 +190,6 @@ namespace gensalary2019
         /// every text run on the page uses this one font.
         /// </summary>
         BaseFont bf = BaseFont.CreateFont(@"c:\windows\fonts\times.ttf", BaseFont.IDENTITY_H, true);
-        DateTime PrintTime = DateTime.Now;
         #endregion
 
         PdfContentByte cb;
