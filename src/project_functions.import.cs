@@ -283,7 +283,7 @@ namespace gensalary2019
                     }
                     emp_grad_id = 0;
                     emp_deg_id = Convert.ToInt32(salary_cod[k2]["deg_id"]);
-                    degre = (Convert.ToDecimal(Convert.ToDecimal(t.Rows[i][10])) - Convert.ToDecimal(salary_cod[k2]["salary"])) / Convert.ToDecimal(salary_cod[k2]["bonus_amount"]);
+                    degre = (Convert.ToDecimal(t.Rows[i][10]) - Convert.ToDecimal(salary_cod[k2]["salary"])) / Convert.ToDecimal(salary_cod[k2]["bonus_amount"]);
                     if (degre > 10)
                     {
                         degre = Convert.ToInt32(degre - 11);
@@ -466,8 +466,6 @@ namespace gensalary2019
                     pension = pension - (pension % 10);
                     the_qu += "insert into count_dtalis(id_sal,emp_no,usr_id,cod_id,mc_money,orgn_mony,tab_no,rec_stut) values( " + Convert.ToString(his_count_index) + "," + Convert.ToString(emp_no)
 + "," + Convert.ToString(contr_var[0][1]) + "," + Convert.ToString(1) + "," + Convert.ToString(pension) + "," + Convert.ToString(pension) + ",1,1);";
-                    ///////////////////////////////////////
-                    //////////////////////////////////////////////////////
 
                 }
                 catch

@@ -114,15 +114,15 @@ namespace gensalary2019
         private static void const_excl2()
         {
             string cond = "";
-            DataView DataView_1 = creatDataView("select swft_cod,swft_nam from swft");
-            for (int i = 0; i < DataView_1.Count; i++)
+            DataView banks = creatDataView("select swft_cod,swft_nam from swft");
+            for (int i = 0; i < banks.Count; i++)
             {
                 // Banks are matched by swft_cod prefix. Quotes are doubled so that a code
                 // containing an apostrophe stays inside the literal.
                 cond = "select emp_nam,end_salary from main_info where end_salary>0 and pay_id=1 and " +
                 "emp_no || usr_id not in( select emp_no || usr_id from vacations where " +
-                " vac_cod=14  or  vac_cod=15) and swft_cod LIKE'" + Convert.ToString(DataView_1[i]["swft_cod"]).Replace("'", "''") + "%'";
-                creat_excl(cond, "12", Convert.ToString(DataView_1[i]["swft_nam"]));
+                " vac_cod=14  or  vac_cod=15) and swft_cod LIKE'" + Convert.ToString(banks[i]["swft_cod"]).Replace("'", "''") + "%'";
+                creat_excl(cond, "12", Convert.ToString(banks[i]["swft_nam"]));
             }
             cond = "select emp_nam,end_salary  from main_info cross join office_info "+
                     " where main_info.emp_no ||  main_info.usr_id not in " +
@@ -140,13 +140,13 @@ namespace gensalary2019
         {
 
             string cond = "";
-            DataView DataView_1 = creatDataView("select swft_cod,swft_nam from swft");
-            for (int i = 0; i < DataView_1.Count; i++)
+            DataView banks = creatDataView("select swft_cod,swft_nam from swft");
+            for (int i = 0; i < banks.Count; i++)
             {
                 // Here swft_cod must match exactly. In SQLite the bare emp_fees.money_amount
                 // condition holds only for a non-zero value.
-                cond ="select main_info.emp_nam,emp_fees.money_amount from emp_fees inner JOIN main_info ON emp_fees.emp_no = main_info.emp_no and   length(iban)=23 and emp_fees.money_amount and main_info.swft_cod='" + Convert.ToString(DataView_1[i]["swft_cod"]).Replace("'", "''") + "'";
-                creat_excl(cond, "12", Convert.ToString(DataView_1[i]["swft_nam"]) + "_دفع مباشر");
+                cond ="select main_info.emp_nam,emp_fees.money_amount from emp_fees inner JOIN main_info ON emp_fees.emp_no = main_info.emp_no and   length(iban)=23 and emp_fees.money_amount and main_info.swft_cod='" + Convert.ToString(banks[i]["swft_cod"]).Replace("'", "''") + "'";
+                creat_excl(cond, "12", Convert.ToString(banks[i]["swft_nam"]) + "_دفع مباشر");
             }
         }
 
@@ -216,7 +216,6 @@ namespace gensalary2019
             dt.Columns.Add("h6");
             dt.Columns.Add("repate");
             DataRow dw = dt.NewRow();
-            dw = dt.NewRow();
             DateTime mdate = Convert.ToDateTime(contr_var[13][1]);
             // h4 is month/year of contr_var[13][1], which must convert to a date. The print date
             // is d/M/yyyy without padding, followed by a padded hh:mm:ss.
@@ -275,11 +274,9 @@ namespace gensalary2019
             if (Decimal.TryParse(value, out valc)) value = valc.ToString("###,###,###");
             phrase.Add(new iTextSharp.text.Chunk(value, GetFont(fsize, color, 16)));
             var cell = new iTextSharp.text.pdf.PdfPCell(phrase);
-            // 'l' maps to 0, 'c' to 1 and any other char to 2, iText's left, center and right
-            // alignment.
-            if (dirc == 'l') cell.HorizontalAlignment = 0;
-            else if (dirc == 'c') cell.HorizontalAlignment = 1;
-            else cell.HorizontalAlignment = 2;
+            if (dirc == 'l') cell.HorizontalAlignment = iTextSharp.text.Element.ALIGN_LEFT;
+            else if (dirc == 'c') cell.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
+            else cell.HorizontalAlignment = iTextSharp.text.Element.ALIGN_RIGHT;
             cell.UseAscender = true;
             cell.UseDescender = true;
             table.AddCell(cell);
@@ -419,8 +416,6 @@ namespace gensalary2019
             SQLiteCommand sqlcommand = new SQLiteCommand();
             sqlcommand.Connection = local_con();
 
-            SQLiteCommand sqlcon = new SQLiteCommand();
-            sqlcon.Connection = local_con();
             sqlcommand.CommandText = "SELECT [f_caption],fwidth  FROM [report_field] where [rep_no]=@rep_no  order by [forder]";
             sqlcommand.Parameters.AddWithValue("@rep_no", rep_no1);
             ExcelPackage pck = new ExcelPackage(excel);

@@ -128,11 +128,9 @@ namespace gensalary2019
             // Widths go in reverse field order, with the last slot kept for the serial-number
             // column. For example, field widths [a,b,c] give [c,b,a,serial].
             for (int i = 0; i < wid; i++) widtable[i] = widths[wid - 1 - i];
-            //----------------
             table.HeaderRows = 1;
             table.DefaultCell.UseAscender = true;
             table.DefaultCell.UseDescender = true;
-            //-------------------
             table.RunDirection = PdfWriter.RUN_DIRECTION_RTL;
             table.WidthPercentage = 100;
             closconn(cmdrnhead);
@@ -172,7 +170,6 @@ namespace gensalary2019
             if (rr.Rows.Count > 0)
                 doc.Open();
 
-            //-----------------------------------------------------------------------------
             for (int i = 0; i < rr.Rows.Count; i++)
             {
                 // Called before the row's own cells so that group handling comes ahead of the row
@@ -328,11 +325,10 @@ namespace gensalary2019
             DateTime mdate = Convert.ToDateTime(contr_var[13][1]);
 
             rep_path = Directory.GetCurrentDirectory() + "\\reports\\";
-            DirectoryInfo di;
             bool rep_ok = false; ;
             if (!Directory.Exists(rep_path))
             {
-                di = Directory.CreateDirectory(rep_path);
+                Directory.CreateDirectory(rep_path);
             }
             rep_path = rep_path + "شهر_" + mdate.Month.ToString() + "_" + mdate.Year.ToString();
             if (Directory.Exists(rep_path))
@@ -346,9 +342,9 @@ namespace gensalary2019
                         // The month folder is deleted and rebuilt so each run starts with no
                         // reports left from an earlier run.
                         if ( !InvalidPathException)  Directory.Delete(rep_path, true);
-                        di = Directory.CreateDirectory(rep_path);
-                        di = Directory.CreateDirectory(rep_path + "\\excl_rep");
-                        di = Directory.CreateDirectory(rep_path + "\\pdf_rep");
+                        Directory.CreateDirectory(rep_path);
+                        Directory.CreateDirectory(rep_path + "\\excl_rep");
+                        Directory.CreateDirectory(rep_path + "\\pdf_rep");
                         rep_ok = true;
                         chik = false;
                     }
@@ -368,12 +364,11 @@ namespace gensalary2019
             }
             else
             {
-                di = Directory.CreateDirectory(rep_path);
-                di = Directory.CreateDirectory(rep_path + "\\excl_rep");
-                di = Directory.CreateDirectory(rep_path + "\\pdf_rep");
+                Directory.CreateDirectory(rep_path);
+                Directory.CreateDirectory(rep_path + "\\excl_rep");
+                Directory.CreateDirectory(rep_path + "\\pdf_rep");
                 rep_ok = true;
             }
-            //==========
             if (rep_ok)
             {
                 // Reports are written in this order into the freshly created excl_rep and pdf_rep
