@@ -659,7 +659,7 @@ namespace gensalary2019
             int row = curgrd.CurrentCell.RowIndex;
             if (curgrd.Name == grd_main_tab.Name)
             {
-                DataGridViewRow r = grd_main_tab.Rows[grd_main_tab.CurrentCell.RowIndex];
+                DataGridViewRow r = grd_main_tab.Rows[row];
                 grd_main_tab.Rows.Remove(r);
                 if (Convert.ToInt32(r.Tag) == 1) grd_main_tab_err_co--;
                 dt_main_fld.RemoveAt(row);
